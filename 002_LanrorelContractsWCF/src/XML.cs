@@ -1,0 +1,307 @@
+using System;
+using System.Xml.Serialization;
+using Lanrorel.Security;
+using Lanrorel.Utils;
+
+namespace Lanrorel.ContractsWCF
+{
+    public class XML
+    {
+        public static void Write(Configuration config, string patch)
+        {
+            var temp = patch + "\\configService.xml";
+            var temp2 = temp + "2";
+            var back = patch + "\\backup.xml";
+        
+            try
+            {
+                var streamWriter = new System.IO.StreamWriter(temp);
+                var xmlSerializer = new XmlSerializer(typeof(Configuration));
+                xmlSerializer.Serialize(streamWriter, config);
+                streamWriter.Close();
+
+                if( System.IO.File.Exists(temp2) )
+                {
+                    System.IO.File.Delete(temp2);
+                }
+
+                EncDec.Encrypt(temp, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+                if( !System.IO.File.Exists(temp) )
+                {
+                    System.IO.File.Move(temp2, temp);                    
+                    System.IO.File.Delete(temp2);
+                }
+                else
+                {
+                    System.IO.File.Replace(temp2, temp, back);
+                    System.IO.File.Delete(back);
+                }
+            }                            
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        }
+
+        public static Configuration Read( string patch )
+        {
+            try
+            {
+                var temp = patch + "\\configService.xml";
+                var temp2 = temp + "2";
+
+                if (!System.IO.File.Exists(temp))
+                    return null;
+
+                var retorno = default(Configuration);
+
+                if (System.IO.File.Exists(temp2))
+                {
+                    System.IO.File.Delete(temp2);
+                }
+
+                EncDec.Decrypt(temp, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+
+                ReplaceString(temp2, "<Server>Zenviren</Server>", "<Server>Vertele</Server>");
+
+                var serializer = new XmlSerializer(typeof(Configuration));
+                var reader = new System.Xml.XmlTextReader(temp2);
+                reader.XmlResolver = null;
+
+                if( serializer.CanDeserialize(reader))
+                {
+                    var obj = serializer.Deserialize(reader);
+                    if( obj != null )
+                        retorno = (Configuration)obj;
+                }
+
+                reader.Close();
+
+                System.IO.File.Delete( temp2 );
+                
+                return retorno;
+            }            
+            catch (Exception e) 
+            {
+                Logger.Error(e);
+                return null;
+            }
+        }
+
+        private static void ReplaceString( string stream, string original, string rep )
+        {
+            try
+            {
+                var reader = new System.IO.StreamReader(stream);
+                var list = new System.Collections.Generic.List<string>();
+                var str = "";
+                while( (str = reader.ReadLine()) != null )
+                {
+                    if( str.Contains(original))
+                    {
+                        str = str.Replace(original, rep);
+                    }
+                    list.Add(str);
+                }
+                reader.Close();
+                var aux = stream + "2";
+                var writer = new System.IO.StreamWriter(aux);
+                foreach (var s in list)
+                {
+                    writer.WriteLine(s);
+                }
+                writer.Close();
+                System.IO.File.Delete(stream);
+                System.IO.File.Move(aux, stream);
+            }
+            catch (Exception)
+            {
+                
+            }
+        }
+    }
+
+    public class XML<T>
+    {
+        public static void Write( string patch, T obj )
+        {
+            try
+            {
+                var serializer = new XmlSerializer(typeof(T));
+                var writter = new System.IO.StreamWriter(patch);
+                serializer.Serialize(writter, obj);
+                writter.Close();
+            }
+            catch (System.IO.FileNotFoundException) { }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        }
+
+        public static T Read(string patch)
+        {
+            try
+            {
+                var obj = new object();
+
+                var serializer = new XmlSerializer(typeof(T));
+                var reader = new System.Xml.XmlTextReader(patch);
+                reader.XmlResolver = null;
+
+                if (serializer.CanDeserialize(reader))
+                {
+                    var temp = serializer.Deserialize(reader);
+                    if (temp != null)
+                        obj = (T)temp;
+                }
+
+                reader.Close();
+
+                return (T)obj;
+            }
+            catch (System.IO.FileNotFoundException) { return default(T); }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+
+                return default(T);
+            }
+        }
+
+        public static void Write(string patch, T obj, string pass)
+        {
+            try
+            {
+                var serializer = new XmlSerializer(typeof(T));
+                var writter = new System.IO.StreamWriter(patch);
+                serializer.Serialize(writter, obj);
+                writter.Close();
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        }
+
+        public static T Read(string patch, string pass)
+        {
+            try
+            {
+                var obj = new object();
+
+                var serializer = new XmlSerializer(typeof(T));
+                var reader = new System.Xml.XmlTextReader(patch);
+                reader.XmlResolver = null;
+
+                if (serializer.CanDeserialize(reader))
+                {
+                    var temp = serializer.Deserialize(reader);
+                    if (temp != null)
+                        obj = (T)temp;
+                }
+
+                reader.Close();
+                
+                return (T)obj;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+                return default(T);
+            }
+        }
+    }
+
+    public class EncryptedXML<T>
+    {
+        public static void Write(string patch, T obj)
+        {
+            try
+            {
+                var serializer = new XmlSerializer(typeof(T));
+                var writter = new System.IO.StreamWriter(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.OpenOrCreate)));                
+                serializer.Serialize(writter, obj);
+                writter.Close();
+            }
+            catch (System.IO.FileNotFoundException) {}
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        }
+
+        public static T Read(string patch)
+        {
+            try
+            {
+                var obj = new object();
+
+                var serializer = new XmlSerializer(typeof(T));
+                var reader = new System.Xml.XmlTextReader(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.Open)));
+                reader.XmlResolver = null;
+
+                if (serializer.CanDeserialize(reader))
+                {
+                    var temp = serializer.Deserialize(reader);
+                    if (temp != null)
+                        obj = (T)temp;
+                }
+
+                reader.Close();
+
+                return (T)obj;
+            }
+            catch (System.IO.FileNotFoundException) { return default(T); }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+
+                return default(T);
+            }
+        }
+
+        public static void Write(string patch, T obj, string pass)
+        {
+            try
+            {
+                var serializer = new XmlSerializer(typeof(T));
+                var writter = new System.IO.StreamWriter(patch);                
+                serializer.Serialize(writter, obj);
+                writter.Close();
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        }
+
+        public static T Read(string patch, string pass)
+        {
+            try
+            {
+                var obj = new object();
+
+                var serializer = new XmlSerializer(typeof(T));
+                var reader = new System.Xml.XmlTextReader(patch);
+                reader.XmlResolver = null;
+                
+                if (serializer.CanDeserialize(reader))
+                {
+                    var temp = serializer.Deserialize(reader);
+                    if (temp != null)
+                        obj = (T)temp;
+                }
+
+                reader.Close();
+
+                return (T)obj;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+                return default(T);
+            }
+        }
+    }
+}

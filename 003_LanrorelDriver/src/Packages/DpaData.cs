@@ -1,0 +1,18 @@
+namespace Lanrorel.Driver.Packages
+{
+    public class DpaData
+    {
+        public byte AppCode;
+        public int dataLength;
+        public byte[] data;
+
+        /// <summary>
+        /// The data array is a fixed 1024 bytes; dataLength counts how many of them are valid.
+        /// </summary>
+        public DpaData()
+        {
+            dataLength = 0;
+            data = new byte[1024];
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Lanrorel.RecUtils
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class DebugFPGA
+    {
+
+    }
+}
