@@ -21,14 +21,17 @@ namespace Lanrorel.Utils
             Message,
             ChannelMonitor,
             Portabilidade,
-            Generic
+            Generic,
+            Low,
+            Critical
         }
 
         public enum CallType : int
         {
             In = 0,
             Out = 1,
-            Redirection = 2
+            Redirection = 2,
+            Status = 3
         }
 
         #region Parâmetros
