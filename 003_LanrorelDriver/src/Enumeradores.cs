@@ -3,7 +3,7 @@ namespace Lanrorel.Driver
 
     public delegate void MessageEventHandler(string message);
 
-    public static class Enumeradores
+    namespace Enumeradores
     {
 
         /// <summary>
