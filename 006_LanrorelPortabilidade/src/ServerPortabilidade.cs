@@ -91,7 +91,10 @@ else
             Vertele_local = 1,
             Telein = 2,
             Magnus = 3,
-            Custom = 4
+            Custom = 4,
+            // sem licença: as duas opções do cliente (Vertele e Vertele(Local))
+            Normal = Vertele,
+            Combined = Vertele_local
         }
         #endregion
 
