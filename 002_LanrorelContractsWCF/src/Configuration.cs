@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Lanrorel.Portabilidade;
-using Lanrorel.Portabilidade.ServerPortabilidade;
-using Lanrorel.Portabilidade.ServicePortabilidade;
+using static Lanrorel.Portabilidade.ServerPortabilidade;
+using static Lanrorel.Portabilidade.ServicePortabilidade;
 using Lanrorel.Security;
 
 

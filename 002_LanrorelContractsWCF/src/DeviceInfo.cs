@@ -8,7 +8,12 @@ namespace Lanrorel.ContractsWCF
         Unknown = 0,
         MCE1,
         M50C,
-        M60C
+        M60C,
+        None = Unknown,
+        // Boards as frmInterface sees them: M50C (MCAP) GSM only, M60C GSM and FXS; FXS has no version text of its own
+        GSM = M50C, GSM_FXS = M60C, FXS = M60C + 1,
+        // Nomes do frmE1: a placa E1 (MCE1) e a FXS
+        E1 = MCE1, CANAL_DIG = MCE1, SIV_E1_DRIV_v4 = MCE1, SIV_MC_FXS_v4 = FXS
     }
 
     public class DeviceInfo

@@ -9,6 +9,7 @@ using Lanrorel.Driver;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Driver.Interfaces;
 using Lanrorel.Utils;
+using MGType = Lanrorel.ContractsWCF.DeviceType;
 
 namespace Lanrorel.ContractsWCF
 {

@@ -3,8 +3,8 @@ using System.ServiceModel;
 using Lanrorel.ChannelControl;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Portabilidade;
-using Lanrorel.Portabilidade.ServerPortabilidade;
-using Lanrorel.Portabilidade.ServicePortabilidade;
+using static Lanrorel.Portabilidade.ServerPortabilidade;
+using static Lanrorel.Portabilidade.ServicePortabilidade;
 using Lanrorel.Security;
 
 namespace Lanrorel.ContractsWCF

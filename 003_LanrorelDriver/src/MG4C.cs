@@ -449,6 +449,23 @@ namespace Lanrorel.Driver
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
+                case Enumeradores.MCRequestCommands.OP_PRIOR_OPERADORE_READ:
+                case Enumeradores.MCRequestCommands.OP_PRIOR_LEEWAY_READ:
+                case Enumeradores.MCRequestCommands.OP_PRIOR_OVERFLOW_CONFIG_READ:
+                    // PCO 0x96 / 0x97 / 0x98: operators (10), leeway per operator (10), overflow flags (1).
+                    _pcoDataRx.Function = (byte)(0x96 + request - Enumeradores.MCRequestCommands.OP_PRIOR_OPERADORE_READ);
+                    _pcoDataRx.dataLength = 0;
+                    PcoPacketRx();
+                    break;
+                case Enumeradores.MCRequestCommands.OP_PRIOR_OVERFLOW_CONFIG:
+                    if (data != null)
+                    {
+                        _pcoDataRx.Function = 0xD8;
+                        _pcoDataRx.dataLength = 1;
+                        _pcoDataRx.data = data.ToArray();
+                        PcoPacketRx();
+                    }
+                    break;
                 case Enumeradores.MCRequestCommands.GetEnablePortabilidade:
                     _pcoDataRx.Function = 0x92;
                     _pcoDataRx.dataLength = 0;
@@ -525,8 +542,47 @@ namespace Lanrorel.Driver
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetE1DigitosLocais:
+                    _pcoDataRx.Function = 0x87;
+                    _pcoDataRx.dataLength = 0;
+                    PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetE1DigitosLocais:
+                    if (data != null)
+                    {
+                        _pcoDataRx.Function = 0xC7;
+                        _pcoDataRx.data = data.ToArray();
+                        _pcoDataRx.dataLength = 2;
+                        PcoPacketRx();
+                    }
+                    break;
+                case Enumeradores.MCRequestCommands.GET_Location2EnableRequest:
+                    _pcoDataRx.Function = 0x8D;
+                    _pcoDataRx.dataLength = 0;
+                    PcoPacketRx();
+                    break;
+                case Enumeradores.MCRequestCommands.SET_Location2EnableRequest:
+                    if (data != null)
+                    {
+                        _pcoDataRx.Function = 0xCD;
+                        _pcoDataRx.data = data.ToArray();
+                        _pcoDataRx.dataLength = 1;
+                        PcoPacketRx();
+                    }
+                    break;
+                case Enumeradores.MCRequestCommands.GET_ListLogRequest:
+                    _pcoDataRx.Function = 0xA0;
+                    _pcoDataRx.dataLength = 0;
+                    PcoPacketRx();
+                    break;
+                case Enumeradores.MCRequestCommands.GET_DevicesRegistersRequest:
+                    _pcoDataRx.Function = 0xA1;
+                    _pcoDataRx.dataLength = 0;
+                    PcoPacketRx();
+                    break;
+                case Enumeradores.MCRequestCommands.StatusCross:
+                    _pctDataRx.Function = 0x93;
+                    _pctDataRx.dataLength = 0;
+                    PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.RetIICRead:
                     break;
@@ -591,9 +647,9 @@ namespace Lanrorel.Driver
             try
             {
                 _socket.Start();
-                // Active is read 300 ms after Start, which gives the connection time to come up
-                // before success or failure is reported.
-                Thread.Sleep(300);
+                // Waits until the socket task reports the connection, at most 3 s, before success
+                // or failure is reported (a fixed 300 ms lost to a late thread pool start).
+                for (var wait = 0; wait < 300 && !Active; wait++) Thread.Sleep(10);
             }
             catch (SocketException)
             {
@@ -1363,6 +1419,12 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.E1LinkStatus,
                                                 statusE1);
                                         break;
+                                    case 0x93:
+                                        var cross = new List<byte>();
+                                        for (var j = 0; j < 30; j++) cross.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.StatusCross, cross);
+                                        break;
                                     //- STATUS
                                     case 0x8A:
                                         var canecaCanais = new List<byte>();
@@ -1564,6 +1626,39 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1LevelTX,
                                                 getE1LevelTX);
                                         break;
+                                    case 0x87:
+                                        var getE1Locais = new List<byte>();
+                                        for (var j = 0; j < 2; j++) getE1Locais.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.GetE1DigitosLocais, getE1Locais);
+                                        break;
+                                    case 0x8D:
+                                        var getLocation2 = new List<byte>();
+                                        for (var j = 0; j < 1; j++) getLocation2.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.GET_Location2EnableRequest, getLocation2);
+                                        break;
+                                    case 0xA0:
+                                        // 7-byte records (4 ASCII + 3 version bytes), as many as the board sends.
+                                        var listLog = new List<byte>();
+                                        for (var j = 0; j < len; j++) listLog.Add(_dpaDataTx.data[i + 6 + j]);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.GET_ListLogRequest, listLog);
+                                        break;
+                                    case 0xA1:
+                                        var registers = new List<byte>();
+                                        for (var j = 0; j < 4; j++) registers.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.GET_DevicesRegistersRequest, registers);
+                                        break;
+                                    case 0xC0 + 0x07:
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.SetE1DigitosLocais, null);
+                                        break;
+                                    case 0xC0 + 0x0D:
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.SET_Location2EnableRequest, null);
+                                        break;
                                     case 0x91:
                                         var getE1Error = new List<byte>();
                                         for (var j = 0; j < 1; j++) getE1Error.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
@@ -1629,6 +1724,14 @@ namespace Lanrorel.Driver
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetPriorOut,
                                                 getPriorOut);
+                                        break;
+                                    case 0x96:
+                                    case 0x97:
+                                    case 0x98:
+                                        var getPrior = new List<byte>();
+                                        for (var j = 0; j < (_dpaDataTx.data[i + 1] == 0x98 ? 1 : 10); j++) getPrior.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        if (OnResponseRequest != null)
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.OP_PRIOR_OPERADORE_READ + (_dpaDataTx.data[i + 1] - 0x96), getPrior);
                                         break;
                                     case 0x92:
                                         var getEnablePortabilidade = new List<byte>();

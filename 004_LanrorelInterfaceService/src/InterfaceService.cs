@@ -18,6 +18,8 @@ namespace Lanrorel.InterfaceService
     public class InterfaceService :  System.ServiceProcess.ServiceBase
     {
         ServiceHost _host = null;
+        ServiceHost _hostSMS = null;
+        ServiceWCF _service = new ServiceWCF();
         private System.ComponentModel.IContainer components;
 
         public InterfaceService()
@@ -29,6 +31,7 @@ namespace Lanrorel.InterfaceService
         /// uses it, so host and client share the port.
         /// </summary>
         public int _portToConnect = 5002;
+        public int _portSMS = 5004;
 
         protected override void OnStart(string[] args)
         {
@@ -38,6 +41,20 @@ namespace Lanrorel.InterfaceService
             {
                 _portToConnect = tmpValue;
             }
+            if (int.TryParse(ConfigurationManager.AppSettings["PortSMS"], out tmpValue))
+            {
+                _portSMS = tmpValue;
+            }
+            OpenHost();
+            StartUpService();
+        }
+
+        /// <summary>
+        /// A closed ServiceHost cannot be opened again, so every open builds new hosts around the
+        /// same ServiceWCF, whose devices and settings carry over. IServiceSMS takes its own port.
+        /// </summary>
+        private void OpenHost()
+        {
             var ipAdd = new Uri(string.Format("net.tcp://localhost:{0}/Service", _portToConnect));
 
             NetTcpBinding tmpNetTcp = new NetTcpBinding(SecurityMode.None);
@@ -46,8 +63,8 @@ namespace Lanrorel.InterfaceService
             tmpNetTcp.SendTimeout = new TimeSpan(10, 0, 0, 0);
             tmpNetTcp.ReceiveTimeout = new TimeSpan(10, 0, 0, 0);
 
-            _host = new ServiceHost((typeof(Lanrorel.ContractsWCF.ServiceWCF)), ipAdd);
-            _host.AddServiceEndpoint(typeof(Lanrorel.ContractsWCF.IServiceWCF), tmpNetTcp, "");
+            _host = new ServiceHost(_service, ipAdd);
+            _host.AddServiceEndpoint(typeof(Lanrorel.ContractsWCF.IServiceWCF), tmpNetTcp, "driver");
 
             // Any existing throttling behavior is replaced so the limits of one call, session and
             // instance apply.
@@ -86,6 +103,13 @@ namespace Lanrorel.InterfaceService
             // Behaviors must be in place before Open for them to apply.
             _host.Open();
 
+            _hostSMS = new ServiceHost(typeof(ServiceSMSWCF), new Uri(string.Format("net.tcp://localhost:{0}/Service", _portSMS)));
+            _hostSMS.AddServiceEndpoint(typeof(IServiceSMS), new NetTcpBinding(SecurityMode.None), "sms");
+            _hostSMS.Open();
+        }
+
+        private void StartUpService()
+        {
             // Blocks OnStart for 1.5 seconds before the readiness call is scheduled.
             Thread.Sleep(1500);
             //le avisamos al WS que ya puede avisar del inicio de sesion
@@ -121,6 +145,7 @@ namespace Lanrorel.InterfaceService
                     if (_host.State == CommunicationState.Opened)
                     {
                         _host.Close();
+                        _hostSMS.Close();
                     }
                 }
             }
@@ -139,7 +164,7 @@ namespace Lanrorel.InterfaceService
                     // Opens only from Created or Closed.
                     if (_host.State == CommunicationState.Closed || _host.State == CommunicationState.Created)
                     {
-                        _host.Open();
+                        OpenHost();
                     }
                 }
             }
@@ -159,8 +184,9 @@ namespace Lanrorel.InterfaceService
                 return;
 
             _host.Close();
+            _hostSMS.Close();
             Thread.Sleep(250);
-            _host.Open();
+            OpenHost();
 
             ChannelFactory<IServiceWCF>
        port = UtilWCF<IServiceWCF>.CreateService("localhost", _portToConnect);
@@ -191,6 +217,7 @@ namespace Lanrorel.InterfaceService
                     if (_host.State == CommunicationState.Opened)
                     {
                         _host.Close();
+                        _hostSMS.Close();
                     }
                 }
             }
@@ -211,6 +238,7 @@ namespace Lanrorel.InterfaceService
         private void InitializeComponent()
         {
             this.ServiceName = "Lanrorel Service";
+            this.CanPauseAndContinue = true;
         }
     }
 }

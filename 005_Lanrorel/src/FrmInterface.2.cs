@@ -1,3 +1,4 @@
+using Lanrorel.ContractsWCF;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.ExternalTools;
 using Lanrorel.ProtocolControl;
@@ -6,6 +7,7 @@ using Lanrorel.ProtocolControl.M5C_FXS;
 using Lanrorel.Utils;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -45,6 +47,35 @@ namespace Lanrorel
             txtAddL2.Text = "";
             atualizaLista();
             cbInversaoPortabilidade.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Reads the board and the service to use from the config (IP, Port, ServiceDNS, ServicePort), opens
+        /// the one channel to the service, lists its boards in the Interface menu and starts ListenForData.
+        /// </summary>
+        private void frmInterface_Load(object sender, EventArgs e)
+        {
+            var cfg = ConfigurationManager.AppSettings;
+            _ipToConnect = cfg["IP"] ?? _ipToConnect;
+            _portToConnect = Convert.ToInt32(cfg["Port"] ?? _portToConnect.ToString());
+            _ipToService = cfg["ServiceDNS"] ?? _ipToService;
+            _portToService = Convert.ToInt32(cfg["ServicePort"] ?? _portToService.ToString());
+            Inicializa();
+            try
+            {
+                channelFactory = UtilWCF<IServiceWCF>.CreateService(_ipToService, _portToService);
+                serviceWcf = channelFactory.CreateChannel();
+                ServiceConnected = serviceWcf.TestConnection();
+                devices = serviceWcf.GetAllDevices();
+                foreach (Device d in devices)
+                    deviceToolStripMenuItem.DropDownItems.Add(d.ToString());
+            }
+            catch (Exception ex)
+            {
+                ServiceConnected = false;
+                Logger.Error(ex, Logger.ErrorLevel.Low);
+            }
+            Task.Factory.StartNew(ListenForData, _ctTask.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
         private void label6_Click(object sender, EventArgs e)
         {
@@ -341,7 +372,6 @@ namespace Lanrorel
         {
 
         }
-        byte[] dadosFirmware;
 
         private void button4_Click(object sender, EventArgs e)
         {

@@ -15,26 +15,10 @@ namespace Lanrorel
     using System.Windows.Forms;
 
     using Lanrorel.Driver;
-    using Lanrorel.Driver.M3C_Library;
-    using Lanrorel.Driver.M3C_Library.ControlBytes;
-    using Lanrorel.Driver.M5C_FXS_Library;
-    using Lanrorel.Driver.M5C_FXS_Library.ControlBytes;
-    using Lanrorel.ProtocolControl.M3C.Commands.Methods;
-    using Lanrorel.ProtocolControl.M3C.Commands.Requests;
-    using Lanrorel.ProtocolControl.M3C.Commands.Responses;
-    using Lanrorel.ProtocolControl.M3C.GSM.Events;
-    using Lanrorel.ProtocolControl.M3C.GSM.Requests;
-    using Lanrorel.ProtocolControl.M3C.GSM.Responses;
-    using Lanrorel.ProtocolControl.M5C_FXS.FXS.Events;
-    using Lanrorel.ProtocolControl.M5C_FXS.FXS.Requests;
     using Lanrorel.Utils;
 
     using M3CGSM = Lanrorel.ProtocolControl.M3C.M3CGSM;
-    using M3CRequest = Lanrorel.ProtocolControl.M3C.M3CRequest;
-    using M3CResponse = Lanrorel.ProtocolControl.M3C.M3CResponse;
-    using M5CFxsResponse = Lanrorel.ProtocolControl.M5C_FXS.M5CFXSResponse;
     using M5CFXSFirmware = Lanrorel.ProtocolControl.M5C_FXS.M5CFXS;
-    using M5CFxsRequest = Lanrorel.ProtocolControl.M5C_FXS.M5CFXSRequest;
 
     #endregion
 

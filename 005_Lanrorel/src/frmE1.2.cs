@@ -12,10 +12,8 @@ namespace Lanrorel
     using Driver;
     using Driver.Enumeradores;
     using Driver.Interfaces;
-    using Driver.ExtEnum;
     using Lanrorel.ChannelControl;
     using Lanrorel.ProtocolControl;
-    using Lanrorel.ProtocolControl.Command;
     using Driver.Structs;
     using ContractsWCF;
     using E1_SubForms;
@@ -49,6 +47,7 @@ namespace Lanrorel
                             MCRequestCommands.GET_NrPABXRequest,
                             MCRequestCommands.GET_RamalBaseRequest,
                             MCRequestCommands.GET_RamalPadraoRequest,
+                            MCRequestCommands.GET_LocaisRequest,
                             MCRequestCommands.GET_Location2EnableRequest,
                             MCRequestCommands.GET_VersionRequest, 
                             MCRequestCommands.GET_ListLog,
@@ -100,7 +99,10 @@ namespace Lanrorel
                 if (ServiceConnected && DeviceActive(_ipToConnect))
                 {
                     if (!ValidaForm2())
+                    {
                         SetMessage("Verifique o conteudo dos campos de texto");
+                        return;
+                    }
 
                     // Replies from an earlier send are dropped so that none of them counts as an
                     // answer to this round.
@@ -324,7 +326,7 @@ namespace Lanrorel
                                                                // Only the exact value 1 means checked. Any other
                                                                // byte means unchecked, unlike
                                                                // GET_DiagPhEnableRequest, which tests only bit 0.
-                                                               chDiag.CheckState = ddxdata[0] == 1
+                                                               cbDisableCallListening.CheckState = ddxdata[0] == 1
                                                                                        ? CheckState.Checked
                                                                                        : CheckState.Unchecked;
                                                            }));
@@ -404,16 +406,17 @@ namespace Lanrorel
                     case MCRequestCommands.GET_ListLogRequest:
                         MethodInvoker method21 = () =>
                                                     {
-                                                        // A payload whose length is not a multiple of 4 is
+                                                        // A payload whose length is not a multiple of 7 is
                                                         // dropped, and the log list is left as it was. An
                                                         // empty payload clears the list and shows no
                                                         // entries.
-                                                        if (ddxdata.Length % 4 != 0)
+                                                        if (ddxdata.Length % 7 != 0)
                                                             return;
 
-                                                        // Each record is 4 bytes. For example, a 12-byte
+                                                        // Each record is 7 bytes, a 4-character tag and three
+                                                        // version bytes as in GET_ListLog. For example, a 21-byte
                                                         // payload gives 3 entries.
-                                                        int registers = ddxdata.Length / 4;
+                                                        int registers = ddxdata.Length / 7;
 
                                                         // BeginUpdate/EndUpdate stop the list from redrawing
                                                         // after every added item.
@@ -423,14 +426,14 @@ namespace Lanrorel
                                                         {
                                                             byte[] tail = new byte[4];
 
-                                                            Array.ConstrainedCopy(ddxdata, i * 4, tail, 0, 4);
+                                                            Array.ConstrainedCopy(ddxdata, i * 7, tail, 0, 4);
 
                                                             ASCIIEncoding encoding2 = new ASCIIEncoding();
                                                             string value = encoding2.GetString(tail);
                                                             value += " - ";
-                                                            value += Convert.ToString(ddxdata[(i * 4) + 4], 16) + "." +
-                                                                     Convert.ToString(ddxdata[(i * 4) + 5], 16) +
-                                                                     Convert.ToString(ddxdata[(i * 4) + 6], 16);
+                                                            value += Convert.ToString(ddxdata[(i * 7) + 4], 16) + "." +
+                                                                     Convert.ToString(ddxdata[(i * 7) + 5], 16) +
+                                                                     Convert.ToString(ddxdata[(i * 7) + 6], 16);
 
                                                             listLog.Items.Add(value);
                                                         }
@@ -626,6 +629,22 @@ namespace Lanrorel
                             this.Invoke((MethodInvoker)(() => SetStatusLiveChannelWithObjects(data.ToArray())));
 
                         }
+                        break;
+
+                    case MCRequestCommands.StatusGSM:
+                        this.Invoke((MethodInvoker)(() => exibeStatus(ddxdata)));
+                        break;
+
+                    case MCRequestCommands.StatusE1:
+                        this.Invoke((MethodInvoker)(() => exibeE1Status(ddxdata)));
+                        break;
+
+                    case MCRequestCommands.FXSStatus:
+                        this.Invoke((MethodInvoker)(() => exibeFXSStatus(ddxdata)));
+                        break;
+
+                    case MCRequestCommands.DiagMessage:
+                        this.Invoke((MethodInvoker)(() => txtDiag.AppendText(getTime() + getString(ddxdata) + Environment.NewLine)));
                         break;
 
                         //Eventos Pulsar 

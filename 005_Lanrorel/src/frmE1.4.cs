@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 using Lanrorel.Portabilidade;
 using Lanrorel.ProtocolControl;
-using Lanrorel.ProtocolControl.Commands;
 using System.Xml.Serialization;
-using Lanrorel.ChannelControl.ChannelTDM;
-using Lanrorel.ProtocolControl.Py0;
-using Lanrorel.ChannelControl.ChannelE1;
 using Lanrorel.RecUtils;
 using Lanrorel.ContractsWCF;
 namespace Lanrorel

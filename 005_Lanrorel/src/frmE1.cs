@@ -14,10 +14,6 @@ using Lanrorel.Utils;
 using Lanrorel.ContractsWCF;
 using System.ServiceModel;
 
-using Lanrorel.Driver.Controls;
-using Lanrorel.Driver.Devices.Channels;
-using Lanrorel.Driver.Classes;
-using Lanrorel.Driver.Devices;
 using Lanrorel.Driver;
 
 namespace Lanrorel

@@ -2,12 +2,10 @@ using Lanrorel.ContractsWCF;
 using Lanrorel.Driver;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Driver.Interfaces;
-using Lanrorel.Entities;
 using Lanrorel.ExternalTools;
 using Lanrorel.Properties;
 using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.RecUtils;
-using Lanrorel.Security.Encription;
 using Lanrorel.Utils;
 using System;
 using System.Configuration;
@@ -19,7 +17,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Timers;
 using Lanrorel.Constants;
-using ListEntity = Lanrorel.Driver.Entities.SettingsContext.List;
 using System.Diagnostics;
 
 namespace Lanrorel
@@ -599,13 +596,13 @@ namespace Lanrorel
                             if (dev.Info.TypeDevice == DeviceType.FXS)
                             {
                                 // Channel status
-                                SendDataDiag(_ipToConnect, MCRequestCommands.NEW_SET_SC_DATA, null);
+                                SendDataDiag(_ipToConnect, MCRequestCommands.NEW_SET_SC_DATA);
                                 // Itenação
-                                SendDataDiag(_ipToConnect, MCRequestCommands.NEW_SET_LOAD_ITR, null);
+                                SendDataDiag(_ipToConnect, MCRequestCommands.NEW_SET_LOAD_ITR);
                             }
                             // Channel numbers are requested for every device type. FXS devices
                             // also get channel status and iteration requests before it.
-                            SendDataDiag(_ipToConnect, MCRequestCommands.ONLINE_SET_CHNUM_DATA, null);
+                            SendDataDiag(_ipToConnect, MCRequestCommands.ONLINE_SET_CHNUM_DATA);
                         }
                         _lastUpdateOP = DateTime.Now.AddSeconds(5);
                     }

@@ -9,6 +9,8 @@ using Lanrorel.Driver.Enumeradores;
 using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.ProtocolControl;
 using Lanrorel.RecUtils;
+using System.Linq;
+using Valida = Lanrorel.Utils.Evalluate;
 
 namespace Lanrorel
 {
@@ -622,6 +624,70 @@ namespace Lanrorel
             _iicReceiverStruct.Clear();
             SendDataProtected(ip, en, pack);
             _slmTp.OURelease();
+        }
+
+        /// <summary>
+        /// Every call to the service goes through here, one at a time (_semaphore), on the one channel
+        /// opened in frmInterface_Load. A failed call marks the service as lost and no further call is made.
+        /// </summary>
+        private T CallService<T>(Func<T> call, T failed = default(T))
+        {
+            if (!ServiceConnected) return failed;
+            _semaphore.Wait();
+            try
+            {
+                return call();
+            }
+            catch (Exception ex)
+            {
+                ServiceConnected = false;
+                Logger.Error(ex, Logger.ErrorLevel.Low);
+                return failed;
+            }
+            finally
+            {
+                _semaphore.Release();
+            }
+        }
+
+        private bool DeviceActive(string ip)
+        {
+            return CallService(() => serviceWcf.Active(ip));
+        }
+
+        private void SendDataProtected(string ip, MCRequestCommands en, List<byte> list)
+        {
+            PrintDebugTCPLayer(en, list);
+            CallService(() => { serviceWcf.SendData(ip, en, list); return true; });
+        }
+
+        private void SendDataProtected(string ip, MCRequestCommands en, I2CPacket pack)
+        {
+            SendDataProtected(ip, en, pack.GetData());
+        }
+
+        private void ClearData()
+        {
+            CallService(() => { serviceWcf.ClearData(); return true; });
+        }
+
+        /// <summary>
+        /// Runs until the form closes: takes what the service received from the boards and hands what came
+        /// from the chosen board (_ipToConnect) to provider_OnResponseRequest.
+        /// </summary>
+        private void ListenForData()
+        {
+            while (!_ctTask.IsCancellationRequested)
+            {
+                var dados = CallService(() => serviceWcf.DataAvaliable() ? serviceWcf.GetData() : null);
+                if (dados == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+                foreach (var d in dados.Where(t => t.Ip == _ipToConnect))
+                    provider_OnResponseRequest(d.Identifier, d.Data);
+            }
         }
 
         private void organizaConfig(List<byte> data)

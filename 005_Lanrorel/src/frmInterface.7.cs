@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Lanrorel.ProtocolControl;
 using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.Utils;
-using Lanrorel.ProtocolControl.M3C.I2CDataStructs;
+using static Lanrorel.ProtocolControl.M3C.I2CDataStructs;
 using Lanrorel.ProtocolControl.M5C_FXS;
 
 

@@ -10,29 +10,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using Lanrorel.ProtocolControl;
 using Lanrorel.ProtocolControl.M3C;
-using Lanrorel.ProtocolControl.M5C;
-using Lanrorel.ProtocolControl.M5C_SC;
 using Lanrorel.ProtocolControl.M5C_FXS;
-using Lanrorel.ProtocolControl.M5C_FXO;
 using Lanrorel.Driver;
 using Lanrorel.Security;
-using Lanrorel.ProtocolControl.Services;
 using System.ServiceModel;
-using Lanrorel.Structs;
-using Lanrorel.Udp;
 using Lanrorel.RecUtils;
-using Lanrorel.Tcp;
-using Lanrorel.Tcp.TcpConnect;
-using Lanrorel.Contracts;
 using System.Reflection;
 using Lanrorel.Utils;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Portabilidade;
-using Lanrorel.Portabilidade.data;
-using Lanrorel.Portabilidade.Repositories;
-using Lanrorel.Portabilidade.Services;
-using Lanrorel.Portabilidade.Repositories.Model;
-using Lanrorel.Portabilidade.Repositories.Model.Extensions;
 
 namespace Lanrorel
 {

@@ -18,7 +18,6 @@ using Lanrorel.RecUtils;
 using Lanrorel.ChannelControl;
 using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.ProtocolControl.M5C_FXS;
-using Lanrorel.Rec.Security;
 using Lanrorel.Utils;
 
 

@@ -627,7 +627,7 @@ namespace Lanrorel.RecServer {
                             // BitConverter, which reads in machine byte order (little-endian on
                             // x86), produce the right value. Example: [0x27, 0x10] is reversed to
                             // [0x10, 0x27], giving 10000.
-                            string port1 = BitConverter.ToUInt16(data.ToArray().Reverse().ToArray(), 0).ToString();
+                            string port1 = BitConverter.ToUInt16(data.AsEnumerable().Reverse().ToArray(), 0).ToString();
                             SetControlText(mskTxtPort, port1);
                             _oldModule.Port = Convert.ToInt32(port1);
                             _commandReturnGet.Add(MCRequestCommands.ChangePort);
@@ -730,7 +730,7 @@ namespace Lanrorel.RecServer {
         /// </summary>
         private void SaveConfig() {
             try {
-                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 config.AppSettings.Settings["IP"].Value = ConfigurationManager.AppSettings["IP"];
                 config.AppSettings.Settings["Port"].Value = ConfigurationManager.AppSettings["Port"];
                 config.AppSettings.Settings["ServiceDNS"].Value = ConfigurationManager.AppSettings["ServiceDNS"];
@@ -751,7 +751,7 @@ namespace Lanrorel.RecServer {
                 ConfigurationManager.AppSettings["Port"] = _portToConnect.ToString("D");
                 ConfigurationManager.AppSettings["ServiceDNS"] = _ipToService;
                 ConfigurationManager.AppSettings["ServicePort"] = _portToService.ToString("D");
-                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 config.AppSettings.Settings["IP"].Value = ConfigurationManager.AppSettings["IP"];
                 config.AppSettings.Settings["Port"].Value = ConfigurationManager.AppSettings["Port"];
                 config.AppSettings.Settings["ServiceDNS"].Value = ConfigurationManager.AppSettings["ServiceDNS"];
@@ -971,6 +971,180 @@ namespace Lanrorel.RecServer {
             using (frmAlterPassword f = new frmAlterPassword(serviceWcf)) {
                 f.ShowDialog(this);
             }
+        }
+
+        private void btConnectToService_Click(object sender, EventArgs e) {
+            try {
+                _ipToService = txtServiceDNS.Text.Trim();
+                _portToService = Convert.ToInt32(txtServicePort.Text);
+                channelFactory = UtilWCF<IServiceWCF>.CreateService(_ipToService, _portToService);
+                serviceWcf = channelFactory.CreateChannel();
+                ServiceConnected = serviceWcf.TestConnection();
+
+                lblMessageService.Text = "Conectado";
+                lblMessageService.ForeColor = Color.Green;
+                txtServiceDNS.Enabled = false;
+                txtServicePort.Enabled = false;
+                gbServiceConfig.Enabled = true;
+                btConnectToService.Enabled = false;
+                btServiceDesconnection.Enabled = true;
+
+                cbCallLog.Checked = serviceWcf.GetEnableCallLog();
+                cbItems_DropDown(sender, e);
+                _ctTask = new CancellationTokenSource();
+                Task.Factory.StartNew(ListenForData, _ctTask.Token);
+            } catch (Exception) {
+                ServiceConnected = false;
+                lblMessageService.Text = "Sem comunicação com o serviço";
+                lblMessageService.ForeColor = Color.Red;
+            }
+        }
+
+        /// <summary>
+        /// Hands the service's replies from the board being edited to provider_OnResponseRequest,
+        /// on this pool thread, until _ctTask is cancelled. A failed call means the service is gone.
+        /// </summary>
+        private void ListenForData() {
+            var ct = _ctTask.Token;
+            while (!ct.IsCancellationRequested) {
+                try {
+                    if (serviceWcf.DataAvaliable())
+                        foreach (var d in serviceWcf.GetData())
+                            if (d.Ip == _ipToConnect)
+                                provider_OnResponseRequest(d.Identifier, d.Data);
+                    Thread.Sleep(50);
+                } catch (Exception) {
+                    if (!ct.IsCancellationRequested)
+                        ServiceConnected = false;
+                    return;
+                }
+            }
+        }
+
+        private bool DeviceActive(string ip) {
+            try {
+                return serviceWcf.Active(ip);
+            } catch (Exception) {
+                return false;
+            }
+        }
+
+        private void SendDataProtected(string ip, MCRequestCommands request, List<byte> data = null) {
+            try {
+                serviceWcf.SendData(ip, request, data);
+            } catch (Exception ex) {
+                Utils.Logger.Error(ex, Logger.ErrorLevel.Medium);
+            }
+        }
+
+        /// <summary>
+        /// "Adicionar": has the service connect to the board at IP/port and starts the Get batch
+        /// (MAC, port, network, ID, portability, SMS number, firmware) run by timerToGetRequisits.
+        /// </summary>
+        private void TestConnection() {
+            try {
+                _ipToConnect = txtIP.Text.Trim();
+                _portToConnect = Convert.ToInt32(mskTxtPort.Text);
+                if (serviceWcf.Connect(_ipToConnect, _portToConnect, 5, txtNome.Text) != ListenerClient.ConnectionStatus.Connected) {
+                    _seeking = false;
+                    SetControlText(txtMessages, "- Não foi possível se conectar ao módulo IP: \"" + _ipToConnect + "\" e Porta: \"" + _portToConnect + "\"." + Environment.NewLine);
+                    return;
+                }
+                serviceWcf.SaveConfig();
+                cbBilhetagem.Checked = serviceWcf.GetEnableBilhetagem(_ipToConnect);
+                cbBilhetagem.Visible = cbBilhetagem.Enabled = btAutoTest.Visible = btAutoTest.Enabled = true;
+                btLoadSMSNumber.Enabled = btAltSMSNumber.Enabled = txtSMSNumber.Enabled = btCfgPortabilidade.Enabled = btConfigPrior.Enabled = true;
+
+                _commandReturnGet.Clear();
+                _commandRequestGet = new List<MCRequestCommands> { MCRequestCommands.ChangeMAC, MCRequestCommands.ChangePort,
+                    MCRequestCommands.ChangeNetSettings, MCRequestCommands.GetDeviceID, MCRequestCommands.EnablePrior,
+                    MCRequestCommands.GetSMSNumber, MCRequestCommands.GetFirmWare };
+                _dtWaitRequestGet = DateTime.Now.AddSeconds(10);
+                _dtWaitRequestGet2 = DateTime.Now;
+                timerToGetRequisits.Start();
+            } catch (Exception ex) {
+                _seeking = false;
+                SetControlText(txtMessages, ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// "Enviar": MAC, IP/mask/gateway and port go to the board; timerToSetRequisits resends them
+        /// until each is acknowledged, then resets the board so they take effect.
+        /// </summary>
+        private void SendSettings() {
+            btnSendSettings.Enabled = false;
+            _commandReturnSet.Clear();
+            _commandRequestSet = new List<MCRequestCommands> { MCRequestCommands.ChangeNetMac, MCRequestCommands.ChangeNetIp, MCRequestCommands.ChangeNetPort };
+            _dtWaitRequestSet = DateTime.Now.AddSeconds(10);
+            _dtWaitRequestSet2 = DateTime.Now;
+            SetControlText(txtMessages, "- Enviando configurações...");
+            timerToSetRequisits.Start();
+        }
+
+        private void timerToSetRequisits_Tick(object sender, EventArgs e) {
+            _commandRequestSet.RemoveAll(t => _commandReturnSet.Contains(t));
+            if (_commandRequestSet.Count > 0 && _dtWaitRequestSet2 <= DateTime.Now) {
+                _dtWaitRequestSet2 = DateTime.Now.AddSeconds(2);
+                if (_commandRequestSet.Contains(MCRequestCommands.ChangeNetMac))
+                    SendDataProtected(_ipToConnect, MCRequestCommands.ChangeNetMac, txtMac.Text.Split('-').Select(t => Convert.ToByte(t, 16)).ToList());
+                if (_commandRequestSet.Contains(MCRequestCommands.ChangeNetIp))
+                    SendDataProtected(_ipToConnect, MCRequestCommands.ChangeNetIp, new[] { txtIP, txtMask, txtGateway }
+                        .SelectMany(t => t.Text.Trim().Split('.').Select(byte.Parse)).ToList());
+                if (_commandRequestSet.Contains(MCRequestCommands.ChangeNetPort)) {
+                    int port = Convert.ToInt32(mskTxtPort.Text);
+                    SendDataProtected(_ipToConnect, MCRequestCommands.ChangeNetPort, new List<byte> { (byte)(port >> 8), (byte)port });
+                }
+            }
+
+            if (_commandRequestSet.Count < 1 || _dtWaitRequestSet < DateTime.Now) {
+                if (_commandRequestSet.Count < 1) {
+                    SendDataProtected(_ipToConnect, MCRequestCommands.Reset);
+                    SetControlText(txtMessages, "- A operação 'Enviar' foi realizada com sucesso." + Environment.NewLine);
+                }
+                else
+                    SetControlText(txtMessages, "- A operação 'Enviar' falhou, tente novamente." + Environment.NewLine);
+                _sending = false;
+                timerToSetRequisits.Stop();
+            }
+        }
+
+        private void cbBilhetagem_CheckedChanged(object sender, EventArgs e) {
+            serviceWcf.SetEnableBilhetagem(_ipToConnect, cbBilhetagem.Checked);
+            serviceWcf.SaveConfig();
+        }
+
+        private void chEnablePortabilidade_CheckedChanged(object sender, EventArgs e) {
+            if (ServiceConnected && DeviceActive(_ipToConnect))
+                SendDataProtected(_ipToConnect, MCRequestCommands.SetEnablePortabilidade, new List<byte> { (byte)(chEnablePortabilidade.Checked ? 1 : 0) });
+        }
+
+        private void cbCallLog_CheckedChanged(object sender, EventArgs e) {
+            serviceWcf.SetEnableCallLog(cbCallLog.Checked);
+        }
+
+        private void btRemoveAll_Click(object sender, EventArgs e) {
+            serviceWcf.RemoveAllDevices();
+            serviceWcf.SaveConfig();
+            cbItems_DropDown(sender, e);
+            SetControlText(txtMessages, "- Todos os módulos foram removidos." + Environment.NewLine);
+        }
+
+        private void btRemoveChannel_Click(object sender, EventArgs e) {
+            serviceWcf.RemoveDevice(_ipToConnect);
+            serviceWcf.SaveConfig();
+            cbItems_DropDown(sender, e);
+            SetControlText(txtMessages, "- Módulo " + _ipToConnect + " removido." + Environment.NewLine);
+        }
+
+        /// <summary>
+        /// Lists the service's boards; cbItems_SelectedIndexChanged picks devices by the same index.
+        /// </summary>
+        private void cbItems_DropDown(object sender, EventArgs e) {
+            devices = serviceWcf.GetAllDevices();
+            cbItems.Items.Clear();
+            foreach (var d in devices)
+                cbItems.Items.Add(d.Name + " - " + d.IP);
         }
     }
 }

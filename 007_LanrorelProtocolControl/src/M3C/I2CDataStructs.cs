@@ -36,6 +36,15 @@ namespace Lanrorel.ProtocolControl.M3C
             GetMinuteControlConfig = 0x10,
             ResetMinuteControl = 0x11,
             GetLeftingMinutes = 0x12,
+            // Names frmInterface uses (LoadConfigGSM/SendConfigGSM: st_*, send_config: *_NFA)
+            st_Start = None, st_Success = Leave, st_Status = GetStatus, st_ShowStatus = ShowStatus,
+            st_GetConfig = GetConfig, st_ShowConfig = ShowConfig, st_GetSimCard = GetSIMCard, st_ShowSimCard = ShowSIMCard,
+            st_GetLists = GetList, st_ShowLists = ShowLists, st_GetSimCardOperator = GetMinuteControlConfig,
+            st_ShowSimCardOperator = GetLeftingMinutes, st_EraseConfig = EraseConfig, st_WriteConfig = SetConfig,
+            st_SetSIMUsed = SetSIMCard, st_EraseLista = EraseList, st_WriteLista = SetList,
+            st_SetMinCtrlExpire = SetMinuteControlConfig, st_ResetMinCtrl = ResetMinuteControl,
+            REMOVE_LAST_ITEM_NFA = None, REMOVE_NFA = EraseConfig, WRITING_NFA = SetConfig, WRITING_SIM_NFA = SetSIMCard,
+            WRITING_MINUTE_CONTROL_LAST_ITEM_NFA = SetMinuteControlConfig, DONE_NFA = Leave,
 		}
 
         public enum Returns
@@ -48,6 +57,16 @@ namespace Lanrorel.ProtocolControl.M3C
             ConnectionFailure,
             IsBoot,
             IsApp,
+            // Names frmInterface uses, each equal to the existing result of the same meaning: a method returns
+            // one set of names and its caller compares with another (GetStatusGSM returns Aplicacao, tested as drSuccess)
+            Ok = OK, Success = OK, SUCCESS = OK, drSuccess = OK, Aplicacao = OK, GOODVERSION = OK, Finished = OK,
+            Boot = IsBoot, drBootLoader = IsBoot, BADVERSION = IsBoot, InProgress = IsBoot,
+            Aguarde = TimeOut, ErroTempo = TimeOut, drTimeout = TimeOut, ProtocolTimeout = TimeOut, WAITTIMEOUT = TimeOut,
+            NoResponse = TimeOut, Timeout = TimeOut,
+            Error = Erro, drError = Erro, Fail = Erro, drFail = Erro, Failed = Erro, SendFailure = Erro, AnUknownError = Erro,
+            VERIFYERROR = Erro, EXCEPTION = Exception, drException = Exception,
+            ConnectFailure = ConnectionFailure, DISCONNECTED = ConnectionFailure, drForbidden = ConnectionFailure,
+            drInvalidData = IsApp + 1, ArqInvalido = drInvalidData,
         }
 
         public enum FirmwareStep
@@ -61,7 +80,11 @@ namespace Lanrorel.ProtocolControl.M3C
         	VerifyExit = 6,
         	Leave = 7,
         	Abort = 8,
-            
+            // Steps of UpdateFirmwareGSM and UpdateFirmwareFXS
+            NONE = None, ERASEDEV = Erase, WAITPROCESSERASEDEV = VerifyErase, WRITEDEV = Write, WAITPROCESSWRITEDEV = VerifyWrite,
+            CMDLEAVEBOOTLOADER = Exit, WAITPROCESSSTATUS = VerifyExit, ENDSUCCESS = Leave, ENDERROR = Abort,
+            NoAction = None, StartBootLoader = Erase, WaitEraseFinish = VerifyErase, SenddingData = Write,
+            StartRestartBoard = VerifyWrite, WaitRestartBoard = Exit, BootLoaderFinished = VerifyExit, End = Leave,
         }
 
         #endregion
@@ -135,5 +158,19 @@ namespace Lanrorel.ProtocolControl.M3C
                 DataPointer = null;
             }
         }
+    }
+
+    /// <summary>
+    /// Byte 1 of an I2C reply (the board's return code, GSMConstants.Retornos) and the ExpectedData that waits for it.
+    /// </summary>
+    public enum LabelAddress : byte
+    {
+        GSM_STATUS_LABEL_ADDRESS = 0x05,
+        READ_WRITE_LABEL_ADDRESS = GSMConstants.Commands.Write,
+        SIM_UTILIZADO = 0x16,
+        SIM_AVALIAVEL = 0x17,
+        DDR_SIM_ERROR_RESET = 0x21, SIM_ERROR_RESET = DDR_SIM_ERROR_RESET,
+        DDR_SIM_REIDENTIFY = 0x22, SIM_REIDENTIFY = DDR_SIM_REIDENTIFY,
+        RESET_LABEL_ADDRESS = GSMConstants.Commands.ResetChannel,
     }
 }

@@ -21,4 +21,9 @@ namespace Lanrorel.ProtocolControl.M5C_FXS
 
         public const byte FirmwareType = 0xAD;
     }
+
+    public enum Prid : byte
+    {
+        M5CFXS = FXSConstats.FirmwareType
+    }
 }

@@ -40,7 +40,14 @@ namespace Lanrorel.RecUtils
             /// MissingDateTime is 252, placed between BootLoader (240) and Error (255), so it is
             /// not part of the low-numbered call states.
             /// </summary>
-            MissingDateTime = StatusConstantes.MissingDateTime
+            MissingDateTime = StatusConstantes.MissingDateTime,
+
+            // Names the channel monitor (001) uses, on the board's status bytes.
+            IDLE = Idle, Livre = Idle, TALKING = InCall, DIALING = Busy, Ocupado = Busy,
+            RINGING = CallBack, ChamadaEntrante = InCall, Apagar = MissingDateTime,
+            Indefinido = Ausente, Desconectado = Disabled,
+            SIMEND = AutoTesteWaitCall, TALKINGBOOT = AutoTesteReceivingCall,
+            DIALINGBOOT = AutoTesteCalling, TALKINGEND = AutoTesteWaitingHangup
         }
 
         #region Channel Status
@@ -144,7 +151,8 @@ namespace Lanrorel.RecUtils
         {
             UnAnswered = 0,
             Answered = 1,
-            UnableToCall = 2
+            UnableToCall = 2,
+            SUCCESS = Answered, TIMEOUT = UnAnswered, ERROR = UnableToCall
         }
 
 
@@ -156,7 +164,9 @@ namespace Lanrorel.RecUtils
         {
             In = 0,
             Out = 1,
-            CallBack = 2
+            CallBack = 2,
+            INBOUND = In, Incoming = In, OUTBOUND = Out, Outgoing = Out, Transfer = CallBack,
+            AUTOTESTE = 3
         }
         /// <summary>
         /// True for states where the channel takes no call activity. Ausente, CallBack, Disabled,

@@ -99,7 +99,7 @@ namespace Lanrorel.Utils
         {
             char[] A = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
             char[] B = new char[] { '9', '0', '1', '2', '3', '4', '5', '6', '7', '8' };
-            char[] t = Convert.ToString(tB, 16).ToCharArray();
+            char[] t = Convert.ToString(tB, 16).PadLeft(2, '0').ToCharArray();
             char[] C = new char[t.Length];
             Array.Copy(t, C, t.Length);
             
@@ -162,7 +162,7 @@ namespace Lanrorel.Utils
             return tB;
         }
 
-        internal byte[] Split(string text)
+        public byte[] Split(string text)
         {
             for (int i = 2; i < text.Length; i += 3) { text = text.Insert(i, "-"); }
             string[] result = text.Split('-');
@@ -230,4 +230,7 @@ namespace Lanrorel.Utils
             return reverse;
         }
     }
+
+    // The client (005) names this class Valida.
+    public class Valida : Evalluate { }
 }

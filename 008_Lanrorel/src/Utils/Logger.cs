@@ -23,7 +23,9 @@ namespace Lanrorel.Utils
             Portabilidade,
             Generic,
             Low,
-            Critical
+            Critical,
+            High, CRITICAL, ErrorNoExit, Feature,
+            Critic, Error, INFORMATION, MEDIUM, level0, Medium, Warning
         }
 
         public enum CallType : int
@@ -31,7 +33,8 @@ namespace Lanrorel.Utils
             In = 0,
             Out = 1,
             Redirection = 2,
-            Status = 3
+            Status = 3,
+            Answered = In
         }
 
         #region Parâmetros

@@ -308,6 +308,53 @@ namespace Lanrorel.RecServer.SubForm
             return new List<byte>() { (byte)result };
         }
 
+        private bool ActiveDevice(string ip)
+        {
+            try
+            {
+                return ServiceConnected && serviceWcf.Active(ip);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        private void SendDataProtected(string ip, MCRequestCommands request, List<byte> data)
+        {
+            try
+            {
+                serviceWcf.SendData(ip, request, data);
+            }
+            catch (Exception ERR)
+            {
+                Logger.Error(ERR);
+            }
+        }
+
+        /// <summary>
+        /// Hands the service's replies from this board to OnRequestData until _ctTask is cancelled.
+        /// </summary>
+        private void ListenForData()
+        {
+            while (!_ctTask.IsCancellationRequested)
+            {
+                try
+                {
+                    if (serviceWcf.DataAvaliable())
+                        foreach (var d in serviceWcf.GetData())
+                            if (d.Ip == IP)
+                                OnRequestData(d.Identifier, d.Data);
+                    Thread.Sleep(50);
+                }
+                catch (Exception)
+                {
+                    ServiceConnected = false;
+                    return;
+                }
+            }
+        }
+
         private void Reposity(IEnumerable<byte> op, IList<byte> prior)
         {
             var i = 0;

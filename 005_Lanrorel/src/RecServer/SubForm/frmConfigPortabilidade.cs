@@ -8,7 +8,7 @@ using Lanrorel.Utils;
 using System.Security.Permissions;
 using System.ServiceModel;
 using Lanrorel.ContractsWCF;
-using Lanrorel.Portabilidade.ServicePortabilidade;
+using static Lanrorel.Portabilidade.ServicePortabilidade;
 
 namespace Lanrorel.RecServer.SubForm
 {
@@ -412,6 +412,117 @@ namespace Lanrorel.RecServer.SubForm
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
 
+        }
+
+        private ProxyConfig _proxy;
+
+        private static string RepText(short op)
+        {
+            return (op & 0x7F) + ((op & 0x80) != 0 ? "(Plano)" : "");
+        }
+
+        private void frmConfigPortabilidade_Load(object sender, EventArgs e)
+        {
+            InitToolTip();
+            txtLocal.Text = _serviceWcf.GetPortabilidadeAreaCode();
+            txtPortabilidadeUser.Text = _serviceWcf.GetPortabilidadeUserName();
+            txtPortabilidadePassword.Text = _serviceWcf.GetPortabilidadeUserPass();
+            Replaces = _serviceWcf.GetPortabilidadeReplaceList() ?? new List<Replace>();
+            foreach (var r in Replaces)
+                listRule.Items.Add(RepText(r.Old) + " --> " + RepText(r.New));
+            Exclusions = _serviceWcf.GetAllItemToExclusionList() ?? new List<NumberEntry>();
+            foreach (var n in Exclusions)
+                lstExclusion.Items.Add(String.Format("{0} --> {1}", n.Number, n.Provider));
+            cbServerPortabilidade.SelectedIndex = _serviceWcf.GetServerPortabilidade() == ServerPortabilidade.ChosenServer.Vertele_local ? 1 : 0;
+            string url = _serviceWcf.GetLocalServiceURL();
+            if (!string.IsNullOrEmpty(url))
+            {
+                var uri = new Uri(url);
+                txtServiceAddress.Text = uri.Host;
+                txtServicePort.Text = uri.Port.ToString();
+            }
+            _proxy = _serviceWcf.GetProxyConfig() ?? new ProxyConfig();
+            chAllowFixe.Checked = _serviceWcf.GetAllowFixePortabilidade();
+            byte opFixo = _serviceWcf.GetOPFixoPortabilidade();
+            txtOPFixo.Text = (opFixo & 0x7F).ToString();
+            chCorpPlanFixo.Checked = (opFixo & 0x80) != 0;
+        }
+
+        /// <summary>
+        /// "Vertele(Local)" asks a local service: its address and port are shown only then.
+        /// </summary>
+        private void cbServerPortabilidade_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            lblServiceAddress.Visible = txtServiceAddress.Visible = txtServicePort.Visible = cbServerPortabilidade.SelectedIndex == 1;
+        }
+
+        private void btOK_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(txtLocal.Text))
+            {
+                txtMessage.Text = "Informe o código de área local";
+                return;
+            }
+            if (cbServerPortabilidade.SelectedIndex == 1 && (string.IsNullOrEmpty(txtServiceAddress.Text) || string.IsNullOrEmpty(txtServicePort.Text)))
+            {
+                txtMessage.Text = "Informe o endereço e a porta do serviço local";
+                return;
+            }
+            if (chAllowFixe.Checked && string.IsNullOrEmpty(txtOPFixo.Text))
+            {
+                txtMessage.Text = "Informe a operadora para o redirecionamento para fixo";
+                return;
+            }
+
+            _serviceWcf.SetPortabilidadeAreaCode(txtLocal.Text);
+            _serviceWcf.SetPortabilidadeUserName(txtPortabilidadeUser.Text);
+            _serviceWcf.SetPortabilidadeUserPass(txtPortabilidadePassword.Text);
+            Replaces = listRule.Items.Cast<string>().Select(GetRepEntry).ToList();
+            _serviceWcf.SetPortabilidadeReplaceList(Replaces);
+            _serviceWcf.DelAllToExclusionList();
+            foreach (var n in Exclusions)
+                _serviceWcf.AddItemToExclusionList(n);
+            _serviceWcf.SetServerPortabilidade(ServerPortabilidade.GetServer(cbServerPortabilidade.Text));
+            _serviceWcf.SetLocalServiceURL("http://" + txtServiceAddress.Text + ":" + txtServicePort.Text + "/");
+            _serviceWcf.SetProxyConfig(_proxy);
+            _serviceWcf.SetAllowFixePortabilidade(chAllowFixe.Checked);
+            if (!string.IsNullOrEmpty(txtOPFixo.Text))
+                _serviceWcf.SetOPFixoPortabilidade((byte)(Convert.ToByte(txtOPFixo.Text) | (chCorpPlanFixo.Checked ? 0x80 : 0)));
+            _serviceWcf.SaveConfig();
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>
+        /// Proxy settings, kept in _proxy and sent with the others by btOK_Click.
+        /// </summary>
+        private void btAdvanced_Click(object sender, EventArgs e)
+        {
+            using (var f = new Form { Text = "Configuração de proxy", ClientSize = new System.Drawing.Size(260, 150), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
+            {
+                var chEnable = new CheckBox { Text = "Habilitar proxy", Checked = _proxy.Enable, Location = new System.Drawing.Point(10, 5) };
+                var txtHost = new TextBox { Text = _proxy.Port == -1 ? _proxy.Host : _proxy.Host + ":" + _proxy.Port, Location = new System.Drawing.Point(110, 35), Width = 140 };
+                var txtUser = new TextBox { Text = _proxy.User, Location = new System.Drawing.Point(110, 60), Width = 140 };
+                var txtPass = new TextBox { Text = _proxy.Password, Location = new System.Drawing.Point(110, 85), Width = 140, UseSystemPasswordChar = true };
+                var btOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(175, 115) };
+                f.Controls.AddRange(new Control[] { chEnable, txtHost, txtUser, txtPass, btOk,
+                    new Label { Text = "Endereço:porta", Location = new System.Drawing.Point(10, 38) },
+                    new Label { Text = "Usuário", Location = new System.Drawing.Point(10, 63) },
+                    new Label { Text = "Senha", Location = new System.Drawing.Point(10, 88) } });
+                f.AcceptButton = btOk;
+                if (f.ShowDialog(this) != DialogResult.OK)
+                    return;
+                try
+                {
+                    var proxy = new ProxyConfig { Enable = chEnable.Checked, User = txtUser.Text, Password = txtPass.Text };
+                    proxy.Address = txtHost.Text;
+                    _proxy = proxy;
+                }
+                catch (Exception)
+                {
+                    txtMessage.Text = "Endereço do proxy inválido";
+                }
+            }
         }
 
     }

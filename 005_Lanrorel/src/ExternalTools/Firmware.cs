@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+
+namespace Lanrorel.ExternalTools
+{
+    /// <summary>
+    /// Firmware (.pin) as Intel HEX with records of up to 16 bytes: for data record i, vector[i,0] = address,
+    /// vector[i,1] = length and data[i] = its bytes; data is null after the last one.
+    /// </summary>
+    public class Firmware
+    {
+        // One slot more than 2048 records: reorganiza_firmware always reads the next record.
+        public uint[,] vector = new uint[2049, 2];
+        public byte[][] data = new byte[2049][];
+
+        public bool OpenFirmware16(string arquivo)
+        {
+            try
+            {
+                int n = 0;
+                foreach (var linha in File.ReadAllLines(arquivo).Where(l => l.StartsWith(":")))
+                {
+                    byte[] b = Enumerable.Range(0, (linha.Length - 1) / 2).Select(i => Convert.ToByte(linha.Substring(1 + 2 * i, 2), 16)).ToArray();
+                    if (b[3] != 0x00) continue;
+                    vector[n, 0] = (uint)(b[1] << 8 | b[2]);
+                    vector[n, 1] = b[0];
+                    data[n++] = b.Skip(4).Take(b[0]).ToArray();
+                }
+                return n > 0 && n < 2048;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+    }
+}

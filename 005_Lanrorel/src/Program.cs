@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+namespace Lanrorel
+{
+    static class Program
+    {
+        /// <summary>
+        /// Opens frmInterface. A first argument "frmE1" or "FrmProviderDetails" opens that form instead.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form form = new frmInterface();
+            // args[0] == "frmE1" / "FrmProviderDetails": those forms' branches go here once they build.
+            if (args.Length > 0 && args[0] == "FrmProviderDetails")
+                form = new RecServer.FrmProviderDetails();
+            Application.Run(form);
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Lanrorel.Driver;
+using Lanrorel.Driver.Interfaces;
+using Xunit;
+using Commands = Lanrorel.Driver.Enumeradores.MCRequestCommands;
+
+namespace Lanrorel.Tests
+{
+    // Starts stubs/board (built beside the tests) on a free loopback port; Type() sends it a line on its standard input.
+    public class BoardStub : IDisposable
+    {
+        public readonly int Port = FreePort();
+        readonly Process _board;
+
+        public BoardStub(string type = "GSM")
+        {
+            var ready = new ManualResetEventSlim();
+            _board = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.BoardStub.exe")}\" {Port} {type}")
+                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            _board.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) ready.Set(); };
+            _board.BeginOutputReadLine();
+            ready.Wait(20000);
+        }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public void Type(string line) { _board.StandardInput.WriteLine(line); _board.StandardInput.Flush(); }
+
+        public void Dispose() { _board.Kill(); }
+    }
+
+    public class DriverTests
+    {
+        // What a configuration source (ListenerClient) does: raise OnRequestConfig for MG4C to send.
+        class Requests : IProviderConfig
+        {
+            public event AudioProviderConfigEventHandler OnRequestConfig;
+            public void Send(Commands c, List<byte> data = null) => OnRequestConfig(c, data);
+        }
+
+        static List<byte> Reply(BlockingCollection<(Commands, List<byte>)> replies, Commands wanted, Func<List<byte>, bool> ok = null)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            while (replies.TryTake(out var r, until - DateTime.Now > TimeSpan.Zero ? until - DateTime.Now : TimeSpan.Zero))
+                if (r.Item1 == wanted && (ok == null || ok(r.Item2))) return r.Item2;
+            throw new TimeoutException(wanted.ToString());
+        }
+
+        [Fact]
+        public void DriverConnectsToTheBoardSetsAndGetsAndPollsItsChannels()
+        {
+            using (var board = new BoardStub())
+            using (var cts = new CancellationTokenSource())
+            {
+                var mg = new MG4C();
+                var requests = new Requests();
+                mg.RegisterMGRequestListener(requests);
+                var replies = new BlockingCollection<(Commands, List<byte>)>();
+                mg.OnResponseRequest += (c, d) => replies.Add((c, d));
+                var connected = new ManualResetEventSlim();
+                mg.OnConnected += (p, o) => connected.Set();
+                Task.Run(() => mg.Connect("127.0.0.1", board.Port, cts.Token));
+                Assert.True(connected.Wait(10000));
+
+                requests.Send(Commands.SetMac, new List<byte> { 0x00, 0x1A, 0x4C, 0x12, 0x34, 0x56 });
+                Reply(replies, Commands.SetMac);
+                requests.Send(Commands.GetMac);
+                Assert.Equal(new byte[] { 0x00, 0x1A, 0x4C, 0x12, 0x34, 0x56 }, Reply(replies, Commands.GetMac));
+
+                board.Type("status 2 3");
+                Assert.Equal(30, Reply(replies, Commands.StatusGSM, s => s[2] == 3).Count);
+                cts.Cancel();
+            }
+        }
+
+        [Fact]
+        public void ABoardThatIsNotThereCantConnect()
+        {
+            using (var cts = new CancellationTokenSource())
+            {
+                var mg = new MG4C();
+                var cantConnect = new ManualResetEventSlim();
+                mg.OnCantConnect += (p, o) => cantConnect.Set();
+                Task.Run(() => mg.Connect("127.0.0.1", BoardStub.FreePort(), cts.Token));
+                Assert.True(cantConnect.Wait(10000));
+                Assert.False(mg.Active);
+                cts.Cancel();
+            }
+        }
+    }
+}
