@@ -62,6 +62,7 @@ namespace Lanrorel.ChannelControl
         public Call Call { get { return _call; } }
         public int AtachedE1 { get { return _E1ChannelAtached; } }
 
+        [field: NonSerialized]
         public event EventsAndDelegates.ChannelFinalizeCall FinalizeCall;
 
 

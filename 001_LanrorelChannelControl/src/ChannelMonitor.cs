@@ -643,7 +643,7 @@ namespace Lanrorel.ChannelControl
 				Channels[index].Status = status;
 				if (Channels[index].Status == StatusConstantes.ChannelStatus.Apagar)
 				{
-					packet = new I2CCommandPacket((byte)channel, 9);
+					packet = new I2CCommandPacket((byte)(channel + 1), 9);
 					iota = (byte)DateTime.Now.Day;
 					day = (byte)DateTime.Now.Month;
 					// The date and time are sent as single bytes, with the year given as an offset
@@ -653,7 +653,7 @@ namespace Lanrorel.ChannelControl
 					packet.AppendData(day);
 					packet.AppendData(num);
 					_dataToSend.Add(new Data { List = packet.GetData(), Request = MCRequestCommands.SetChannelsWithBeep });
-					packet2 = new I2CCommandPacket((byte)channel, 6);
+					packet2 = new I2CCommandPacket((byte)(channel + 1), 6);
 					kappa = (byte)DateTime.Now.Hour;
 					lambda = (byte)DateTime.Now.Minute;
 					mu = (byte)DateTime.Now.Second;
@@ -666,11 +666,10 @@ namespace Lanrorel.ChannelControl
 			}
 			else
 			{
-				// An unknown channel is added unless its status is Indefinido. Channels added here
-				// have no finalize-call handler attached.
+				// An unknown channel is added unless its status is Indefinido.
 				if (status != StatusConstantes.ChannelStatus.Indefinido)
 				{
-					Channels.Add(new Channel(channel,(byte)status));
+					AddChannel((short)channel, (byte)status);
 				}
 			}
 		}
@@ -979,10 +978,10 @@ namespace Lanrorel.ChannelControl
 					case MCRequestCommands.GetCHMCStatus:
 						for (int i = 0; i < list.Count; i++)
 						{
-							// Here the status list index is shifted to i + 1 as the channel ID,
-							// unlike UpdateChannelStatus, which uses the index itself.
-							this.SetChannelStatus(i + 1, list[i]);
+							// The status list index is the channel ID, as in UpdateChannelStatus.
+							this.SetChannelStatus(i, list[i]);
 						}
+						SetEnableAutoTeste(EnableAutoTeste && timeCtrl.TestStart() && VerifyTime(), ip_from_device);
 
 						break;
 					default:

@@ -14,5 +14,8 @@ namespace Lanrorel.ContractsWCF
         public string ID = "";
         
         public DeviceInfo Info = new DeviceInfo();
+
+        // Texto do menu de dispositivos do cliente, que escolhe o dispositivo por ele
+        public override string ToString() { return string.IsNullOrEmpty(Name) ? IP : Name; }
     }
 }

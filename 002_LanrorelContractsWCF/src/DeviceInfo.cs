@@ -10,8 +10,8 @@ namespace Lanrorel.ContractsWCF
         M50C,
         M60C,
         None = Unknown,
-        // Boards as frmInterface sees them: M50C (MCAP) GSM only, M60C GSM and FXS; FXS has no version text of its own
-        GSM = M50C, GSM_FXS = M60C, FXS = M60C + 1,
+        // Boards as frmInterface sees them: M50C (MCAP) GSM only, M60C GSM and FXS (its FXS channels are polled as FXS)
+        GSM = M50C, GSM_FXS = M60C, FXS = M60C,
         // Nomes do frmE1: a placa E1 (MCE1) e a FXS
         E1 = MCE1, CANAL_DIG = MCE1, SIV_E1_DRIV_v4 = MCE1, SIV_MC_FXS_v4 = FXS
     }

@@ -210,9 +210,9 @@ namespace Lanrorel.ContractsWCF
                 ListenerThread = new Task(() =>
                 {
                     // Connect runs on a task, so Start returns before any connection attempt has
-                    // finished.
+                    // finished. It holds its thread until cancelled: a long-running task, not a pool thread.
                     _provider.Connect(ip, port, _ct.Token, timeToReconnect);
-                }, _ct.Token);
+                }, _ct.Token, TaskCreationOptions.LongRunning);
 
                 ListenerThread.Start();
             }
@@ -251,6 +251,10 @@ namespace Lanrorel.ContractsWCF
         {
             try
             {
+                // Call tracking sees a status change before InformData stores it as the channel's status.
+                if (EnableTicketRecord)
+                    _channelMonitor.ParseDataFromEquip(request, data);
+
                 // The monitor must take the data before GetDataToSend, since its pending request
                 // can depend on it.
                 _channelMonitor.InformData(request, data);
@@ -258,9 +262,6 @@ namespace Lanrorel.ContractsWCF
 
                 if (channelRequest.HasValue)
                     SendData(channelRequest.Value.Request, channelRequest.Value.List);
-
-                if (EnableTicketRecord)
-                    _channelMonitor.ParseDataFromEquip(request, data);
 
                 // Se não foi coletado os dados da MG
                 if (DevInfo.Info.TypeDevice == MGType.None || string.IsNullOrEmpty(DevInfo.ID))

@@ -82,7 +82,7 @@ namespace Lanrorel.ContractsWCF
             {
                 var currentFolder = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var fileEntries = Directory.GetFiles(currentFolder.Directory.ToString());
-                var fList = (from t in fileEntries where t.Contains("callLog") select t).ToList();
+                var fList = (from t in fileEntries where t.Contains("callLog") select Path.GetFileName(t)).ToList();
                 return fList;
             }
             catch (Exception erro)
@@ -97,7 +97,7 @@ namespace Lanrorel.ContractsWCF
             try
             {
                 var currentFolder = new FileInfo(Assembly.GetExecutingAssembly().Location);
-                var baseFolder = Path.GetFullPath(currentFolder.DirectoryName).TrimEnd('\\') + "\\";
+                var baseFolder = Path.GetFullPath(currentFolder.DirectoryName + "\\");
                 var newPath = Path.GetFullPath(currentFolder.Directory + "\\" + patch);
                 if (!newPath.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
                 {
@@ -182,6 +182,7 @@ namespace Lanrorel.ContractsWCF
                                          Name = tcpClientEx.Name,
                                          IP = tcpClientEx.IP,
                                          Port = tcpClientEx.Port,
+                                         ID = tcpClientEx.ID,
                                          EnableTicketing = tcpClientEx.EnableTicketRecord,
                                          Info = tcpClientEx.DevInfo.Info
                                      };
@@ -1088,6 +1089,7 @@ namespace Lanrorel.ContractsWCF
                     _portabilidade.SetLocalServiceURL(config.UrlLocalService);
                     AdminPassword = config.UserLoginPassword;
                 }
+                LoadAutoTesteConfig();
             }
             catch (Exception erro)
             {
@@ -1097,10 +1099,18 @@ namespace Lanrorel.ContractsWCF
 
         public void LoadAutoTesteConfig()
         {
+            var config = XML<AutoTesteConfig>.Read(GetCurrentFolder() + "\\autoTesteConfig.xml");
+            if (config != null)
+                foreach (var device in config.Devices)
+                {
+                    SetMonitorStartStop(device.IP, device.StartTime, device.EndTime);
+                    SetEnableAutoTeste(device.IP, device.Enable);
+                }
         }
 
         public void SaveAutoTesteConfig()
         {
+            XML<AutoTesteConfig>.Write(GetCurrentFolder() + "\\autoTesteConfig.xml", _autoTesteConfig);
         }
 
         #endregion

@@ -153,7 +153,8 @@ namespace Lanrorel.Driver
         private void providerConfig_OnSendConfig(Enumeradores.MCRequestCommands request,
             List<byte> data = null)
         {
-            MGRequest(request, data);
+            // The poll, the socket's thread and the callers' threads all send; the frame buffers are shared.
+            lock (_tcpBufferRx) MGRequest(request, data);
         }
 
         /// <summary>
@@ -691,6 +692,7 @@ namespace Lanrorel.Driver
         /// </summary>
         private byte[] SocketOnSendData(string ip)
         {
+            lock (_tcpBufferRx)
             try
             {
                 var sendData = new byte[_tcpBufferRx.dataLength];

@@ -780,7 +780,7 @@ namespace Lanrorel
         private void RemoveItem(int num)
         {
             this.cbChannelNumber.Invoke(new MethodInvoker(delegate {
-                if (this.cbChannelNumber.GetItemText(this.cbChannelNumber.SelectedItem) == num.ToString("0"))
+                if (Convert.ToString(this.cbChannelNumber.SelectedItem) == num.ToString("0"))
                 {
                     this.cbChannelNumber.SelectedIndex = -1;
                     this.cbChannelNumber.Items.Remove(num);
@@ -809,7 +809,7 @@ namespace Lanrorel
         {
             this.cbFXSChannels.Invoke(new MethodInvoker(() =>
             {
-                if (cbFXSChannels.GetItemText(cbFXSChannels.SelectedItem) == num.ToString("0"))
+                if (Convert.ToString(cbFXSChannels.SelectedItem) == num.ToString("0"))
                 {
                     this.cbFXSChannels.SelectedIndex = -1;
                     this.cbFXSChannels.Items.Remove(num);
@@ -844,7 +844,7 @@ namespace Lanrorel
 
             try
             {
-                var selectedType = cbSlotsFXS.GetItemText(cbSlotsFXS.SelectedItem);
+                var selectedType = Convert.ToString(cbSlotsFXS.SelectedItem);
 
                 bool sameType = false;
                 List<string> listBoards = new List<string>();

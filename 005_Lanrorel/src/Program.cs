@@ -14,9 +14,11 @@ namespace Lanrorel
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Form form = new frmInterface();
-            // args[0] == "frmE1" / "FrmProviderDetails": those forms' branches go here once they build.
+            // args[0] == "frmE1" / "FrmProviderDetails" opens that form instead.
             if (args.Length > 0 && args[0] == "FrmProviderDetails")
                 form = new RecServer.FrmProviderDetails();
+            if (args.Length > 0 && args[0] == "frmE1")
+                form = new frmE1();
             Application.Run(form);
         }
     }

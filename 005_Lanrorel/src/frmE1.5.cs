@@ -47,7 +47,7 @@ namespace Lanrorel
           devices = serviceWcf.GetAllDevices();
         }
         foreach (Device device in devices)
-          deviceToolStripMenuItem.DropDownItems.Add(string.IsNullOrEmpty(device.Name) ? device.IP : device.Name);
+          deviceToolStripMenuItem.DropDownItems.Add(device.ToString());
         Task.Factory.StartNew(ListenForData, _ctTask.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         int index = devices.FindIndex(IsDeviceToConnect);
         if (index >= 0)

@@ -378,6 +378,10 @@ namespace Lanrorel
                 // Once the form is closing, the response is dropped so no controls are touched or
                 // Invoke calls made while the form is torn down.
                 if (_closingForm) return;
+                // While a job waits for its I2C replies (timer paused), the boards' polled tables do not
+                // overwrite the reply it is about to read.
+                if (timerRequest.IsPauseRequired() && (request == MCRequestCommands.ONLINE_SET_STATUS_DATA || request == MCRequestCommands.ONLINE_SET_CHNUM_DATA
+                    || request == MCRequestCommands.NEW_SET_SC_DATA || request == MCRequestCommands.NEW_SET_LOAD_ITR)) return;
                 // The received bytes are copied into a fresh list, so later reads in this handler
                 // do not depend on the caller's enumerable. A null payload is stored as null, and
                 // the branches below test for that.
@@ -447,7 +451,7 @@ namespace Lanrorel
                                     Thread.Sleep(400);
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 10)
+                                else if (_iicReceiverStruct.ExpectedData == 10 || _iicReceiverStruct.ExpectedData == 176)
                                 {
                                     _iicReceiverStruct.CanProcced = true;
                                 }

@@ -566,6 +566,7 @@ namespace Lanrorel
                 SetMessage("BootLoader");
                 _firmwareFXS.IsBoot = true;
             }
+            else _firmwareFXS.IsBoot = false;
             return true;
         }
 

@@ -94,12 +94,10 @@ namespace Lanrorel
 				Array.Copy(bytes, 2, arrayAux, 0, arrayAux.Length);
 
 				this.writeCheckBoxContentConfigFromBoardOnForm(arrayAux[1]);
-				// The value is shown as two hex digits, and 255 is treated as unset and replaced
+				// The value is shown as two digits, and 255 is treated as unset and replaced
 				// by a default.
-				this.txtDigiLocal.Text = ((arrayAux[2] != 255) ? Convert.ToString(arrayAux[2], 16).PadLeft(2, '0') : "09");
-				// This appends to the existing text instead of replacing it, so loading twice
-				// repeats the digits.
-				this.DigitosDDD.Text += ((arrayAux[3] != 255) ? Convert.ToString(arrayAux[3], 16).PadLeft(2, '0') : "14");
+				this.txtDigiLocal.Text = ((arrayAux[2] != 255) ? Convert.ToString(arrayAux[2]).PadLeft(2, '0') : "09");
+				this.DigitosDDD.Text = ((arrayAux[3] != 255) ? Convert.ToString(arrayAux[3]).PadLeft(2, '0') : "14");
 				if (arrayAux[4] == 255) arrayAux[4] = 0x00;
 				this.rdOPSim1.Checked = (arrayAux[4] == 0x00);
 				this.rdOPSim2.Checked = !(arrayAux[4] == 0x00);

@@ -626,9 +626,7 @@ namespace Lanrorel
         }
 
         /// <summary>
-        /// "Carregar" on the FXS tab calls btEnviarFXS_Click and "Enviar" calls
-        /// btCarregarFXS_Click. The menu routing follows these handler names, so renaming or
-        /// swapping them changes what each menu item does.
+        /// "Carregar" and "Enviar" run the load and send of the tab on screen, GSM or FXS.
         /// </summary>
         private void carregarToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -638,7 +636,7 @@ namespace Lanrorel
             }
             else if (tabControl.SelectedTab == tabFXS)
             {
-                btEnviarFXS_Click(carregarToolStripMenuItem, new EventArgs());
+                btCarregarFXS_Click(carregarToolStripMenuItem, new EventArgs());
             }
         }
 
@@ -650,7 +648,7 @@ namespace Lanrorel
             }
             else if (tabControl.SelectedTab == tabFXS)
             {
-                btCarregarFXS_Click(carregarToolStripMenuItem, new EventArgs());
+                btEnviarFXS_Click(carregarToolStripMenuItem, new EventArgs());
             }
 
         }

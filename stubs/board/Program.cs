@@ -2,7 +2,7 @@
 // service on this machine. It listens on 127.0.0.1 only, speaks the driver's frames (TCP 0x0A > DPA 0x0B >
 // PCT/PCO/PFI 0x0C, see shared/notes/protocol.md) and keeps real state: I2C memory per slave (erased = 0xFF),
 // PFI flash, FPGA debug memory, each setting a Set stores and its Get returns, the channel status bytes.
-//   mono Lanrorel.BoardStub.exe [port = 10000] [GSM | E1]     (GSM reports version "MCAP...", E1 "MCE1...")
+//   mono Lanrorel.BoardStub.exe [port = 10000] [GSM | E1 | M60C]  (version "MCAP...", "MCE1...", "M60C...": FXS boards on I2C)
 // Lines typed on its standard input make it send what a board sends by itself (ch = channel index):
 //   num <ch> <digits>        number lookup, PCT 0x50 [ch, 9 bytes packed digits, F padded]
 //   assoc <e1 ch> <gsm ch>   channel association, PCT 0x52
@@ -37,11 +37,13 @@ namespace Lanrorel.BoardStub
         static readonly Dictionary<int, byte[]> Registers = new Dictionary<int, byte[]>(); // I2C command data, slave << 8 | cmd
         static string _type;
         static bool _boot;
+        static readonly HashSet<byte> Boot = new HashSet<byte>();   // I2C slaves in their boot loader
 
         static void Main(string[] args)
         {
             var port = args.Length > 0 ? int.Parse(args[0]) : 10000;
-            _type = args.Length > 1 && args[1].ToUpperInvariant() == "E1" ? "MCE1" : "MCAP";
+            var type = args.Length > 1 ? args[1].ToUpperInvariant() : "";
+            _type = type == "E1" ? "MCE1" : type == "M60C" ? type : "MCAP";
             Settings[0x80] = new byte[] { 0x00, 0x1A, 0x4C, 0x00, (byte)(port >> 8), (byte)port };     // MAC
             Settings[0x81] = new byte[] { 127, 0, 0, 1, 255, 0, 0, 0, 127, 0, 0, 1 };                 // IP, mask, gateway
             Settings[0x82] = new byte[] { (byte)(port >> 8), (byte)port };                            // port
@@ -167,6 +169,7 @@ namespace Lanrorel.BoardStub
             else if (code == 0x45)
             {
                 for (var i = 0; i < d[4]; i++) Memory[(long)slave << 16 | (uint)((d[2] << 8 | d[3]) + i) & 0xFFFF] = d[5 + i];
+                if (d[3] == 0xFC && d[4] == 4 && d[5] == 0x55 && d[6] == 0xAA && d[7] == 0xAA && d[8] == 0x55) Boot.Add(slave);  // boot flag
                 Send(s, 0x02, 0x49, new byte[] { slave, 0x15 });
             }
             else if (d[1] == 0x0C)
@@ -184,9 +187,11 @@ namespace Lanrorel.BoardStub
             var channel = (slave + 29) % 30;   // slaves are channels 1..30
             switch (cmd)
             {
-                case 0x05: return new[] { Tables[0x8A][channel] };            // status
+                case 0x05:   // status: boot (0xFF) or channel status, firmware type (0x21 GSM with minute control, 0xAD FXS), version 1.0, signal
+                    return new[] { Boot.Contains(slave) ? (byte)0xFF : Tables[0x8A][channel], _type == "M60C" ? (byte)0xAD : (byte)0x21, (byte)1, (byte)0, (byte)20 };
+                case 0x0F: Boot.Remove(slave); break;                           // leave the boot loader
                 case 0x07: return Reg(0x06).Concat(Reg(0x09)).ToArray();      // time and date set by 0x06 / 0x09
-                case 0x08: Erase((long)slave << 16 | 0xFC00, 0x400); break;   // default configuration
+                case 0x08: Erase((long)slave << 16 | (uint)(data[2] == 0 ? 0xFC00 : data[0] << 8 | data[1]), data[2] == 0 ? 0x400 : data[2]); break;   // default config. [hi, lo, size]
                 case 0x0E: Erase((long)slave << 16 | 0x2000, 0xB800); break;  // erase firmware
                 case 0x1F: return Reg(0x1E);                                  // SIM in use, set by 0x1E
                 case 0x28: Tables[0x8A][channel] = 1; break;                  // reset channel: idle

@@ -14,6 +14,7 @@ namespace Lanrorel.Tests
 {
     // The client's main window (005 frmInterface) against the service, started as the Windows service starts,
     // and the GSM board stand-in added to it. Needs a display (Xvfb).
+    [Collection("configService.xml")]
     public class ClientTests
     {
         class Service : InterfaceService.InterfaceService
@@ -32,13 +33,32 @@ namespace Lanrorel.Tests
         }
 
         // Reads the form on its own thread, as the form's handlers do.
-        static T Ui<T>(Form f, Func<T> read) { return (T)f.Invoke(read); }
+        internal static T Ui<T>(Form f, Func<T> read) { return (T)f.Invoke(read); }
 
-        static bool WaitFor(Func<bool> condition, int seconds = 20)
+        internal static bool WaitFor(Func<bool> condition, int seconds = 20)
         {
             var deadline = DateTime.Now.AddSeconds(seconds);
             while (!condition() && DateTime.Now < deadline) Thread.Sleep(200);
             return condition();
+        }
+
+        // Runs frmInterface on its own thread against the service at servicePort and picks its one board in the Interface menu.
+        internal static frmInterface Open(int servicePort)
+        {
+            frmInterface form = null;
+            var ready = new ManualResetEvent(false);
+            new Thread(() =>
+            {
+                form = new frmInterface();
+                typeof(frmInterface).GetField("_portToService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, servicePort);
+                form.Shown += (s, e) => ready.Set();
+                Application.Run(form);
+            }) { IsBackground = true }.Start();
+            Assert.True(ready.WaitOne(30000));
+            var menu = (ToolStripMenuItem)Ui(form, () => ((MenuStrip)form.Controls.Find("menuStrip2", true)[0]).Items["deviceToolStripMenuItem"]);
+            Assert.Equal(1, Ui(form, () => menu.DropDownItems.Count));
+            Ui(form, () => { menu.DropDownItems[0].PerformClick(); return 0; });
+            return form;
         }
 
         [Fact]
@@ -47,32 +67,20 @@ namespace Lanrorel.Tests
             var boardPort = FreePort();
             var board = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.BoardStub.exe")}\" {boardPort} GSM")
                 { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            board.StandardOutput.ReadLine();
-            new Thread(() => board.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
-            board.StandardInput.WriteLine("status 2 0");    // channel 3 absent
-            board.StandardInput.WriteLine("status 4 16");   // channel 5 disabled
-            var service = new Service();
+            Service service = null;
             Form form = null;
             try
             {
+                board.StandardOutput.ReadLine();
+                new Thread(() => board.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+                board.StandardInput.WriteLine("status 2 0");    // channel 3 absent
+                board.StandardInput.WriteLine("status 4 16");   // channel 5 disabled
+                service = new Service();
                 var factory = UtilWCF<IServiceWCF>.CreateService("localhost", service._portToConnect);
                 Assert.Equal(ListenerClient.ConnectionStatus.Connected, factory.CreateChannel().Connect("127.0.0.1", boardPort, 5, "GSM"));
                 factory.Abort();
 
-                var ready = new ManualResetEvent(false);
-                new Thread(() =>
-                {
-                    form = new frmInterface();
-                    typeof(frmInterface).GetField("_portToService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, service._portToConnect);
-                    form.Shown += (s, e) => ready.Set();
-                    Application.Run(form);
-                }) { IsBackground = true }.Start();
-                Assert.True(ready.WaitOne(30000));
-
-                // The Interface menu lists the service's board; choosing it polls that board.
-                var menu = (ToolStripMenuItem)Ui(form, () => ((MenuStrip)form.Controls.Find("menuStrip2", true)[0]).Items["deviceToolStripMenuItem"]);
-                Assert.Equal(1, Ui(form, () => menu.DropDownItems.Count));
-                Ui(form, () => { menu.DropDownItems[0].PerformClick(); return 0; });
+                form = Open(service._portToConnect);
 
                 var message = Ui(form, () => ((StatusStrip)form.Controls.Find("statusStrip1", true)[0]).Items["mensagemTexto"]);
                 Func<string, CheckBox> channel = name => (CheckBox)form.Controls.Find(name, true)[0];

@@ -19,6 +19,7 @@ namespace Lanrorel.Tests
     public class BoardStub : IDisposable
     {
         public readonly int Port = FreePort();
+        public readonly BlockingCollection<string> Output = new BlockingCollection<string>(); // its standard output lines
         readonly Process _board;
 
         public BoardStub(string type = "GSM")
@@ -26,7 +27,7 @@ namespace Lanrorel.Tests
             var ready = new ManualResetEventSlim();
             _board = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.BoardStub.exe")}\" {Port} {type}")
                 { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            _board.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) ready.Set(); };
+            _board.OutputDataReceived += (s, e) => { if (e.Data != null) Output.Add(e.Data); if (e.Data != null && e.Data.Contains("listening")) ready.Set(); };
             _board.BeginOutputReadLine();
             ready.Wait(20000);
         }

@@ -46,8 +46,8 @@ namespace Lanrorel.Tests
             p.SetProxyConfig(new ProxyConfig { Enable = true, Host = "127.0.0.1", Port = _stub.Port });
             p.SetLocalServiceURL($"http://127.0.0.1:{_stub.Port}/");
             int found = -1;
-            p.OnFindProvider += (ip, n, op, ch) => { if (ip == "10.0.0.5" && n == num && ch == 3) found = op; };
-            p.ASyncIdentifyTask("10.0.0.5", num, 3);
+            p.OnFindProvider += (ip, n, op, ch) => { if (ip == "127.0.0.1" && n == num && ch == 3) found = op; };
+            p.ASyncIdentifyTask("127.0.0.1", num, 3);
             return found;
         }
 

@@ -10,9 +10,10 @@ using Xunit;
 namespace Lanrorel.Tests
 {
     // Starts the Windows service's own OnStart (host, readiness StartUp -> InitService) on free ports.
+    [Collection("configService.xml")]
     public class ServiceTests
     {
-        class Service : InterfaceService.InterfaceService
+        internal class Service : InterfaceService.InterfaceService
         {
             public Service() { _portToConnect = FreePort(); _portSMS = FreePort(); OnStart(new string[0]); }
             public void Pause() { OnPause(); }
@@ -30,7 +31,7 @@ namespace Lanrorel.Tests
         }
 
         // One call on a fresh session, as the client makes it; the session closes after it.
-        static T Call<T>(Service s, Func<IServiceWCF, T> f)
+        internal static T Call<T>(Service s, Func<IServiceWCF, T> f)
         {
             var factory = UtilWCF<IServiceWCF>.CreateService("localhost", s._portToConnect);
             try { return f(factory.CreateChannel()); }

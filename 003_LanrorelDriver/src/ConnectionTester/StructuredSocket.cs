@@ -214,8 +214,8 @@ namespace ConnectionTester
         #region Start Method
 
         /// <summary>
-        /// The loop runs on a pool task. A later exception thrown inside the task is not caught by
-        /// this try block.
+        /// The loop runs on its own long-running task (a pool thread held for good delays the
+        /// connection). A later exception thrown inside the task is not caught by this try block.
         /// </summary>
         public void Start()
         {
@@ -224,7 +224,7 @@ namespace ConnectionTester
                 Task.Factory.StartNew(() =>
                 {
                     TaskControl(ref _dev, cancel);
-                });
+                }, TaskCreationOptions.LongRunning);
             }
             catch (Exception)
             { 

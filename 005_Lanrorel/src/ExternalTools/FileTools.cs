@@ -43,6 +43,17 @@ namespace Lanrorel.ExternalTools
             }
         }
 
+        // frmE1: its configuration (.mce1, one field a line in getData/setData order) and its diagnostics text.
+        public void SalvarConfig(List<string> dados, string arquivo)
+        {
+            File.WriteAllLines(arquivo, dados);
+        }
+
+        public void SaveDiag(string arquivo, string texto)
+        {
+            File.WriteAllText(arquivo, texto);
+        }
+
         public void salvarLista(List<string> lista, string arquivo)
         {
             File.WriteAllLines(arquivo, lista);

@@ -34,5 +34,27 @@ namespace Lanrorel.ExternalTools
                 return false;
             }
         }
+
+        /// <summary>
+        /// frmE1's firmware: the same records with 32-bit addresses (record 04 sets the upper 16 bits, 02 a
+        /// segment); a record of length 0 follows the last one.
+        /// </summary>
+        public void Open(string arquivo, out byte[][] dados, out uint[,] vetor)
+        {
+            dados = new byte[2048][];
+            vetor = new uint[2048, 2];
+            uint baseAddress = 0;
+            int n = 0;
+            foreach (var linha in File.ReadAllLines(arquivo).Where(l => l.StartsWith(":")))
+            {
+                byte[] b = Enumerable.Range(0, (linha.Length - 1) / 2).Select(i => Convert.ToByte(linha.Substring(1 + 2 * i, 2), 16)).ToArray();
+                if (b[3] == 0x04) baseAddress = (uint)(b[4] << 24 | b[5] << 16);
+                if (b[3] == 0x02) baseAddress = (uint)(b[4] << 12 | b[5] << 4);
+                if (b[3] != 0x00) continue;
+                vetor[n, 0] = baseAddress + (uint)(b[1] << 8 | b[2]);
+                vetor[n, 1] = b[0];
+                dados[n++] = b.Skip(4).Take(b[0]).ToArray();
+            }
+        }
     }
 }

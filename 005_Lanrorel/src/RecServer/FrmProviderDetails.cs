@@ -743,20 +743,17 @@ namespace Lanrorel.RecServer {
 
         /// <summary>
         /// Persists the address actually connected to, not the text boxes. The in-memory
-        /// AppSettings are updated first, so later reads in this process see the same values.
+        /// AppSettings (read-only) are refreshed after, so later reads in this process see the same values.
         /// </summary>
         private void SaveCurrentConfig() {
             try {
-                ConfigurationManager.AppSettings["IP"] = _ipToConnect;
-                ConfigurationManager.AppSettings["Port"] = _portToConnect.ToString("D");
-                ConfigurationManager.AppSettings["ServiceDNS"] = _ipToService;
-                ConfigurationManager.AppSettings["ServicePort"] = _portToService.ToString("D");
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                config.AppSettings.Settings["IP"].Value = ConfigurationManager.AppSettings["IP"];
-                config.AppSettings.Settings["Port"].Value = ConfigurationManager.AppSettings["Port"];
-                config.AppSettings.Settings["ServiceDNS"].Value = ConfigurationManager.AppSettings["ServiceDNS"];
-                config.AppSettings.Settings["ServicePort"].Value = ConfigurationManager.AppSettings["ServicePort"];
+                config.AppSettings.Settings["IP"].Value = _ipToConnect;
+                config.AppSettings.Settings["Port"].Value = _portToConnect.ToString("D");
+                config.AppSettings.Settings["ServiceDNS"].Value = _ipToService;
+                config.AppSettings.Settings["ServicePort"].Value = _portToService.ToString("D");
                 config.Save(ConfigurationSaveMode.Modified);
+                ConfigurationManager.RefreshSection("appSettings");
             } catch (Exception) {
                 MessageBox.Show(@"Não foi possível salvar a configuração. Verifique se o usuário utilizado tem permissões de administrador.", @"Aviso");
             }
@@ -1002,16 +999,18 @@ namespace Lanrorel.RecServer {
 
         /// <summary>
         /// Hands the service's replies from the board being edited to provider_OnResponseRequest,
-        /// on this pool thread, until _ctTask is cancelled. A failed call means the service is gone.
+        /// on this pool thread, until _ctTask is cancelled. The service is asked on the UI thread,
+        /// like every other call on the one channel (Mono's channel mixes up concurrent calls), and
+        /// not once cancelled: a sub-form may be listening by then. A failed call means the service is gone.
         /// </summary>
         private void ListenForData() {
             var ct = _ctTask.Token;
             while (!ct.IsCancellationRequested) {
                 try {
-                    if (serviceWcf.DataAvaliable())
-                        foreach (var d in serviceWcf.GetData())
-                            if (d.Ip == _ipToConnect)
-                                provider_OnResponseRequest(d.Identifier, d.Data);
+                    var data = (List<DataStruct>)Invoke(new Func<List<DataStruct>>(() => !ct.IsCancellationRequested && serviceWcf.DataAvaliable() ? serviceWcf.GetData() : new List<DataStruct>()));
+                    foreach (var d in data)
+                        if (d.Ip == _ipToConnect)
+                            provider_OnResponseRequest(d.Identifier, d.Data);
                     Thread.Sleep(50);
                 } catch (Exception) {
                     if (!ct.IsCancellationRequested)

@@ -161,16 +161,17 @@ namespace Lanrorel.ProtocolControl.M3C
     }
 
     /// <summary>
-    /// Byte 1 of an I2C reply (the board's return code, GSMConstants.Retornos) and the ExpectedData that waits for it.
+    /// Byte 1 of an I2C reply (the board's return code, GSMConstants.Retornos) and the ExpectedData that waits for it;
+    /// a command the form awaits without ExpectedData (set SIM in use, reset minute count) is answered with its own code.
     /// </summary>
     public enum LabelAddress : byte
     {
         GSM_STATUS_LABEL_ADDRESS = 0x05,
-        READ_WRITE_LABEL_ADDRESS = GSMConstants.Commands.Write,
+        READ_WRITE_LABEL_ADDRESS = GSMConstants.Commands.SetUsedSimCard,
         SIM_UTILIZADO = 0x16,
         SIM_AVALIAVEL = 0x17,
         DDR_SIM_ERROR_RESET = 0x21, SIM_ERROR_RESET = DDR_SIM_ERROR_RESET,
         DDR_SIM_REIDENTIFY = 0x22, SIM_REIDENTIFY = DDR_SIM_REIDENTIFY,
-        RESET_LABEL_ADDRESS = GSMConstants.Commands.ResetChannel,
+        RESET_LABEL_ADDRESS = GSMConstants.Commands.ResetMinuteCounterSIM,
     }
 }

@@ -25,7 +25,8 @@ namespace Lanrorel.Utils
             Low,
             Critical,
             High, CRITICAL, ErrorNoExit, Feature,
-            Critic, Error, INFORMATION, MEDIUM, level0, Medium, Warning
+            Critic, Error, INFORMATION, MEDIUM, level0, Medium, Warning,
+            Handled
         }
 
         public enum CallType : int
@@ -33,7 +34,7 @@ namespace Lanrorel.Utils
             In = 0,
             Out = 1,
             Redirection = 2,
-            Status = 3,
+            Status = Redirection,
             Answered = In
         }
 

@@ -324,7 +324,7 @@ namespace Lanrorel.RecServer.SubForm
         {
             try
             {
-                serviceWcf.SendData(ip, request, data);
+                Invoke(new MethodInvoker(() => serviceWcf.SendData(ip, request, data)));
             }
             catch (Exception ERR)
             {
@@ -334,6 +334,7 @@ namespace Lanrorel.RecServer.SubForm
 
         /// <summary>
         /// Hands the service's replies from this board to OnRequestData until _ctTask is cancelled.
+        /// The service is asked on the UI thread, as SendDataProtected does: one channel, one call at a time.
         /// </summary>
         private void ListenForData()
         {
@@ -341,10 +342,10 @@ namespace Lanrorel.RecServer.SubForm
             {
                 try
                 {
-                    if (serviceWcf.DataAvaliable())
-                        foreach (var d in serviceWcf.GetData())
-                            if (d.Ip == IP)
-                                OnRequestData(d.Identifier, d.Data);
+                    var data = (List<DataStruct>)Invoke(new Func<List<DataStruct>>(() => serviceWcf.DataAvaliable() ? serviceWcf.GetData() : new List<DataStruct>()));
+                    foreach (var d in data)
+                        if (d.Ip == IP)
+                            OnRequestData(d.Identifier, d.Data);
                     Thread.Sleep(50);
                 }
                 catch (Exception)
