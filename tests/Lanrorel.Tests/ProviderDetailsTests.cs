@@ -52,6 +52,7 @@ namespace Lanrorel.Tests
             {
                 Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(Dir, "lock")))).Kill();
                 Board.Dispose();
+                Directory.Delete(Dir, true);
             }
         }
 
@@ -173,9 +174,7 @@ namespace Lanrorel.Tests
                 s.Board.Type("pct 83 2 31");
                 Do(form, "button1_Click_1", true);
                 var p = Sub<PriorConfig>(form);
-                var DBGok = WaitFor(() => Ui(p, () => F<ListBox>(p, "listExcludePriority").Items.Count) == 2);
-                if (!DBGok) { s.Saw("zzz"); File.WriteAllLines("/tmp/w9/prdbg.txt", (List<string>)typeof(Setup).GetField("_seen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s)); }
-                Assert.True(DBGok);
+                Assert.True(WaitFor(() => Ui(p, () => F<ListBox>(p, "listExcludePriority").Items.Count) == 2));
                 Set(p, () => { F<ListBox>(p, "listExcludePriority").SelectedItem = (byte)31; F<CheckBox>(p, "chOverflowIntra").Checked = true; });
                 Do(p, "btInclude_Click");
                 Do(p, "btSave_Click");
@@ -184,9 +183,7 @@ namespace Lanrorel.Tests
 
                 Do(form, "button1_Click_1", true);
                 p = Sub<PriorConfig>(form);
-                var DBG2 = WaitFor(() => Ui(p, () => F<ListBox>(p, "listOpPrior").Items.Contains((byte)31) && F<CheckBox>(p, "chOverflowIntra").Checked));
-                if (!DBG2) { s.Saw("zzz"); File.WriteAllLines("/tmp/w9/prdbg2.txt", ((List<string>)typeof(Setup).GetField("_seen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s)).Concat(Ui(p, () => new[] { string.Join(",", F<ListBox>(p, "listOpPrior").Items.Cast<object>()), string.Join(",", F<ListBox>(p, "listExcludePriority").Items.Cast<object>()), F<CheckBox>(p, "chOverflowIntra").Checked.ToString() }))); }
-                Assert.True(DBG2);
+                Assert.True(WaitFor(() => Ui(p, () => F<ListBox>(p, "listOpPrior").Items.Contains((byte)31) && F<CheckBox>(p, "chOverflowIntra").Checked)));
                 Assert.Equal(new object[] { (byte)20 }, Ui(p, () => F<ListBox>(p, "listExcludePriority").Items.Cast<object>().ToArray()));
                 Do(p, "btCancell_Click");
             }

@@ -312,7 +312,8 @@ namespace Lanrorel.RecServer.SubForm
         {
             try
             {
-                return ServiceConnected && serviceWcf.Active(ip);
+                lock (serviceWcf)
+                    return ServiceConnected && serviceWcf.Active(ip);
             }
             catch (Exception)
             {
@@ -324,7 +325,8 @@ namespace Lanrorel.RecServer.SubForm
         {
             try
             {
-                Invoke(new MethodInvoker(() => serviceWcf.SendData(ip, request, data)));
+                lock (serviceWcf)
+                    serviceWcf.SendData(ip, request, data);
             }
             catch (Exception ERR)
             {
@@ -334,7 +336,8 @@ namespace Lanrorel.RecServer.SubForm
 
         /// <summary>
         /// Hands the service's replies from this board to OnRequestData until _ctTask is cancelled.
-        /// The service is asked on the UI thread, as SendDataProtected does: one channel, one call at a time.
+        /// One call at a time on the channel (Mono's channel mixes up concurrent calls), as in
+        /// SendDataProtected; none once cancelled, when the window that opens next may be listening.
         /// </summary>
         private void ListenForData()
         {
@@ -342,7 +345,10 @@ namespace Lanrorel.RecServer.SubForm
             {
                 try
                 {
-                    var data = (List<DataStruct>)Invoke(new Func<List<DataStruct>>(() => serviceWcf.DataAvaliable() ? serviceWcf.GetData() : new List<DataStruct>()));
+                    var data = new List<DataStruct>();
+                    lock (serviceWcf)
+                        if (!_ctTask.IsCancellationRequested && serviceWcf.DataAvaliable())
+                            data = serviceWcf.GetData();
                     foreach (var d in data)
                         if (d.Ip == IP)
                             OnRequestData(d.Identifier, d.Data);
