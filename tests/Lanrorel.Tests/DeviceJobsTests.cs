@@ -78,7 +78,9 @@ namespace Lanrorel.Tests
                     });
                     Assert.Equal(mac, reply.Data);
                     Assert.Equal(Ip, reply.Ip);
-                    Assert.DoesNotContain(Call(s, c => { c.SendData(Ip, Commands.GetMac); Thread.Sleep(500); c.ClearData(); return c.GetData(); }), d => d.Identifier == Commands.GetMac);
+                    // A reply that comes in after ClearData is not cleared: try again, with a broken ClearData each try fails.
+                    Assert.DoesNotContain(Call(s, c => Until(() => { c.SendData(Ip, Commands.GetMac); Thread.Sleep(1000); c.ClearData(); return c.GetData(); },
+                        l => !l.Any(d => d.Identifier == Commands.GetMac))), d => d.Identifier == Commands.GetMac);
 
                     board.Type("status 2 3");
                     var channels = Call(s, c => Until(() => c.GetMonitorChannel(Ip), l => l != null && l.Single(ch => ch.ID == 2).CurrentStatus == 3));
