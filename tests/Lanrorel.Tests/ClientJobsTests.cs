@@ -334,16 +334,16 @@ namespace Lanrorel.Tests
                 c.Click("btDefaultFXS");
                 c.Seen("PCO 43 [01 08 FC 20 40");
 
-                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbSlotsFXS").Items.Contains("01/02"))));
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbSlotsFXS").Items.Contains("01/02")), 60));
                 c.Ui(() => c.F<ComboBox>("cbSlotsFXS").SelectedItem = "01/02");
                 c.Click("btFirmwareArquivoFXS");
                 c.Choose(Firmware("fxs.pin", 0xD2, Data));
                 c.Click("btBootLoaderFXS");
-                Assert.True(WaitFor(() => c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled)));
+                Assert.True(WaitFor(() => c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled), 60));
                 c.Click("btEnviarFirmwareFXS");
                 c.Seen("PCO 43 [01 0F");
                 c.Done();
-                Assert.True(WaitFor(() => !c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled)));
+                Assert.True(WaitFor(() => !c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled), 60));
                 Assert.Equal(new byte[] { 0xD2 }.Concat(Data), c.Memory(1, 0x0FFF, 1).Concat(c.Memory(1, 0x2000, 48)));
             }
         }

@@ -17,21 +17,6 @@ namespace Lanrorel.Tests
     [Collection("configService.xml")]
     public class ClientTests
     {
-        class Service : InterfaceService.InterfaceService
-        {
-            public Service() { _portToConnect = FreePort(); _portSMS = FreePort(); OnStart(new string[0]); }
-            public void Stop() { OnStop(); }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         // Reads the form on its own thread, as the form's handlers do.
         internal static T Ui<T>(Form f, Func<T> read) { return (T)f.Invoke(read); }
 
@@ -64,10 +49,10 @@ namespace Lanrorel.Tests
         [Fact]
         public void ShowsTheBoardsChannelStatesThenDisconnectedWhenTheServiceStops()
         {
-            var boardPort = FreePort();
+            var boardPort = BoardStub.FreePort();
             var board = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.BoardStub.exe")}\" {boardPort} GSM")
                 { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            Service service = null;
+            ServiceTests.Service service = null;
             Form form = null;
             try
             {
@@ -75,7 +60,7 @@ namespace Lanrorel.Tests
                 new Thread(() => board.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
                 board.StandardInput.WriteLine("status 2 0");    // channel 3 absent
                 board.StandardInput.WriteLine("status 4 16");   // channel 5 disabled
-                service = new Service();
+                service = new ServiceTests.Service();
                 var factory = UtilWCF<IServiceWCF>.CreateService("localhost", service._portToConnect);
                 Assert.Equal(ListenerClient.ConnectionStatus.Connected, factory.CreateChannel().Connect("127.0.0.1", boardPort, 5, "GSM"));
                 factory.Abort();

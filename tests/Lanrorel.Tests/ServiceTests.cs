@@ -15,19 +15,10 @@ namespace Lanrorel.Tests
     {
         internal class Service : InterfaceService.InterfaceService
         {
-            public Service() { _portToConnect = FreePort(); _portSMS = FreePort(); OnStart(new string[0]); }
+            public Service() { _portToConnect = BoardStub.FreePort(); _portSMS = BoardStub.FreePort(); OnStart(new string[0]); }
             public void Pause() { OnPause(); }
             public void Continue() { OnContinue(); }
             public void Stop() { OnStop(); }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         // One call on a fresh session, as the client makes it; the session closes after it.
