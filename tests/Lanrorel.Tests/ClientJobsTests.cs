@@ -311,7 +311,7 @@ namespace Lanrorel.Tests
         }
 
         [Fact]
-        public void FxsChannelConfigurationGoesToTheBoard()
+        public void FxsChannelConfigurationAndFirmwareGoToTheBoard()
         {
             using (var c = new Client("M60C", "pct 92 0 1", "pct 92 1 1"))   // FXS channels 1 and 2: the two halves of slave 1
             {
@@ -333,6 +333,18 @@ namespace Lanrorel.Tests
                 Assert.Equal(new[] { "08", "11", "30" }, new[] { "mskDigitsLocalFXS", "mskDigitsDDDFXS", "mskFlashTimeFXS" }.Select(c.Text));
                 c.Click("btDefaultFXS");
                 c.Seen("PCO 43 [01 08 FC 20 40");
+
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbSlotsFXS").Items.Contains("01/02")), 60));
+                c.Ui(() => c.F<ComboBox>("cbSlotsFXS").SelectedItem = "01/02");
+                c.Click("btFirmwareArquivoFXS");
+                c.Choose(Firmware("fxs.pin", 0xD2, Data));
+                c.Click("btBootLoaderFXS");
+                Assert.True(WaitFor(() => c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled), 60));
+                c.Click("btEnviarFirmwareFXS");
+                c.Seen("PCO 43 [01 0F");
+                c.Done();
+                Assert.True(WaitFor(() => !c.Ui(() => c.F<Button>("btEnviarFirmwareFXS").Enabled), 60));
+                Assert.Equal(new byte[] { 0xD2 }.Concat(Data), c.Memory(1, 0x0FFF, 1).Concat(c.Memory(1, 0x2000, 48)));
             }
         }
     }
