@@ -448,7 +448,6 @@ namespace Lanrorel
 					//Deverá receber 21 11 de confirmação
 					_iicReceiverStruct.ExpectedData = 0x15;
 					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, commandWriteFirmware);
-					ClearData();
 					if (!Wait(4)) return Returns.WAITTIMEOUT;
 					// Progress moves two units for each block sent.
 					SetProgressBarAdvance(counter * 2);
