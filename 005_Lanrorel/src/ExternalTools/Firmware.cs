@@ -18,15 +18,7 @@ namespace Lanrorel.ExternalTools
         {
             try
             {
-                int n = 0;
-                foreach (var linha in File.ReadAllLines(arquivo).Where(l => l.StartsWith(":")))
-                {
-                    byte[] b = Enumerable.Range(0, (linha.Length - 1) / 2).Select(i => Convert.ToByte(linha.Substring(1 + 2 * i, 2), 16)).ToArray();
-                    if (b[3] != 0x00) continue;
-                    vector[n, 0] = (uint)(b[1] << 8 | b[2]);
-                    vector[n, 1] = b[0];
-                    data[n++] = b.Skip(4).Take(b[0]).ToArray();
-                }
+                int n = Read(arquivo, data, vector, false);
                 return n > 0 && n < 2048;
             }
             catch (Exception)
@@ -43,18 +35,26 @@ namespace Lanrorel.ExternalTools
         {
             dados = new byte[2048][];
             vetor = new uint[2048, 2];
+            Read(arquivo, dados, vetor, true);
+        }
+
+        // Fills dados/vetor with the file's data records and returns how many; records 04 and 02 move the base
+        // address only when addressRecords is set.
+        static int Read(string arquivo, byte[][] dados, uint[,] vetor, bool addressRecords)
+        {
             uint baseAddress = 0;
             int n = 0;
             foreach (var linha in File.ReadAllLines(arquivo).Where(l => l.StartsWith(":")))
             {
                 byte[] b = Enumerable.Range(0, (linha.Length - 1) / 2).Select(i => Convert.ToByte(linha.Substring(1 + 2 * i, 2), 16)).ToArray();
-                if (b[3] == 0x04) baseAddress = (uint)(b[4] << 24 | b[5] << 16);
-                if (b[3] == 0x02) baseAddress = (uint)(b[4] << 12 | b[5] << 4);
+                if (addressRecords && b[3] == 0x04) baseAddress = (uint)(b[4] << 24 | b[5] << 16);
+                if (addressRecords && b[3] == 0x02) baseAddress = (uint)(b[4] << 12 | b[5] << 4);
                 if (b[3] != 0x00) continue;
                 vetor[n, 0] = baseAddress + (uint)(b[1] << 8 | b[2]);
                 vetor[n, 1] = b[0];
                 dados[n++] = b.Skip(4).Take(b[0]).ToArray();
             }
+            return n;
         }
     }
 }
