@@ -640,7 +640,7 @@ namespace Lanrorel.Driver
         /// </summary>
         private void StartConnection(int timeToTryReconnect = 5)
         {
-            _socket = new StructuredSocket(IP, Port);
+            _socket = new StructuredSocket(IP, Port) { MilisecondsBetweenCycles = timeToTryReconnect * 1000 };
             _socket.ReceiveData += SocketOnReceiveData;
             _socket.SendData += SocketOnSendData;
             _socket.ChangeStatus += SocketOnChangeStatus;
@@ -754,9 +754,7 @@ namespace Lanrorel.Driver
             }
             try
             {
-                // Called without an argument, so the default of 5 seconds is passed to
-                // StartConnection.
-                StartConnection();
+                StartConnection(timeTryReconnect);
             }
             catch (Exception)
             {

@@ -98,10 +98,17 @@ namespace Lanrorel.Tests
                 var mg = new MG4C();
                 var cantConnect = new ManualResetEventSlim();
                 mg.OnCantConnect += (p, o) => cantConnect.Set();
-                Task.Run(() => mg.Connect("127.0.0.1", BoardStub.FreePort(), cts.Token));
+                var port = BoardStub.FreePort();
+                Task.Run(() => mg.Connect("127.0.0.1", port, cts.Token, 1));
                 Assert.True(cantConnect.Wait(10000));
                 Assert.False(mg.Active);
+
+                // It tries again after its reconnect time, and is connected once the board is there.
+                var board = new TcpListener(IPAddress.Loopback, port);
+                board.Start();
+                Assert.True(SpinWait.SpinUntil(() => mg.Active, 10000));
                 cts.Cancel();
+                board.Stop();
             }
         }
     }

@@ -194,8 +194,8 @@ namespace ConnectionTester
         }
 
         /// <summary>
-        /// This is the sleep between state-machine steps. At 0 the loop keeps polling without
-        /// pausing.
+        /// This is the wait after a failed connect before the next attempt. The other steps do not
+        /// wait, so a connected link runs at the pace of its reads.
         /// </summary>
         public int MilisecondsBetweenCycles { 
             get 
@@ -298,6 +298,9 @@ namespace ConnectionTester
                         else
                         {
                             _lastControl = ConnectionControlStep.CreateTask;
+                            // A failed connect waits this interval (or until Stop) before the next
+                            // attempt. This throttles reconnect attempts.
+                            ct.Token.WaitHandle.WaitOne(_timeBetwweenCycles);
                         }
                         break;
                     case ConnectionControlStep.HandleConnection:
@@ -316,10 +319,6 @@ namespace ConnectionTester
                         CloseConnection(ref dev);
                         break;
                }
-
-                // Every step, including a failed connect, waits this interval. This throttles
-                // reconnect attempts.
-                Thread.Sleep(_timeBetwweenCycles);
             }
             _running = false;
         }
