@@ -36,6 +36,8 @@ namespace Lanrorel
                     // Replies from an earlier load are dropped so that none of them counts as an
                     // answer to this round.
                     if (_commandReturnGet != null) _commandReturnGet.Clear();
+                    // The service learns the device's type after the connection: take it anew.
+                    lock (_serviceLock) dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
 
                     // Only CANAL_DIG devices are asked for the full configuration. Other devices
                     // are asked only for their two version texts.
@@ -49,6 +51,7 @@ namespace Lanrorel
                             MCRequestCommands.GET_RamalPadraoRequest,
                             MCRequestCommands.GET_LocaisRequest,
                             MCRequestCommands.GET_Location2EnableRequest,
+                            MCRequestCommands.GetE1LevelTX,
                             MCRequestCommands.GET_VersionRequest, 
                             MCRequestCommands.GET_ListLog,
                             MCRequestCommands.GET_ListLogRequest,
@@ -107,6 +110,7 @@ namespace Lanrorel
                     // Replies from an earlier send are dropped so that none of them counts as an
                     // answer to this round.
                     if (_commandReturnSet != null) _commandReturnSet.Clear();
+                    lock (_serviceLock) dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
                     if (dev.Info.TypeDevice == DeviceType.CANAL_DIG)
                     {
                         _commandRequestSet = new List<MCRequestCommands>
@@ -334,6 +338,11 @@ namespace Lanrorel
 
                         SetAdvance(390);
                         _commandReturnGet.Add(MCRequestCommands.GET_Location2EnableRequest);
+                        break;
+
+                    case MCRequestCommands.GetE1LevelTX:
+                        this.Invoke((MethodInvoker)(() => SetTXRXInfo(data)));
+                        _commandReturnGet.Add(MCRequestCommands.GetE1LevelTX);
                         break;
 
                     case MCRequestCommands.GET_RamalPadraoRequest:
@@ -736,6 +745,8 @@ namespace Lanrorel
                             _commandRequestGet.Remove(MCRequestCommands.GET_VersionRequest);
                         if (_commandReturnGet.Contains(MCRequestCommands.GET_Location2EnableRequest))
                             _commandRequestGet.Remove(MCRequestCommands.GET_Location2EnableRequest);
+                        if (_commandReturnGet.Contains(MCRequestCommands.GetE1LevelTX))
+                            _commandRequestGet.Remove(MCRequestCommands.GetE1LevelTX);
                         if (_commandReturnGet.Contains(MCRequestCommands.GET_ListLog))
                             _commandRequestGet.Remove(MCRequestCommands.GET_ListLog);
                         if (_commandReturnGet.Contains(MCRequestCommands.GET_ListLogRequest))
@@ -763,6 +774,8 @@ namespace Lanrorel
                                 SendDataProtected(_ipToConnect, MCRequestCommands.GET_DiagPhEnableRequest, null);
                             if (_commandRequestGet.Contains(MCRequestCommands.GET_Location2EnableRequest))
                                 SendDataProtected(_ipToConnect, MCRequestCommands.GET_Location2EnableRequest, null);
+                            if (_commandRequestGet.Contains(MCRequestCommands.GetE1LevelTX))
+                                SendDataProtected(_ipToConnect, MCRequestCommands.GetE1LevelTX, null);
                             if (_commandRequestGet.Contains(MCRequestCommands.GET_VersionRequest))
                                 SendDataProtected(_ipToConnect, MCRequestCommands.GET_VersionRequest, null);
                             if (_commandRequestGet.Contains(MCRequestCommands.GET_ListLog))

@@ -20,10 +20,7 @@ namespace Lanrorel.Tests
 
         public E1Fixture()
         {
-            ServiceTests.Call(Service, c => c.Connect("127.0.0.1", Board.Port));
-            var deadline = DateTime.Now.AddSeconds(20);
-            while (ServiceTests.Call(Service, c => c.GetAllDevices()[0].Info.TypeDevice) != DeviceType.E1 && DateTime.Now < deadline)
-                Thread.Sleep(200);
+            // The window connects the board at IP (App.config) itself, as on its first start: the service does not hold it yet.
             var ready = new ManualResetEvent(false);
             new Thread(() =>
             {
@@ -104,6 +101,7 @@ namespace Lanrorel.Tests
                 C<TextBox>("txtNumLocais").Text = "8"; C<TextBox>("txtNumDDD").Text = "2";
                 C<CheckBox>("chHabilitaCRC").Checked = C<CheckBox>("cbDisableCallListening").Checked = true;
                 C<ListBox>("lstArea9Dig").Items.Add("21");
+                C<TrackBar>("trLevelTXE1").Value = 5; C<TrackBar>("trLevelGainRX").Value = 3;
                 C<TextBox>("txtExterno").Text = "123";
             });
             int sent = Frames("<- PCO C5"), updates = Frames("<- PCO 42");
@@ -119,11 +117,13 @@ namespace Lanrorel.Tests
                 foreach (var t in new[] { "txtDDD", "txtExterno", "txtRamalPadrao", "txtBaseRamal", "txtNumLocais", "txtNumDDD" }) C<TextBox>(t).Text = "";
                 C<CheckBox>("chHabilitaCRC").Checked = C<CheckBox>("cbDisableCallListening").Checked = false;
                 C<ListBox>("lstArea9Dig").Items.Clear();
+                C<TrackBar>("trLevelTXE1").Value = C<TrackBar>("trLevelGainRX").Value = 0;
             });
             Click("btCarregar");
             Assert.True(WaitFor(() => Text("txtExterno") == "12345678" && Text("txtNumDDD") == "2" && Ui(() => C<CheckBox>("cbDisableCallListening").Checked)));
             Assert.Equal(new[] { "11", "200", "300", "8" }, new[] { Text("txtDDD"), Text("txtRamalPadrao"), Text("txtBaseRamal"), Text("txtNumLocais") });
             Assert.True(Ui(() => C<CheckBox>("chHabilitaCRC").Checked && C<ListBox>("lstArea9Dig").Items.Contains("21")));
+            Assert.Equal(new[] { 5, 3 }, Ui(() => new[] { C<TrackBar>("trLevelTXE1").Value, C<TrackBar>("trLevelGainRX").Value }));
         }
 
         [Fact]
