@@ -768,7 +768,7 @@ namespace Lanrorel
                         ResetAdvance();
                     }
                     LiberaForm(true);
-                    // The timer paused above is not resumed in this method.
+                    timerRequest.Resume();
                     RedefFormConfig();
                 }
                 catch (Exception ex)

@@ -95,6 +95,12 @@ namespace Lanrorel
 		{
 			try
 			{
+				// A channel lost with the service is opened again once the service answers.
+				if (!this.ServiceConnected)
+				{
+					lock (this._serviceLock)
+						this.ServiceConnected = (this.serviceWcf = this.channelFactory.CreateChannel()).TestConnection();
+				}
 				// Both checks run on each tick. Any exception is swallowed so that the timer keeps
 				// running.
 				if (this.ServiceConnected && this.DeviceActive(this._ipToConnect))

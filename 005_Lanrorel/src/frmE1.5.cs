@@ -97,6 +97,7 @@ namespace Lanrorel
       }
       catch (Exception ex)
       {
+        ServiceConnected = false;
         Logger.Error(ex, Logger.ErrorLevel.Error);
         return false;
       }

@@ -580,6 +580,12 @@ namespace Lanrorel
         {
             try
             {
+                // A channel lost with the service is opened again once the service answers.
+                if (!ServiceConnected)
+                {
+                    try { ServiceConnected = (serviceWcf = channelFactory.CreateChannel()).TestConnection(); }
+                    catch (Exception) { }
+                }
                 // The device counts as online only when the service is connected and the selected
                 // IP is active. Otherwise the logo switches to its monochrome image and the status
                 // shows disconnected.

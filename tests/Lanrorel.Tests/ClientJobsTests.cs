@@ -205,6 +205,8 @@ namespace Lanrorel.Tests
                 c.Seen("PCO 45 [03 0B FC 00");
                 c.Seen("PCO 44 [03 0A F8 00");   // the last step: the lists' last block erased
                 c.Done();
+                c.Board.Type("status 5 3");         // the status tab follows the board again
+                Assert.True(WaitFor(() => c.Ui(() => c.F<CheckBox>("chGSM5").ForeColor) == System.Drawing.Color.Olive));
 
                 c.Click("configuraçõesToolStripMenuItem");
                 config = c.Dialog();

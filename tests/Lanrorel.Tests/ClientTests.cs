@@ -47,7 +47,7 @@ namespace Lanrorel.Tests
         }
 
         [Fact]
-        public void ShowsTheBoardsChannelStatesThenDisconnectedWhenTheServiceStops()
+        public void ShowsTheBoardsChannelStatesThenDisconnectedWhileTheServicePausesAndConnectedAfter()
         {
             var boardPort = BoardStub.FreePort();
             var board = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.BoardStub.exe")}\" {boardPort} GSM")
@@ -80,9 +80,10 @@ namespace Lanrorel.Tests
                 board.StandardInput.WriteLine("status 2 3");
                 Assert.True(WaitFor(() => Ui(form, () => channels.Items.Contains(3) && channel("chGSM2").ForeColor == System.Drawing.Color.Olive)));
 
-                service.Stop();
-                service = null;
+                service.Pause();
                 Assert.True(WaitFor(() => Ui(form, () => message.Text) == "Desconectado"));
+                service.Continue();
+                Assert.True(WaitFor(() => Ui(form, () => message.Text) == ""));
             }
             finally
             {

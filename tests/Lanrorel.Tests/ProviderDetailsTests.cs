@@ -277,7 +277,7 @@ namespace Lanrorel.Tests
                 var g = Sub<frmGroupManager>(form);
                 var grid = F<DataGridView>(g, "gridChannels");
                 Assert.True(WaitFor(() => Ui(g, () => grid.Rows.Count) > 1));
-                Set(g, () => grid.Rows[1].Cells[2].Value = "x");
+                Set(g, () => { grid.CurrentCell = grid.Rows[1].Cells[2]; grid.BeginEdit(true); grid.EditingControl.Text = "x"; grid.EndEdit(); });
                 Do(g, "btSave_Click");
                 Assert.Equal("Grupo inválido no canal 1.", Text(g, "lblMessage"));
                 Set(g, () => { grid.Rows[1].Cells[1].Value = "11999"; grid.Rows[1].Cells[2].Value = "2"; F<CheckBox>(g, "chEnable").Checked = true; });
@@ -287,7 +287,7 @@ namespace Lanrorel.Tests
                 g = Sub<frmGroupManager>(form);
                 grid = F<DataGridView>(g, "gridChannels");
                 Assert.True(WaitFor(() => Ui(g, () => grid.Rows.Count > 1 && F<CheckBox>(g, "chEnable").Checked)));
-                Assert.Equal(new object[] { 1, "11999", 2 }, Ui(g, () => grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
+                Assert.Equal(new object[] { 1, "11999", "2" }, Ui(g, () => grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
             }
             finally { Close(form); }
         }

@@ -43,7 +43,7 @@ namespace Lanrorel.RecServer
         {
             channels = serviceWcf.GetMonitorChannel(ip) ?? new List<Channel>();
             foreach (var c in channels)
-                gridChannels.Rows.Add(c.ID, c.Number, c.GroupID);
+                gridChannels.Rows.Add(c.ID, c.Number, c.GroupID.ToString());
             var time = serviceWcf.GetMonitorStartStop(ip);
             if (time != null)
             {
