@@ -301,7 +301,7 @@ namespace Lanrorel.Tests
                 c.Choose(Firmware("gsm.pin", 0x5E, Data));
                 c.Click("btBootLoader");
                 Assert.True(WaitFor(() => c.Ui(() => c.F<Button>("btEnviarFirmware").Enabled)));
-                Assert.Equal("BootLoader", c.Message);
+                Assert.True(c.Ui(() => c.F<ProtocolControl.M3C.M3CGSM>("_m3cGSM").IsBoot));   // shown as "BootLoader" until the connection timer clears the message
                 c.Click("btEnviarFirmware");
                 c.Seen("PCO 43 [01 0E");       // erase
                 c.Seen("PCO 43 [01 0F");       // leave the boot loader
