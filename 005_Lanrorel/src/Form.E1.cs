@@ -113,7 +113,7 @@ namespace Lanrorel
             {
                 if (this.ServiceConnected && this.DeviceActive(_ipToConnect) && tabControl.SelectedTab == tabStatusGSM)
                 {
-                    lock (_serviceLock) dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
+                    RefreshDevice();
                     if (dev.Info.TypeDevice == DeviceType.E1)
                     {
                         // An E1 device is asked for its E1 status and its cross table. An FXS

@@ -36,8 +36,7 @@ namespace Lanrorel
                     // Replies from an earlier load are dropped so that none of them counts as an
                     // answer to this round.
                     if (_commandReturnGet != null) _commandReturnGet.Clear();
-                    // The service learns the device's type after the connection: take it anew.
-                    lock (_serviceLock) dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
+                    RefreshDevice();
 
                     // Only CANAL_DIG devices are asked for the full configuration. Other devices
                     // are asked only for their two version texts.
@@ -110,7 +109,7 @@ namespace Lanrorel
                     // Replies from an earlier send are dropped so that none of them counts as an
                     // answer to this round.
                     if (_commandReturnSet != null) _commandReturnSet.Clear();
-                    lock (_serviceLock) dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
+                    RefreshDevice();
                     if (dev.Info.TypeDevice == DeviceType.CANAL_DIG)
                     {
                         _commandRequestSet = new List<MCRequestCommands>

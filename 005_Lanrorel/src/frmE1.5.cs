@@ -103,6 +103,15 @@ namespace Lanrorel
       }
     }
 
+    /// <summary>
+    /// Takes the chosen device anew from the service, which learns its type after the connection.
+    /// </summary>
+    private void RefreshDevice()
+    {
+      lock (_serviceLock)
+        dev = serviceWcf.GetAllDevices().Find(IsDeviceToConnect) ?? dev;
+    }
+
     private void SendDataProtected(string ip, MCRequestCommands request, List<byte> data)
     {
       try

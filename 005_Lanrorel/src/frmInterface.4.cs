@@ -629,7 +629,8 @@ namespace Lanrorel
 
         /// <summary>
         /// Every call to the service goes through here, one at a time (_semaphore), on the one channel
-        /// opened in frmInterface_Load. A failed call marks the service as lost and no further call is made.
+        /// opened in frmInterface_Load. A failed call marks the service as lost; no further call is made
+        /// until timerConnection_Tick opens the channel again.
         /// </summary>
         private T CallService<T>(Func<T> call, T failed = default(T))
         {
