@@ -548,6 +548,7 @@ namespace Lanrorel.ChannelControl
 				return;
 			}
 			channel = new Channel(ID, 1);
+			channel.FinalizeCall += new EventsAndDelegates.ChannelFinalizeCall(this.ChOnFinalizeCall);
 			channel.UpdateProviderStatus(op1, op2, activeOP);
 			Channels.Add(channel);
 		}

@@ -55,11 +55,16 @@ namespace Lanrorel.ChannelControl
 
                 // Only hours are compared. When the start hour is later than the end hour, the
                 // window runs past midnight, so End moves to the next day. Example: 22:00-06:00
-                // gives today 22:00 to tomorrow 06:00. Equal hours, such as 10:30-10:15, are not
-                // treated this way.
+                // gives today 22:00 to tomorrow 06:00, or yesterday 22:00 to today 06:00 before
+                // 06:00. Equal hours, such as 10:30-10:15, are not treated this way.
                 if ((Start.Hour - End.Hour) > 0)
                 {
                     End = End.AddDays(1);
+                    if (DateTime.Now < End.AddDays(-1))
+                    {
+                        Start = Start.AddDays(-1);
+                        End = End.AddDays(-1);
+                    }
                 }
 
             }
@@ -86,6 +91,12 @@ namespace Lanrorel.ChannelControl
                     End = new DateTime(DateTime.Now.Year, DateTime.Now.Month,
                                          DateTime.Now.Day, End.Hour, End.Minute, End.Second).AddDays(1);
 
+                    // Before today's end, the window is the one that began yesterday.
+                    if (DateTime.Now < End.AddDays(-1))
+                    {
+                        Start = Start.AddDays(-1);
+                        End = End.AddDays(-1);
+                    }
 
                 }
                 

@@ -23,9 +23,8 @@ namespace Lanrorel.ContractsWCF
 
         public uint GetMessageStatus(uint id)
         {
-            // Reports 1 for any id up to the counter, including the next id not yet handed out;
-            // e.g. after two sends (ids 0 and 1) the counter is 2 and id 2 also returns 1.
-            return id <= _countMessage ? 1u : 0;
+            // Reports 1 for any id already handed out, that is below the counter.
+            return id < _countMessage ? 1u : 0;
         }
     }
 }

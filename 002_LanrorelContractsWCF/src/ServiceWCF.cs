@@ -5,6 +5,7 @@ using Lanrorel.Security;
 using Lanrorel.Utils;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -41,7 +42,11 @@ namespace Lanrorel.ContractsWCF
 
         private StreamReader StreamFile;
 
-        private string AdminPassword = "da65b2d789c8e4755ffccaefdd482ef14ac16e40";
+        // The SHA-1 of the Admin password until one is changed and saved; set in the service's appSettings.
+        private string AdminPassword = ConfigurationManager.AppSettings["AdminPassword"];
+
+        // Sessions that logged in; only they change the password.
+        private readonly HashSet<string> _loggedSessions = new HashSet<string>();
 
         #region Configurações do WCF
 
@@ -53,24 +58,31 @@ namespace Lanrorel.ContractsWCF
         public bool ValidateUser(string user, string password)
         {
             var logged = false;
-            if (user == "supportuser" && password == Hash.Generate("PASSWORD_PLACEHOLDER"))
+            // The support account logs in only where the appSettings give its password's SHA-1.
+            var supportPassword = ConfigurationManager.AppSettings["SupportPassword"];
+            if (user == "supportuser" && supportPassword != null && password == supportPassword)
             {
                 logged = true;
             }
 
-            if (user == "Admin" && password == AdminPassword)
+            if (user == "Admin" && AdminPassword != null && password == AdminPassword)
             {
                 logged = true;
             }
 
             if(logged)
+            {
                 Logger.Login(string.Format("Login feito por {0}", user));
+                _loggedSessions.Add(System.ServiceModel.OperationContext.Current.SessionId);
+            }
 
             return logged;
         }
 
         public bool AlterUserPassword(string newPassword)
         {
+            if (!_loggedSessions.Contains(System.ServiceModel.OperationContext.Current.SessionId))
+                return false;
             AdminPassword = newPassword;
             
             return true;
@@ -134,7 +146,7 @@ namespace Lanrorel.ContractsWCF
                 if (StreamFile != null && StreamFile.BaseStream.CanRead)
                 {
                     int i = 0,c = -1;
-                    while (i < MaxBufferSize && (c = StreamFile.Read()) != -1)
+                    while (i < MaxBufferSize && (c = StreamFile.BaseStream.ReadByte()) != -1)
                     {
                         str.Add((byte)c);
                         i++;

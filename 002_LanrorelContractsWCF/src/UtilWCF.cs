@@ -7,7 +7,7 @@ namespace Lanrorel.ContractsWCF
     {
         public static ChannelFactory<T> CreateService( string address, int port )
         {
-            var binding = new NetTcpBinding(SecurityMode.None)
+            var binding = new NetTcpBinding(SecurityMode.Transport)
             {
                 SendTimeout = new TimeSpan( 0, 0, 10 ),
                 ReceiveTimeout = new TimeSpan( 0, 0, 10)
@@ -23,7 +23,7 @@ namespace Lanrorel.ContractsWCF
 
         public static ChannelFactory<T> CreateServiceSMS(string address, int port)
         {
-            var binding = new NetTcpBinding(SecurityMode.None)
+            var binding = new NetTcpBinding(SecurityMode.Transport)
             {
                 SendTimeout = new TimeSpan(0, 0, 10),
                 ReceiveTimeout = new TimeSpan(0, 0, 10)

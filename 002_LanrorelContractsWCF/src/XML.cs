@@ -68,16 +68,21 @@ namespace Lanrorel.ContractsWCF
                 var reader = new System.Xml.XmlTextReader(temp2);
                 reader.XmlResolver = null;
 
-                if( serializer.CanDeserialize(reader))
+                try
                 {
-                    var obj = serializer.Deserialize(reader);
-                    if( obj != null )
-                        retorno = (Configuration)obj;
+                    if( serializer.CanDeserialize(reader))
+                    {
+                        var obj = serializer.Deserialize(reader);
+                        if( obj != null )
+                            retorno = (Configuration)obj;
+                    }
                 }
+                finally
+                {
+                    reader.Close();
 
-                reader.Close();
-
-                System.IO.File.Delete( temp2 );
+                    System.IO.File.Delete( temp2 );
+                }
                 
                 return retorno;
             }            
@@ -220,7 +225,7 @@ namespace Lanrorel.ContractsWCF
             try
             {
                 var serializer = new XmlSerializer(typeof(T));
-                var writter = new System.IO.StreamWriter(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.OpenOrCreate)));                
+                var writter = new System.IO.StreamWriter(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.Create)));                
                 serializer.Serialize(writter, obj);
                 writter.Close();
             }
@@ -266,9 +271,10 @@ namespace Lanrorel.ContractsWCF
             try
             {
                 var serializer = new XmlSerializer(typeof(T));
-                var writter = new System.IO.StreamWriter(patch);                
+                var writter = new System.IO.MemoryStream();
                 serializer.Serialize(writter, obj);
                 writter.Close();
+                System.IO.File.WriteAllBytes(patch, EncDec.Encrypt(writter.ToArray(), pass));
             }
             catch (Exception e)
             {
@@ -283,7 +289,7 @@ namespace Lanrorel.ContractsWCF
                 var obj = new object();
 
                 var serializer = new XmlSerializer(typeof(T));
-                var reader = new System.Xml.XmlTextReader(patch);
+                var reader = new System.Xml.XmlTextReader(new System.IO.MemoryStream(EncDec.Decrypt(System.IO.File.ReadAllBytes(patch), pass)));
                 reader.XmlResolver = null;
                 
                 if (serializer.CanDeserialize(reader))

@@ -57,7 +57,7 @@ namespace Lanrorel.InterfaceService
         {
             var ipAdd = new Uri(string.Format("net.tcp://localhost:{0}/Service", _portToConnect));
 
-            NetTcpBinding tmpNetTcp = new NetTcpBinding(SecurityMode.None);
+            NetTcpBinding tmpNetTcp = new NetTcpBinding(SecurityMode.Transport);
             // One connection only, and the ten-day timeouts let an idle client hold it that long.
             tmpNetTcp.MaxConnections = 1;
             tmpNetTcp.SendTimeout = new TimeSpan(10, 0, 0, 0);
@@ -104,7 +104,7 @@ namespace Lanrorel.InterfaceService
             _host.Open();
 
             _hostSMS = new ServiceHost(typeof(ServiceSMSWCF), new Uri(string.Format("net.tcp://localhost:{0}/Service", _portSMS)));
-            _hostSMS.AddServiceEndpoint(typeof(IServiceSMS), new NetTcpBinding(SecurityMode.None), "sms");
+            _hostSMS.AddServiceEndpoint(typeof(IServiceSMS), new NetTcpBinding(SecurityMode.Transport), "sms");
             _hostSMS.Open();
         }
 

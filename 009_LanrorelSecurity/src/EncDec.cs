@@ -112,13 +112,20 @@ namespace Lanrorel.Security
             byte[] datain = new byte[4096];
             int lenorg;
 
-            do
+            try
             {
-                lenorg = fi.Read(datain, 0, 4096);
-                cs.Write(datain, 0, lenorg);
-            } while (lenorg != 0);
-            cs.Close();
-            fi.Close();
+                do
+                {
+                    lenorg = fi.Read(datain, 0, 4096);
+                    cs.Write(datain, 0, lenorg);
+                } while (lenorg != 0);
+                cs.Close();
+            }
+            finally
+            {
+                fi.Close();
+                fo.Close();
+            }
         }
     }
 }

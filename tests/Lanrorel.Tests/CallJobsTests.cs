@@ -4,8 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using Lanrorel.ChannelControl;
 using Lanrorel.ContractsWCF;
 using Lanrorel.Portabilidade;
+using Lanrorel.RecUtils;
 using Xunit;
 using static Lanrorel.Tests.ServiceTests;
 
@@ -141,6 +143,29 @@ namespace Lanrorel.Tests
                 }
                 finally { s.Stop(); File.Delete(file); }
             }
+        }
+
+        [Fact]
+        public void AChannelAddedWithItsOperatorsReportsItsFinishedCall()
+        {
+            var monitor = new ChannelMonitor(Ip);
+            Call finished = null;
+            monitor.FinalizeCall += (ip, channel, call) => finished = call;
+            monitor.AddChannel(2, 41, 0);
+            monitor.Channels[0].StartNewCall("11987654321", "200", StatusConstantes.TypeCall.OUTBOUND);
+            monitor.Channels[0].Call.Stop(StatusConstantes.TerminationType.SUCCESS);
+            Assert.NotNull(finished);
+        }
+
+        [Fact]
+        public void AnOvernightTestWindowHoldsTheHoursAfterMidnight()
+        {
+            // Begins in two hours and ends in one: the window that began yesterday holds now (past 22:00 it is a daytime one).
+            var now = DateTime.Now;
+            var window = new TimeCTRL(now.AddHours(2), now.AddHours(1));
+            Assert.True(window.TestStart());
+            window.Restart();
+            Assert.True(window.Parse());
         }
     }
 }

@@ -34,7 +34,8 @@ namespace Lanrorel.Tests
                 foreach (var f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Lanrorel.*"))
                     File.Copy(f, Path.Combine(Dir, Path.GetFileName(f)));
                 File.WriteAllText(Path.Combine(Dir, "Lanrorel.InterfaceService.exe.config"), "<configuration><appSettings>" +
-                    $"<add key=\"Port\" value=\"{Port}\"/><add key=\"PortSMS\" value=\"{BoardStub.FreePort()}\"/></appSettings></configuration>");
+                    $"<add key=\"Port\" value=\"{Port}\"/><add key=\"PortSMS\" value=\"{BoardStub.FreePort()}\"/>" +
+                    "<add key=\"AdminPassword\" value=\"da65b2d789c8e4755ffccaefdd482ef14ac16e40\"/></appSettings></configuration>");
                 Process.Start(new ProcessStartInfo("mono-service", $"-l:\"{Dir}/lock\" -d:\"{Dir}\" Lanrorel.InterfaceService.exe") { UseShellExecute = false }).WaitForExit();
                 Assert.True(WaitFor(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } }));
             }
@@ -293,17 +294,21 @@ namespace Lanrorel.Tests
         }
 
         [Fact]
-        public void ThePasswordChangesOnlyWhenBothFieldsMatch()
+        public void ThePasswordChangesOnlyWhenBothFieldsMatchAndTheCurrentOneIsRight()
         {
+            Assert.True(s.Call(c => c.ValidateUser("Admin", "da65b2d789c8e4755ffccaefdd482ef14ac16e40") && c.AlterUserPassword(Hash.Generate("atual"))));
             var form = Open();
             try
             {
                 Do(form, "btUpdatePassword_Click", true);
                 var a = Sub<frmAlterPassword>(form);
-                Set(a, () => { F<TextBox>(a, "txtPassword").Text = "nova"; F<TextBox>(a, "txtConfirm").Text = "outra"; });
+                Set(a, () => { F<TextBox>(a, "txtCurrent").Text = "errada"; F<TextBox>(a, "txtPassword").Text = "nova"; F<TextBox>(a, "txtConfirm").Text = "outra"; });
                 Do(a, "btOK_Click");
                 Assert.Equal("As senhas não conferem.", Text(a, "lblMessage"));
                 Set(a, () => F<TextBox>(a, "txtConfirm").Text = "nova");
+                Do(a, "btOK_Click");
+                Assert.Equal("Senha atual inválida.", Text(a, "lblMessage"));
+                Set(a, () => F<TextBox>(a, "txtCurrent").Text = "atual");
                 Do(a, "btOK_Click");
                 Assert.True(WaitFor(() => !Ui(form, () => Application.OpenForms.OfType<frmAlterPassword>().Any())));
             }

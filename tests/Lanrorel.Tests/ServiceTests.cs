@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Lanrorel.ContractsWCF;
 using Lanrorel.RecUtils;
@@ -40,7 +42,9 @@ namespace Lanrorel.Tests
             {
                 Assert.True(Call(first, c => c.ValidateUser("Admin", "da65b2d789c8e4755ffccaefdd482ef14ac16e40")));
                 Assert.False(Call(first, c => c.ValidateUser("Admin", Hash.Generate("nova"))));
-                Assert.True(Call(first, c => c.AlterUserPassword(Hash.Generate("nova")) && c.ValidateUser("Admin", Hash.Generate("nova"))));
+                // Only a session that logged in changes the password.
+                Assert.False(Call(first, c => c.AlterUserPassword(Hash.Generate("nova"))));
+                Assert.True(Call(first, c => c.ValidateUser("Admin", "da65b2d789c8e4755ffccaefdd482ef14ac16e40") && c.AlterUserPassword(Hash.Generate("nova")) && c.ValidateUser("Admin", Hash.Generate("nova"))));
                 Call(first, c => { c.SaveConfig(); return 0; });
             }
             finally { first.Stop(); }
@@ -76,6 +80,37 @@ namespace Lanrorel.Tests
                 sms.Abort();
             }
             finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void ACallLogWithAccentsDownloadsAsItIsOnDisk()
+        {
+            var file = Path.Combine(Path.GetDirectoryName(Config), "callLog acentos.log");
+            var bytes = Encoding.UTF8.GetBytes("Ligação não atendida\r\n");
+            File.WriteAllBytes(file, bytes);
+            var s = new Service();
+            try
+            {
+                Assert.Equal(bytes, Call(s, c => { Assert.Equal(bytes.Length, c.OpenFile("callLog acentos.log")); var b = c.DownloadNext(); c.DropFiles(); return b; }));
+            }
+            finally { s.Stop(); File.Delete(file); }
+        }
+
+        [Fact]
+        public void AnEncryptedXmlFileTakesItsPasswordAndIsRewrittenWhole()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                EncryptedXML<List<string>>.Write(file, new List<string> { "um", "dois" }, "senha");
+                Assert.DoesNotContain("dois", File.ReadAllText(file));
+                Assert.Equal(new[] { "um", "dois" }, EncryptedXML<List<string>>.Read(file, "senha"));
+
+                EncryptedXML<List<string>>.Write(file, new List<string> { "um", "dois", "tres", "quatro" });
+                EncryptedXML<List<string>>.Write(file, new List<string> { "um" });
+                Assert.Equal(new[] { "um" }, EncryptedXML<List<string>>.Read(file));
+            }
+            finally { File.Delete(file); }
         }
     }
 }
