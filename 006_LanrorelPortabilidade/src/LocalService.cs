@@ -101,7 +101,7 @@ namespace Lanrorel.Portabilidade
         /// <summary> Constroi um dado para ser acessado sem SickData </summary>
         public static string ConstructData(string num, string user, string pass)
         {
-            string data = "equip=" + user + "&pw=" + pass + "&numero=" + num;
+            string data = "equip=" + Uri.EscapeDataString(user ?? "") + "&pw=" + Uri.EscapeDataString(pass ?? "") + "&numero=" + num;
 
             return data;
         }

@@ -600,7 +600,7 @@ else
                     portabilidade.DicionaryEntry = _dict[op];
                     return portabilidade;
                 }
-                string tail = "";
+                string tail = op.Length > 2 ? op.Substring(op.Length - 2, 2) : "FF";
                 //String testing
 
                 if(op.Contains("#"))

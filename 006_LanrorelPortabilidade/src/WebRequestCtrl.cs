@@ -46,6 +46,7 @@ namespace Lanrorel.Portabilidade
             _wbClient = new WebClient();
             _wbClient.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
             _Done = false;
+            _Return = null;
             if (_prx != null && _prx.Enable)
             {
                 _wbClient.Proxy = _prx.Proxy;

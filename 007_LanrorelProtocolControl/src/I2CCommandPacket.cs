@@ -17,7 +17,7 @@ namespace Lanrorel.ProtocolControl
         public byte Slave;
         public byte Cmd;
 
-        List<Byte> _dataToSend;
+        List<Byte> _dataToSend = new List<byte>();
         int ValidBytes;
 
         #endregion
@@ -40,8 +40,6 @@ namespace Lanrorel.ProtocolControl
                     throw new OverflowException("A quantidade de dados não deve exceder o máximo de um comando");
                 }
 
-                // When data is null the list stays unset, so GetData and AppendData will throw on
-                // that object.
                 _dataToSend = new List<byte>();
                 _dataToSend.AddRange(dados);
             }

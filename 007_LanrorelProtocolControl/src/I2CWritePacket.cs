@@ -13,7 +13,7 @@ namespace Lanrorel.ProtocolControl
     {
         int MaxArraySize = 64;
         int PackageSize = 69;
-        public List<Byte> _dataToSend;
+        public List<Byte> _dataToSend = new List<byte>();
         byte HighAdd;
         byte LowAdd;
         public byte Slave;
@@ -22,7 +22,7 @@ namespace Lanrorel.ProtocolControl
         public I2CWritePacket(byte slave, ushort address, IEnumerable<byte> dados)
         {
             Slave = slave;
-            // When the data is null the list stays unset, and appending to it will throw.
+            // When the data is null the packet starts with no data.
             if (dados != null)
             {
                 byte[] cmd = dados.ToArray();

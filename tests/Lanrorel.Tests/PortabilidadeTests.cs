@@ -88,6 +88,21 @@ namespace Lanrorel.Tests
         }
 
         [Fact]
+        public void ARequestThatTimesOutGivesNotThePreviousAnswer()
+        {
+            var req = new WebRequestCtrl("http://vertele.com.br:8080/vertele/consulta?numero=11987654321",
+                new ProxyConfig { Enable = true, Host = "127.0.0.1", Port = _stub.Port });
+            Assert.Equal("55341", req.Exec(5000));
+            Assert.Null(req.Exec(0));
+        }
+
+        [Fact]
+        public void LocalServiceFieldsKeepAPasswordWithFormCharacters()
+        {
+            Assert.Equal("equip=equip&pw=a%26b%3Dc%2B1%25&numero=11987654321", LocalService.ConstructData("11987654321", "equip", "a&b=c+1%"));
+        }
+
+        [Fact]
         public void SettingsRoundTripThroughXmlSerializer()
         {
             var p = new ServicePortabilidade();

@@ -66,8 +66,9 @@ namespace Lanrorel.RecUtils
         /// <summary>
         /// Each row is written with exactly numberofColumms fields. Missing fields become empty,
         /// and fields beyond the count are dropped. Example: 3 columns and {"a"} gives "a;;".
+        /// Returns false when the file could not be written.
         /// </summary>
-        public void Write(String path, List<String[]> list, Int32 numberofColumms, Char sep = ';')
+        public bool Write(String path, List<String[]> list, Int32 numberofColumms, Char sep = ';')
         {
             try
             {
@@ -90,14 +91,15 @@ namespace Lanrorel.RecUtils
                     data.Add(aux);
                 }
 
-                // This overwrites any existing file, and errors are swallowed without a trace.
+                // This overwrites any existing file.
                 using (StreamWriter writer = new StreamWriter(path))
                     foreach (var write in data)
                         writer.WriteLine(write);
+                return true;
             }
             catch (Exception ex)
             {
-
+                return false;
             }
         }
 

@@ -6,8 +6,8 @@ using System.Linq;
 namespace Lanrorel.RecUtils
 {
     /// <summary>
-    /// Saves the non-null Item values of Objs as one line separated by semicolons, and loads them
-    /// back by passing each field to the matching ListItem.Function.
+    /// Saves the Item values of Objs as one line separated by semicolons, a null value as an empty
+    /// field, and loads them back by passing each field to the matching ListItem.Function.
     /// </summary>
     public class LoadSave
     {
@@ -34,8 +34,8 @@ namespace Lanrorel.RecUtils
         /// <param name="load">Função a ser chamada em uma solicitação de load</param>
         public LoadSave(RequestSaveConfig save, RequestLoadConfig load)
         {
-           // Both delegates are required. Load calls OnLoadRequest without a null check, and a
-           // null handler there makes Load return null.
+           // Both delegates are required. Load and Save call them without a null check, and a
+           // null handler there makes Load return null and Save return false.
            OnSaveRequest += save;
            OnLoadRequest += load;
         }
@@ -83,15 +83,17 @@ namespace Lanrorel.RecUtils
         /// Salvar o dado do recurso
         /// </summary>
         /// <param name="path">Aonde será salvo</param>
-        public void Save(String path = "")
+        /// <returns>false se não foi salvo</returns>
+        public bool Save(String path = "")
         {
             try
             {
+                // The handler fills a new list with the items to save, in the order Load reads them.
+                Objs = new List<ListItem>();
+                OnSaveRequest(Objs);
                 String s = "";
-                // Items whose value is null are skipped, so the saved fields shift and Load will
-                // then pair later fields with the wrong ListItem.
-                List<object> values = Objs.Where(value => value.Item != null)
-                                          .Select(value => value.Item)
+                // A null value is saved as an empty field, so each field keeps its ListItem's place.
+                List<object> values = Objs.Select(value => value.Item)
                                           .ToList();
                 for (int i = 0; i < values.Count; i++)
                 {
@@ -101,10 +103,11 @@ namespace Lanrorel.RecUtils
                 }
                 using (StreamWriter sw = new StreamWriter(path))
                     sw.WriteLine(s);
+                return true;
             }
             catch (Exception)
             {
-               
+                return false;
             }
         }
 

@@ -17,7 +17,7 @@ namespace Lanrorel.Utils
 
         public static bool IsNumeric(string t)
         {
-            if (t.Any(m => char.IsNumber(m)))
+            if (t.Length > 0 && t.All(m => char.IsNumber(m)))
             {
                 return true;
             }
@@ -25,7 +25,7 @@ namespace Lanrorel.Utils
         }
         public static bool IsLetter(string t)
         {
-            if (t.Any(n => char.IsLetter(n)))
+            if (t.Length > 0 && t.All(n => char.IsLetter(n)))
             {
                 return true;
             }

@@ -177,7 +177,7 @@ namespace Lanrorel.Utils
                 {
                     opAux = "--";
                 }
-                else if ((op & 0x80) != 0)
+                else if ((op & 0x80) != 0 && op != 240)
                 {
                     op ^= 0x80;
                     opAux = op.ToString("0");
@@ -189,8 +189,7 @@ namespace Lanrorel.Utils
                 }
 
 
-                // This test runs after the 0x80 bit has been stripped, so 240 (0xF0) has become
-                // 112 and never matches here. Only an input of 0 reaches the network-error text.
+                // 240 (0xF0) keeps its 0x80 bit above, so it reaches the portability-error text.
                 if (op == 240)
                 {
                     aux = String.Format("{0} - Canal {1} -> {2}. Erro de inicialização da portabilidade", DateTime.Now.ToString(DateTimeFormat), channel, numberToCall);
@@ -600,10 +599,9 @@ namespace Lanrorel.Utils
                 if (fInfo.Length >= limite_soma_bytes)
                 {
                     string dest_name = fInfo.Name;
-                    // Everything from the first dot onward is cut, so "callLog 10.0.0.1.log"
-                    // becomes "callLog 10" in the rotated name, and the extension taken is only
-                    // ".log".
-                    int indexOf_ = dest_name.IndexOf(".");
+                    // Only the extension is cut, so "callLog 10.0.0.1.log" becomes "callLog 10.0.0.1"
+                    // in the rotated name, and the extension taken is ".log".
+                    int indexOf_ = dest_name.LastIndexOf(".");
                     if (indexOf_ != -1)
                         dest_name = dest_name.Remove(indexOf_);
 
@@ -655,9 +653,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + name;
 
-                // "tt" adds the AM/PM marker to the date even though the hours use the 24-hour
-                // "HH" format.
-                message = String.Format("{0} -- {1}", DateTime.Now.ToString("dd/MM/yytt HH:mm:ss"), message);
+                message = String.Format("{0} -- {1}", DateTime.Now.ToString("dd/MM/yy HH:mm:ss"), message);
 
                 using (StreamWriter sw = new StreamWriter(path, true))
                 {
