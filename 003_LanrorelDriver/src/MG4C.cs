@@ -1168,10 +1168,11 @@ namespace Lanrorel.Driver
             packet[6 + _dpaDataRx.dataLength] = Convert.ToByte(((checkSum ^ 0xFF) + 1) & 0xFF);
             txLength += _dpaDataRx.dataLength + 1;
 
-            if ((_tcpDataRx.data.Length - _tcpDataRx.dataLength) >= txLength)
+            if (_tcpDataRx.data.Length >= txLength)
             {
-                Array.ConstrainedCopy(packet, 0, _tcpDataRx.data, _tcpDataRx.dataLength, txLength);
-                // Sets rather than adds, so the TCP payload is just this DPA frame.
+                // Copied to the start and set rather than added, so the TCP payload is just this DPA
+                // frame, even when a frame that could not be queued is left over.
+                Array.ConstrainedCopy(packet, 0, _tcpDataRx.data, 0, txLength);
                 _tcpDataRx.dataLength = txLength;
                 _tcpDataRx.type = 0x82;
                 TcpPacketRx();
@@ -1278,6 +1279,10 @@ namespace Lanrorel.Driver
                             }
 
                             if (_dpaDataTx.data[i + 2].Equals(0x00))
+                            {
+                                // An exception from a listener is logged and the frame is still
+                                // consumed, so it is not dispatched again on the next receive.
+                                try
                             {
                                 switch (_dpaDataTx.data[i + 1])
                                 {
@@ -1435,6 +1440,11 @@ namespace Lanrorel.Driver
                                         break;
                                 }
                             }
+                                catch (Exception ex)
+                                {
+                                    Logger.Error(ex, Logger.ErrorLevel.Low, $"PctPacketTx.IP {IP}");
+                                }
+                            }
 
                             return (i + outPutDpaLength);
                         }
@@ -1535,6 +1545,10 @@ namespace Lanrorel.Driver
                             }
 
                             if (_dpaDataTx.data[i + 2].Equals(0x00))
+                            {
+                                // An exception from a listener is logged and the frame is still
+                                // consumed, so it is not dispatched again on the next receive.
+                                try
                             {
                                 switch (_dpaDataTx.data[i + 1])
                                 {
@@ -1837,6 +1851,11 @@ namespace Lanrorel.Driver
                                         break;
                                 }
                             }
+                                catch (Exception ex)
+                                {
+                                    Logger.Error(ex, Logger.ErrorLevel.Low, $"PcoPacketTx.IP {IP}");
+                                }
+                            }
 
                             return (i + outPutDpaLength);
                         }
@@ -1934,6 +1953,10 @@ namespace Lanrorel.Driver
                             if (_dpaDataTx.data[i + 2].Equals(0x00))
                             {
                                 List<byte> sendData;
+                                // An exception from a listener is logged and the frame is still
+                                // consumed, so it is not dispatched again on the next receive.
+                                try
+                                {
                                 switch (_dpaDataTx.data[i + 1])
                                 {
                                     //- Erase (Firmware update)
@@ -1957,6 +1980,11 @@ namespace Lanrorel.Driver
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetWrite, sendData);
                                         break;
+                                }
+                            }
+                                catch (Exception ex)
+                                {
+                                    Logger.Error(ex, Logger.ErrorLevel.Low, $"PfiPacketTx.IP {IP}");
                                 }
                             }
 
@@ -2021,9 +2049,17 @@ namespace Lanrorel.Driver
             int position;
             for (position = 0; position < _dpaDataTx.dataLength; position++) data.Add(_dpaDataTx.data[position]);
 
+            // An exception from a listener is logged and the data is still consumed.
+            try
+            {
             if (_dpaDataTx.dataLength > 0)
                 if (OnResponseRequest != null)
                     OnResponseRequest(Enumeradores.MCRequestCommands.DebugMessage, data);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, Logger.ErrorLevel.Low, $"DbgPacketTx.IP {IP}");
+            }
 
             return 0;
         }

@@ -127,9 +127,9 @@ namespace Lanrorel.InterfaceService
                         port.Close();
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    Lanrorel.Utils.Logger.Error(ex, Logger.ErrorLevel.High, "");
                 }
             });
         }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Lanrorel.Driver;
@@ -110,6 +111,81 @@ namespace Lanrorel.Tests
                 cts.Cancel();
                 board.Stop();
             }
+        }
+
+        [Fact]
+        public void AListenerThatThrowsDoesNotGetTheSameReplyAgain()
+        {
+            using (var board = new BoardStub())
+            using (var cts = new CancellationTokenSource())
+            {
+                var mg = new MG4C();
+                var requests = new Requests();
+                mg.RegisterMGRequestListener(requests);
+                var replies = new BlockingCollection<(Commands, List<byte>)>();
+                var macs = 0;
+                mg.OnResponseRequest += (c, d) => { replies.Add((c, d)); if (c == Commands.GetMac && macs++ == 0) throw new InvalidOperationException(); };
+                var connected = new ManualResetEventSlim();
+                mg.OnConnected += (p, o) => connected.Set();
+                Task.Run(() => mg.Connect("127.0.0.1", board.Port, cts.Token));
+                Assert.True(connected.Wait(10000));
+
+                requests.Send(Commands.GetMac);
+                Reply(replies, Commands.GetMac);
+                requests.Send(Commands.SetMac, new List<byte> { 0x00, 0x1A, 0x4C, 0x12, 0x34, 0x56 });
+                Reply(replies, Commands.SetMac);
+                Assert.Equal(1, macs);
+                cts.Cancel();
+            }
+        }
+
+        // The driver's socket loop (StructuredSocket) is internal; these cases reach it by reflection.
+        static readonly Type Loop = typeof(MG4C).Assembly.GetType("ConnectionTester.StructuredSocket", true);
+        static object Run(object socket, string method) => Loop.GetMethod(method).Invoke(socket, null);
+        static T Get<T>(object socket, string property) => (T)Loop.GetProperty(property).GetValue(socket);
+
+        [Fact]
+        public void TheDriverSocketConnectsAgainWhenTheBoardClosesTheLink()
+        {
+            var board = new TcpListener(IPAddress.Loopback, 0);
+            board.Start();
+            var socket = Activator.CreateInstance(Loop, "127.0.0.1", ((IPEndPoint)board.LocalEndpoint).Port);
+            Run(socket, "Start");
+            board.AcceptTcpClient().Close();
+            Assert.True(board.AcceptTcpClientAsync().Wait(10000));
+            Run(socket, "Stop");
+            board.Stop();
+        }
+
+        [Fact]
+        public void TheDriverSocketStartsAgainAfterStop()
+        {
+            var board = new TcpListener(IPAddress.Loopback, 0);
+            board.Start();
+            var socket = Activator.CreateInstance(Loop, "127.0.0.1", ((IPEndPoint)board.LocalEndpoint).Port);
+            Run(socket, "Start");
+            Assert.True(SpinWait.SpinUntil(() => Get<bool>(socket, "Connected"), 10000));
+            Run(socket, "Stop");
+            Assert.True(SpinWait.SpinUntil(() => !Get<bool>(socket, "IsRunning"), 10000));
+            Run(socket, "Start");
+            Assert.True(SpinWait.SpinUntil(() => Get<bool>(socket, "Connected"), 10000));
+            Run(socket, "Stop");
+            board.Stop();
+        }
+
+        [Fact]
+        public void AFailedConnectClosesItsSocketBeforeTheNextTry()
+        {
+            var socket = Activator.CreateInstance(Loop, "127.0.0.1", BoardStub.FreePort());
+            Loop.GetProperty("MilisecondsBetweenCycles").SetValue(socket, 200);
+            var dev = Loop.GetField("_dev", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<Socket> current = () => ((Lanrorel.ConnectionTester.ConstTypes.ConnectionDevice)dev.GetValue(socket)).DevConnection?.ConnSocket;
+            Run(socket, "Start");
+            Assert.True(SpinWait.SpinUntil(() => current() != null, 10000));
+            var first = current();
+            Assert.True(SpinWait.SpinUntil(() => current() != first, 10000));
+            Run(socket, "Stop");
+            Assert.Throws<ObjectDisposedException>(() => first.Available);
         }
     }
 }

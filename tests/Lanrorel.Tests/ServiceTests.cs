@@ -112,5 +112,17 @@ namespace Lanrorel.Tests
             }
             finally { File.Delete(file); }
         }
+
+        [Fact]
+        public void CustomCommandOneOpensTheServiceAgain()
+        {
+            var s = new Service();
+            try
+            {
+                typeof(System.ServiceProcess.ServiceBase).GetMethod("OnCustomCommand", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(s, new object[] { 1 });
+                Assert.True(Call(s, c => c.TestConnection()));
+            }
+            finally { s.Stop(); }
+        }
     }
 }

@@ -216,11 +216,16 @@ namespace ConnectionTester
         /// <summary>
         /// The loop runs on its own long-running task (a pool thread held for good delays the
         /// connection). A later exception thrown inside the task is not caught by this try block.
+        /// A Start after Stop takes a new token source, so the socket can be started again.
         /// </summary>
         public void Start()
         {
             try
             {
+                if (cancel.IsCancellationRequested)
+                {
+                    cancel = new CancellationTokenSource();
+                }
                 Task.Factory.StartNew(() =>
                 {
                     TaskControl(ref _dev, cancel);
@@ -298,6 +303,8 @@ namespace ConnectionTester
                         else
                         {
                             _lastControl = ConnectionControlStep.CreateTask;
+                            // The failed socket is closed before Create makes the next one.
+                            dev.DevConnection.Terminate();
                             // A failed connect waits this interval (or until Stop) before the next
                             // attempt. This throttles reconnect attempts.
                             ct.Token.WaitHandle.WaitOne(_timeBetwweenCycles);
@@ -423,9 +430,13 @@ namespace ConnectionTester
                     // long one cycle blocks when the link is idle.
                     if (dev.DevConnection.ConnSocket.Available > 0 || dev.DevConnection.ConnSocket.Poll(400000, SelectMode.SelectRead)) {
 
-                        // A read of 0 bytes is also passed on, as an empty array; Read never
-                        // returns -1.
+                        // A read of 0 bytes after the poll means the peer closed the link, so the
+                        // step fails and the loop reconnects. Read never returns -1.
                         int rd = dev.DevConnection.BuffStream.Read(inData, 0, _bufferSize);
+                        if (rd == 0)
+                        {
+                            return false;
+                        }
 
                         if (rd != -1)
                         {
@@ -467,8 +478,8 @@ namespace ConnectionTester
                         }
                     }
 
-                    // This returns true even when nothing was read or sent. Only an exception or a
-                    // dropped socket makes the step fail.
+                    // This returns true even when nothing was read or sent. Only an exception, a
+                    // dropped socket or a link the peer closed makes the step fail.
                     result = true;
                 }
                 

@@ -85,13 +85,13 @@ namespace Lanrorel.Driver.Extensions
         public static int CountBina(this List<byte> list, int firstByte = 13, int lastByte = 15)
         {
             var foundInt = 0;
-            var last = 0;
+            var last = -1;
 
             if (list != null)
             {
                 while (list.Count - last > 0)
                 {
-                    // The search starts at last + 1, so index 0 is never examined. The loop
+                    // The search starts at last + 1, so the first search examines index 0. The loop
                     // condition keeps last below Count, so the start index never passes Count.
                     last = list.FindIndex(last + 1, x => x == firstByte || x == lastByte);
                     if (last == -1) break;

@@ -18,15 +18,18 @@ namespace Lanrorel.ConnectionTester
             /// <summary>
             /// Closes the outermost stream first, then the inner stream, then the socket. Null
             /// members are skipped and close errors are swallowed, so calling this twice does not
-            /// throw.
+            /// throw; the inner stream and the socket are closed even when the outer stream throws.
             /// </summary>
             public void Terminate()
             {
                 try
                 {
-                    if (BuffStream != null) { BuffStream.Close(); }
-                    if (NetStream != null) { NetStream.Close(); }
-                    if (ConnSocket != null) { ConnSocket.Close(); }
+                    try { if (BuffStream != null) { BuffStream.Close(); } }
+                    finally
+                    {
+                        if (NetStream != null) { NetStream.Close(); }
+                        if (ConnSocket != null) { ConnSocket.Close(); }
+                    }
                 }
                 catch (Exception)
                 {
