@@ -456,11 +456,16 @@ namespace Lanrorel
                                 _iicReceiverStruct.CanProcced = false;
                                 // If the board already reports bootloader mode, GetStatusGSM has
                                 // resumed the timer, re-enabled the form and enabled the firmware
-                                // button, so the loop returns without doing that again.
-                                if (GetStatusGSM() == I2CDataStructs.Returns.Boot)
+                                // button, so the loop returns without doing that again. A status
+                                // read that timed out (Aguarde) has released the form as well, so
+                                // no further entry command is sent and the failure is reported.
+                                var statusGSM = GetStatusGSM();
+                                if (statusGSM == I2CDataStructs.Returns.Boot)
                                 {
                                     return;
                                 }
+                                if (statusGSM == I2CDataStructs.Returns.Aguarde)
+                                    break;
 
                                 _iicReceiverStruct.CanProcced = false;
 
@@ -471,8 +476,9 @@ namespace Lanrorel
 
                             } while (!_m3cGSM.IsBoot && i < 3);
 
-                            // After three failed tries the board is left in application mode and
-                            // the form is released so the user can retry later.
+                            // After three failed tries, or a status read that timed out, the board
+                            // is left in application mode and the form is released so the user can
+                            // retry later.
                             if (!_m3cGSM.IsBoot)
                                 System.Windows.Forms.MessageBox.Show("Não foi possível processar o BootLoader. Espera 30s e tente novamente");
 
@@ -574,6 +580,7 @@ namespace Lanrorel
                         // codes are shown, any other result clears the message.
                         var r = UpdateFirmwareGSM();
                         LiberaForm(true);
+                        timerRequest.Resume();
 
                         if (r.Returns == I2CDataStructs.Returns.ArqInvalido ||
                             r.Returns == I2CDataStructs.Returns.Error ||

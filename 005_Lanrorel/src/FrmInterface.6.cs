@@ -294,7 +294,8 @@ namespace Lanrorel
                 }
             }
 
-            _listGSMBoards.Clear();
+            // _listGSMBoards is kept in step with the channel combo by AddItem and RemoveItem, so
+            // it is not cleared here: only channels new to the combo are added below.
             CheckBox[] boxArray = new CheckBox[] { chGSM0, chGSM1, chGSM2, chGSM3, chGSM4, chGSM5, chGSM6, chGSM7, chGSM8, chGSM9, chGSM10, chGSM11, chGSM12, chGSM13, chGSM14, chGSM15, chGSM16, chGSM17, chGSM18, chGSM19, chGSM20, chGSM21, chGSM22, chGSM23, chGSM24, chGSM25, chGSM26, chGSM27, chGSM28, chGSM29 };
             for (int j = 0; j < boxArray.Length; j++)
             {

@@ -264,6 +264,7 @@ namespace Lanrorel
             this.Invoke(new MethodInvoker(() =>
             {
                 cbChannelNumber.Items.Clear();
+                _listGSMBoards.Clear();
             }));
             Thread.Sleep(1000);
         }
@@ -289,13 +290,13 @@ namespace Lanrorel
                     case MCRequestCommands.N_RCV_I2C:
                         // Byte 1 is the label address. The handler matches on it first, then on
                         // the expected-data code set by the sender.
-                        if (data[1] == (byte)LabelAddress.GSM_STATUS_LABEL_ADDRESS)
+                        if (dataArray[1] == (byte)LabelAddress.GSM_STATUS_LABEL_ADDRESS)
                         {
                             validaStatus(dataArray);
                             Thread.Sleep(400);
                             _iicReceiverStruct.CanProcced = true;
                         }
-                        else if (data[1] == (byte)LabelAddress.READ_WRITE_LABEL_ADDRESS)
+                        else if (dataArray[1] == (byte)LabelAddress.READ_WRITE_LABEL_ADDRESS)
                         {
                             Thread.Sleep(400);
                             _iicReceiverStruct.CanProcced = true;
@@ -303,7 +304,7 @@ namespace Lanrorel
                         switch (_iicReceiverStruct.ExpectedData)
                         {
                             case 6: //Organiza config
-                                organizaConfig(data);
+                                organizaConfig(new List<byte>(dataArray));
                                 Thread.Sleep(400);
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
@@ -314,7 +315,7 @@ namespace Lanrorel
                             case 8:
                                 // For expected code 8, byte 0 of the reply is read as the current
                                 // GSM.
-                                Int32 isGsmAtual = data[0];
+                                Int32 isGsmAtual = dataArray[0];
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
                             case 9:

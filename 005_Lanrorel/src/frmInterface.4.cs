@@ -41,7 +41,8 @@ namespace Lanrorel
                 }
 
                 // vezes counts passes that did not move on. Each step that advances sets it back
-                // to 0, so the three tries apply to each step and not to the whole read.
+                // to 0 (Status only once ShowStatus has read its reply), so the three tries apply
+                // to each step and not to the whole read; a step that fails is tried again.
                 int vezes = 0;
                 bool sucesso = false;
                 while (vezes < 3 && sucesso == false)
@@ -64,15 +65,16 @@ namespace Lanrorel
                             ConfigForm("GetStatus", 50, true);
                             readStatus();
                             // readStatus only sends the request. The reply is awaited here, and
-                            // the status bytes are checked in ShowStatus.
+                            // the status bytes are checked in ShowStatus, which alone sets vezes
+                            // back to 0, so Status and ShowStatus share their three tries. A
+                            // timeout asks for the status again.
                             if (Wait(3))
                             {
-                                vezes = 0;
                                 passoAtual = I2CDataStructs.DataSteps.st_ShowStatus;
                             }
                             else
                             {
-                                passoAtual = I2CDataStructs.DataSteps.st_Success;
+                                passoAtual = I2CDataStructs.DataSteps.st_Status;
                             }
                             break;
                         case I2CDataStructs.DataSteps.st_ShowStatus:
@@ -130,7 +132,7 @@ namespace Lanrorel
                             }
                             else
                             {
-                                passoAtual = I2CDataStructs.DataSteps.st_Success;
+                                passoAtual = I2CDataStructs.DataSteps.st_GetConfig;
                             }
                             break;
                         case I2CDataStructs.DataSteps.st_ShowConfig:
@@ -159,7 +161,7 @@ namespace Lanrorel
                             }
                             else
                             {
-                                passoAtual = I2CDataStructs.DataSteps.st_Success;
+                                passoAtual = I2CDataStructs.DataSteps.st_GetSimCardOperator;
                             }
                             break;
                         case I2CDataStructs.DataSteps.st_ShowSimCardOperator:
@@ -168,7 +170,7 @@ namespace Lanrorel
                             // This is the last data step, so it sets sucesso itself.
                             if (_m3cGSM.FirmwareType == 33 && readConfigLeftingMin() != I2CDataStructs.Returns.drSuccess)
                             {
-                                passoAtual = I2CDataStructs.DataSteps.st_Success;
+                                passoAtual = I2CDataStructs.DataSteps.st_ShowSimCardOperator;
                             }
                             else
                             {
@@ -211,7 +213,7 @@ namespace Lanrorel
                                 }
                                 else
                                 {
-                                    passoAtual = I2CDataStructs.DataSteps.st_Success;
+                                    passoAtual = I2CDataStructs.DataSteps.st_GetLists;
                                 }
                             }
                             break;
@@ -429,10 +431,11 @@ namespace Lanrorel
                 this._iicReceiverStruct.ExpectedData = 5;
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                 // The reply is written into buff. The loop below checks every 10 ms until the
-                // receive side sets CanProcced.
+                // receive side sets CanProcced, for 3 s at most, as the other status reads wait.
                 _iicReceiverStruct.DataPointer = buff;
                 this._iicReceiverStruct.CanProcced = false;
-                while (!_iicReceiverStruct.CanProcced)
+                DateTime espera = DateTime.Now.AddSeconds(3);
+                while (!_iicReceiverStruct.CanProcced && DateTime.Now < espera)
                 {
                     Thread.Sleep(10);
                 }
@@ -512,7 +515,7 @@ namespace Lanrorel
             // picture index uses the low 5 bits.
             if ((sta[4] & 0x7F) < 32)
             {
-                this.NivelSinal.Text = Convert.ToString(sta[4] * 2 - 110) + "dB";
+                this.NivelSinal.Text = Convert.ToString((sta[4] & 0x7F) * 2 - 110) + "dB";
                 this.sinalGraf.Image = sinal[sta[4] & 0x1F];
             }
             else
@@ -936,6 +939,12 @@ namespace Lanrorel
                                     if (ret == I2CDataStructs.Returns.drBootLoader)
                                     {
                                         return I2CDataStructs.Returns.drSuccess;
+                                    }
+                                    // A status read that timed out has released the form and
+                                    // resumed polling (GetStatusGSM), so the send stops here.
+                                    if (ret == I2CDataStructs.Returns.Aguarde)
+                                    {
+                                        return ret;
                                     }
                                 }
                             }

@@ -89,7 +89,7 @@ namespace Lanrorel
 			{
 				// The first two bytes are skipped, so every offset below is relative to byte 2 of
 				// the board data.
-				if (bytes == null || bytes.Length < 32) return;
+				if (bytes == null || bytes.Length < 34) return;
 				byte[] arrayAux = new byte[bytes.Length - 2];
 				Array.Copy(bytes, 2, arrayAux, 0, arrayAux.Length);
 
@@ -122,16 +122,16 @@ namespace Lanrorel
 				this.chCallBackAll.Checked = (arrayAux[25] & 0x01) != 0;
 
 				string varLeitura = "";
-				// Each byte is turned into hex with no padding, so 0x05 adds "5" and not "05".
-				// Only two 0xFF bytes together count as empty.
-				varLeitura += Convert.ToString(arrayAux[28], 16);
-				varLeitura += Convert.ToString(arrayAux[29], 16);
+				// Each byte is turned into two hex digits, so 0x05 adds "05", as the send packs
+				// them. Only two 0xFF bytes together count as empty.
+				varLeitura += Convert.ToString(arrayAux[28], 16).PadLeft(2, '0');
+				varLeitura += Convert.ToString(arrayAux[29], 16).PadLeft(2, '0');
 				if (varLeitura != "ffff")
 					this.txtPIN1.Text = varLeitura;
 
 				varLeitura = "";
-				varLeitura += Convert.ToString(arrayAux[30], 16);
-				varLeitura += Convert.ToString(arrayAux[31], 16);
+				varLeitura += Convert.ToString(arrayAux[30], 16).PadLeft(2, '0');
+				varLeitura += Convert.ToString(arrayAux[31], 16).PadLeft(2, '0');
 				if (varLeitura != "ffff")
 					this.txtPIN2.Text = varLeitura;
 			}
@@ -232,9 +232,9 @@ namespace Lanrorel
 
 		private static string ConvertToString(IEnumerable<byte> arr, char remove = 'F')
 		{
-			// Bytes are turned into hex with no padding, and the text is cut at the first 'F',
+			// Each byte is turned into two hex digits, and the text is cut at the first 'F',
 			// which reverses the padding added by ConvertToArray.
-			string digits = arr.Aggregate("", (accumulate, cont) => accumulate + Convert.ToString(cont, 16));
+			string digits = arr.Aggregate("", (accumulate, cont) => accumulate + Convert.ToString(cont, 16).PadLeft(2, '0'));
 			digits = digits.ToUpperInvariant();
 			int index = digits.IndexOf(remove);
 
@@ -564,7 +564,8 @@ namespace Lanrorel
 					{
 						previousstep = lastStep;
 						lastStep = newStep;
-						status.Action = newStep;
+						// ENDERROR keeps the action of the step that failed.
+						if (newStep != FirmwareStep.ENDERROR) status.Action = newStep;
 					}
 					else
 					{
@@ -572,8 +573,6 @@ namespace Lanrorel
 						if (previousstep == lastStep && lastStep == newStep)
 							lastStep = FirmwareStep.ENDSUCCESS;
 					}
-
-					if (lastStep == FirmwareStep.ENDSUCCESS) break;
 
 					switch (lastStep)
 					{
@@ -648,11 +647,13 @@ namespace Lanrorel
 							numberTrys = 0;
 							break;
 					}
+
+					// The loop ends once the ENDSUCCESS case has filled in the status.
+					if (lastStep == FirmwareStep.ENDSUCCESS) break;
 				}
 
-				// The loop stops once numberTrys reaches 3, so numberTrys never exceeds 3 and this
-				// branch is never entered.
-				if (numberTrys > 3)
+				// The loop stops once numberTrys reaches 3: the same step was tried three times.
+				if (numberTrys >= 3)
 				{
 					status = new Status
 						{

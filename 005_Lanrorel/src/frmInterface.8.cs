@@ -28,7 +28,7 @@ namespace Lanrorel
         /// <summary>
         /// Drives the firmware update as a state machine, one step per pass. It returns an Abort
         /// status on the first hard failure, a "tries exceeded" status after three passes without
-        /// progress, or the last status once the End step is reached.
+        /// progress, or the success status the End step fills in.
         /// </summary>
         public I2CDataStructs.Status UpdateFirmwareFXS()
         {
@@ -55,17 +55,13 @@ namespace Lanrorel
                     {
                         stepOld = stepCurrent;
                         stepCurrent = step;
-                        status.Action = step;
+                        // Abort keeps the action of the step that failed.
+                        if (step != I2CDataStructs.FirmwareStep.Abort) status.Action = step;
                     }
                     else if (stepOld == stepCurrent && stepCurrent == step)
                     {
                         stepCurrent = I2CDataStructs.FirmwareStep.End;
                     }
-
-                    // Once End is current, the loop exits before the switch runs. tries was zeroed
-                    // when End was chosen, so the tries check below does not fire.
-                    if (stepCurrent == I2CDataStructs.FirmwareStep.End)
-                        break;
 
                     
                     switch (stepCurrent)
@@ -162,6 +158,11 @@ namespace Lanrorel
                             tries = 0;
                             break;
                     }
+
+                    // Once End is current, the loop exits after the End case has filled in the
+                    // status. tries was zeroed there, so the tries check below does not fire.
+                    if (stepCurrent == I2CDataStructs.FirmwareStep.End)
+                        break;
                 }
 
                 // tries reaching 3 means the same step was tried three times in a row, because
@@ -668,6 +669,7 @@ namespace Lanrorel
                         var result = UpdateFirmwareFXS();
 
                         LiberaForm(true);
+                        timerRequest.Resume();
                         // Only these four results are shown by name. Every other result, Abort
                         // included, clears the message line.
                         if (result.Returns == I2CDataStructs.Returns.Failed ||

@@ -417,12 +417,11 @@ namespace Lanrorel
                 {
                     List<int> indexList = new List<int>();
 
-                    foreach (var item in lstCallback.SelectedItems)
+                    foreach (int item in lstCallback.SelectedIndices)
                     {
-                        // IndexOf returns the first match, so if the list holds duplicate numbers
-                        // a selected duplicate maps to the earlier copy's index, and that copy is
-                        // the one removed.
-                        indexList.Add(lstCallback.Items.IndexOf(item));
+                        // The selected positions are taken, not the numbers, so a selected
+                        // duplicate number is removed at its own place.
+                        indexList.Add(item);
                     }
 
                     for (int j = 0; j < indexList.Count; j++)
@@ -459,9 +458,9 @@ namespace Lanrorel
                 {
                     List<int> indexList = new List<int>();
 
-                    foreach (var item in lstBlacklist.SelectedItems)
+                    foreach (int item in lstBlacklist.SelectedIndices)
                     {
-                        indexList.Add(lstBlacklist.Items.IndexOf(item));
+                        indexList.Add(item);
                     }
 
                     for (int j = 0; j < indexList.Count; j++)
@@ -556,9 +555,10 @@ namespace Lanrorel
                 }
                 catch (Exception ex)
                 {
-                    // Polling is not resumed on this exception path, only the form is unlocked.
+                    // The form is unlocked and polling resumed on this exception path too.
                     Logger.Error(ex, Logger.ErrorLevel.MEDIUM, "");
                     LiberaForm(true);
+                    timerRequest.Resume();
                 }
             });
 
@@ -717,11 +717,11 @@ namespace Lanrorel
                     var list = cbChannelNumber.Items;
                     foreach (var item in list)
                     {
-                        // A lost service or inactive device returns from the task with the form
-                        // still locked and polling still paused.
+                        // A lost service or inactive device ends the sends; the form is unlocked
+                        // and polling resumed below.
                         if (!ServiceConnected || !DeviceActive(_ipToConnect))
                         {
-                            return;
+                            break;
                         }
 
                         // The channel number comes from the item's display text, so each combo
@@ -743,6 +743,8 @@ namespace Lanrorel
                 catch (Exception ex)
                 {
                     Logger.Error(ex, Logger.ErrorLevel.MEDIUM, "");
+                    LiberaForm(true);
+                    timerRequest.Resume();
                 }
             });
         }
