@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -309,6 +310,101 @@ namespace Lanrorel.Tests
                 Assert.True(WaitFor(() => !c.Ui(() => c.F<Button>("btEnviarFirmware").Enabled)));
                 Assert.Equal("", c.Message);
                 Assert.Equal(Data, c.Memory(1, 0x2000, 48));
+            }
+        }
+
+        [Fact]
+        public void TheBoardListKeepsTheChannelsItHoldsOverStatusPolls()
+        {
+            using (var c = new Client("GSM", "status 2 0"))
+            {
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 29));
+                c.Board.Type("status 2 1");     // a later poll adds channel 3 to the 29 the combo holds
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 30));
+                Assert.Equal(Enumerable.Range(1, 30), c.Ui(() => c.F<List<ProtocolControl.M3C.M3CGSM>>("_listGSMBoards").Select(b => (int)b.Index).OrderBy(i => i).ToArray()));
+            }
+        }
+
+        [Fact]
+        public void ALoadOfAChannelWhoseFirmwareIsNoGsmFirmwareEnds()
+        {
+            using (var c = new Client("M60C"))     // its boards answer the status with the FXS firmware type
+            {
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 30));
+                c.Ui(() => c.F<ComboBox>("cbChannelNumber").SelectedItem = 1);
+                c.Seen("PCO 43 [01 05");
+                c.Done();
+                Assert.Equal("", c.Text("txtVersao"));
+            }
+        }
+
+        [Fact]
+        public void APinStartingWithZeroLoadsAsItWasSent()
+        {
+            using (var c = new Client())
+            {
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 30));
+                c.Ui(() => c.F<ComboBox>("cbChannelNumber").SelectedItem = 1);
+                c.Seen("PCO 43 [01 3D");
+                c.Done();
+                c.Ui(() => c.F<CheckBox>("chenableMinuteCtrl").Checked = false);
+                foreach (var (field, text) in new[] { ("txtDigiLocal", "08"), ("DigitosDDD", "11"), ("CodigoLocal", "41"), ("txtPIN1", "0123"), ("txtLimitMinSIM1", "120") })
+                    c.Set(field, text);
+                c.Click("btEnviar");
+                c.Seen("PCO 44 [01 0A F8 00");   // the last step: the lists' last block erased
+                c.Done();
+                c.Set("txtPIN1", "");
+                c.Click("btCarregar");
+                c.Seen("PCO 43 [01 3D");
+                c.Done();
+                Assert.Equal("0123", c.Text("txtPIN1"));
+            }
+        }
+
+        [Fact]
+        public void DeletingTheSelectedCopiesOfANumberListedTwiceKeepsTheOthers()
+        {
+            using (var c = new Client())
+            {
+                var lst = Path.Combine(Dir, "duplicados.lst");
+                File.WriteAllLines(lst, new[] { "1133334444", "1198765432", "1133334444" });
+                c.Ui(() => typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(c.Form, new object[] { new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { lst }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All) }));
+                c.Ui(() => { var l = c.F<ListBox>("lstCallback"); l.SetSelected(0, true); l.SetSelected(1, true); });   // the list is sorted: both copies
+                c.Click("button6");
+                Assert.Equal(new[] { "1198765432" }, c.Ui(() => c.F<ListBox>("lstCallback").Items.Cast<string>().ToArray()));
+            }
+        }
+
+        [Fact]
+        public void GsmFirmwareUpdateReportsItsSuccessAndAfterASendTheStatusTabFollowsTheBoard()
+        {
+            using (var c = new Client())
+            {
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 30));
+                c.Ui(() => c.F<ComboBox>("cbChannelNumber").SelectedItem = 1);
+                c.Seen("PCO 43 [01 3D");
+                c.Done();
+                c.Click("btArquivo");
+                c.Choose(Firmware("gsm.pin", 0x5E, Data));
+                c.Click("btBootLoader");
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ProtocolControl.M3C.M3CGSM>("_m3cGSM").IsBoot)));
+                c.Done();
+                var timer = c.F<Constants.TimerRequest>("timerRequest");
+                timer.Pause();                    // as the send button does
+                var status = c.Form.UpdateFirmwareGSM();
+                timer.Resume();
+                Assert.Equal((ProtocolControl.M3C.I2CDataStructs.Returns.SUCCESS, "Processo de Atualização de firmware finalizado com sucesso"), (status.Returns, status.Reason));
+
+                c.Click("btBootLoader");
+                Assert.True(WaitFor(() => c.Ui(() => c.F<ProtocolControl.M3C.M3CGSM>("_m3cGSM").IsBoot)));
+                c.Done();
+                c.Click("btEnviarFirmware");
+                c.Seen("PCO 43 [01 0F");       // leave the boot loader
+                c.Done();
+                Assert.True(WaitFor(() => !c.Ui(() => c.F<Button>("btEnviarFirmware").Enabled)));
+                c.Board.Type("status 5 3");
+                Assert.True(WaitFor(() => c.Ui(() => c.F<CheckBox>("chGSM5").ForeColor) == System.Drawing.Color.Olive));
             }
         }
 
