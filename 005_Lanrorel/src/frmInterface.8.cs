@@ -604,7 +604,11 @@ namespace Lanrorel
                         do
                         {
                             _iicReceiverStruct.CanProcced = false;
-                            GetStatusFXS(_firmwareFXS);
+                            // A status read that timed out has released the form and resumed
+                            // polling, so no further entry command is sent and the failure is
+                            // reported below.
+                            if (GetStatusFXS(_firmwareFXS) == I2CDataStructs.Returns.Aguarde)
+                                break;
 
                             // A board already in bootloader mode needs no entry command. Sending
                             // firmware is enabled only if a file name was loaded.
