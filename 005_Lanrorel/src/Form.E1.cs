@@ -20,8 +20,8 @@ namespace Lanrorel
 
         /// <summary>
         /// Packs the TX/RX tab into the five-byte block sent to the device: byte 0 holds RX gain in
-        /// the high nibble and TX level in the low nibble, and the other four bytes are always
-        /// zero.
+        /// the high nibble and TX level in the low nibble, byte 1 the signature index, and the
+        /// other three bytes are always zero.
         /// </summary>
         private List<byte> GetTXRXInfo()
         {
@@ -38,18 +38,18 @@ namespace Lanrorel
                 string signature = cbSignatureType.GetItemText(cbSignatureType.SelectedItem);
                 string[] signatures = { "B-1", "B-2", "B-3", "B-4", "B-5", "B-6", "B-7", "B-8" };
 
-                // The loop only finds the signature's position. The index is not used afterwards,
-                // so the returned bytes do not depend on the selected signature.
-                for (byte x = 0; x < signatures.Length; x++)
+                // The loop finds the signature's position, sent as byte 1.
+                byte x;
+                for (x = 0; x < signatures.Length; x++)
                 {
                     if (signatures[x] == signature)
                     {
                         break;
                     }
                 }
-                // Bytes 1..4 are sent as zero here, while SetTXRXInfo reads byte 1 as the
-                // signature index. Keep the two layouts in step when changing either method.
-                List<byte> retorno = new List<byte>() { Save, 0x00, 0x00, 0x00, 0x00 };
+                // SetTXRXInfo reads byte 1 back as the signature index. Keep the two layouts in
+                // step when changing either method.
+                List<byte> retorno = new List<byte>() { Save, x, 0x00, 0x00, 0x00 };
                 return retorno;
             }
             catch (Exception ex)

@@ -646,7 +646,15 @@ namespace Lanrorel
 			{
 				return null;
 			}
-			short num = Convert.ToInt16(this.txtAddressSendFPGA.Text, 16);
+			short num;
+			try
+			{
+				num = Convert.ToInt16(this.txtAddressSendFPGA.Text, 16);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 			string[] array = this.txtDataToWriteFPGA.Text.Split(separator);
 			List<byte> list = new List<byte>();
 			foreach (string text in array)
@@ -686,10 +694,19 @@ namespace Lanrorel
 			{
 				return null;
 			}
-			int num = Convert.ToInt32(this.txtReadAddressFPGA.Text, 16);
-			// The count is parsed as decimal while the address is parsed as hex. Only the low 16
-			// bits of the address are sent.
-			byte b = Convert.ToByte(this.txtQtdReadFPGA.Text);
+			int num;
+			byte b;
+			try
+			{
+				num = Convert.ToInt32(this.txtReadAddressFPGA.Text, 16);
+				// The count is parsed as decimal while the address is parsed as hex. Only the low 16
+				// bits of the address are sent.
+				b = Convert.ToByte(this.txtQtdReadFPGA.Text);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 			return new byte[]
 			{
 				b,

@@ -619,11 +619,11 @@ namespace Lanrorel
     #region CONFIG
     private void txtDDD_KeyPress(object sender, KeyPressEventArgs e)
     {
-      // Enter moves to the next field. The character range '/' to ':', both ends excluded, lets
-      // only '0' to '9' through.
+      // Enter moves to the next field. The character range '0' to '9', both ends included, lets
+      // only digits through.
       if(e.KeyChar == '\r')
         this.txtExterno.Focus();
-      else if(e.KeyChar < '/' || e.KeyChar > ':')
+      else if(e.KeyChar < '0' || e.KeyChar > '9')
       {
         // Backspace and Delete pass through so the user can still edit.
         if(e.KeyChar == '\b' || e.KeyChar == '\x7F')
@@ -642,7 +642,7 @@ namespace Lanrorel
     {
       if(e.KeyChar == '\r')
         this.txtRamalPadrao.Focus();
-      else if(e.KeyChar < '/' || e.KeyChar > ':')
+      else if(e.KeyChar < '0' || e.KeyChar > '9')
       {
         if(e.KeyChar == '\b' || e.KeyChar == '\x7F')
         {
@@ -660,7 +660,7 @@ namespace Lanrorel
     {
       if(e.KeyChar == '\r')
         this.txtBaseRamal.Focus();
-      else if(e.KeyChar < '/' || e.KeyChar > ':')
+      else if(e.KeyChar < '0' || e.KeyChar > '9')
       {
         if(e.KeyChar == '\b' || e.KeyChar == '\x7F')
         {
@@ -756,7 +756,7 @@ namespace Lanrorel
       {
         return;
       }
-      else if(e.KeyChar < '/' || e.KeyChar > ':')
+      else if(e.KeyChar < '0' || e.KeyChar > '9')
         e.KeyChar = '\0';
     }
 
@@ -933,7 +933,9 @@ namespace Lanrorel
                   break;
                 }
                 else if(r == RetFir.Erro)
-                  continue;
+                {
+                  // A verify error starts the next pass after the pause below.
+                }
               }
               else if(r == RetFir.TimeOut || r == RetFir.Exception || r == RetFir.Erro)
               {

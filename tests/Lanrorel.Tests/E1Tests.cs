@@ -127,6 +127,27 @@ namespace Lanrorel.Tests
         }
 
         [Fact]
+        public void SendsTheChosenSignatureAndLoadsItBack()
+        {
+            Tab("tabConfig");
+            Ui(() =>
+            {
+                C<TextBox>("txtDDD").Text = "11"; C<TextBox>("txtExterno").Text = "12345678"; C<TextBox>("txtRamalPadrao").Text = "200";
+                C<TextBox>("txtBaseRamal").Text = "300"; C<TextBox>("txtNumLocais").Text = "8"; C<TextBox>("txtNumDDD").Text = "2";
+                C<ComboBox>("cbSignatureType").SelectedIndex = 2;
+            });
+            // As the first case, the window may still be connecting its board: the send needs its type from the service.
+            Assert.True(WaitFor(() => Ui(() => C<bool>("ServiceConnected") && typeof(frmE1).GetMethod("RefreshDevice", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(e1.Form, null) == null
+                && C<Device>("dev").Info.TypeDevice == DeviceType.CANAL_DIG)), "connected");
+            int updates = Frames("<- PCO 42");
+            Click("btEnviar");
+            Assert.True(WaitFor(() => Frames("<- PCO 42") > updates), "sent");
+            Ui(() => C<ComboBox>("cbSignatureType").SelectedIndex = 0);
+            Click("btCarregar");
+            Assert.True(WaitFor(() => Ui(() => C<ComboBox>("cbSignatureType").SelectedIndex) == 2), "loaded");
+        }
+
+        [Fact]
         public void EditsTheAreaCodeListByCodeAndByInterval()
         {
             Tab("tabConfig");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -139,6 +140,75 @@ namespace Lanrorel.Tests
                 Do(form, "btRemoveChannel_Click");
                 Do(form, "cbItems_DropDown");
                 Assert.Equal(0, Ui(form, () => items.Count));
+            }
+            finally { Close(form); }
+        }
+
+        // The window's config file is the test host's: given the client's other keys, then put back.
+        [Fact]
+        public void AddAndSaveWriteTheAddressAndAPortAbove32767ToTheConfigFile()
+        {
+            var file = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;
+            var before = File.ReadAllText(file);
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            foreach (var k in new[] { "Port", "ServiceDNS", "ServicePort" }) config.AppSettings.Settings.Add(k, "");
+            config.Save(ConfigurationSaveMode.Modified);
+            Func<string, string> saved = k => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[k].Value;
+            var form = Open();
+            try
+            {
+                Set(form, () => { F<TextBox>(form, "txtNome").Text = "GSM"; F<TextBox>(form, "txtIP").Text = "127.0.0.1"; F<MaskedTextBox>(form, "mskTxtPort").Text = s.Board.Port.ToString(); });
+                Do(form, "btnTestConnection_Click");
+                Assert.True(WaitFor(() => saved("Port") == s.Board.Port.ToString()));
+                Assert.Equal(s.Port.ToString(), saved("ServicePort"));
+
+                Set(form, () => F<MaskedTextBox>(form, "mskTxtPort").Text = "40000");
+                Do(form, "btnSave_Click");
+                Assert.Equal(new[] { "127.0.0.1", "40000" }, new[] { saved("IP"), saved("Port") });
+                Assert.Contains("Dados salvos com sucesso", Text(form, "txtMessages"));
+            }
+            finally { Close(form); File.WriteAllText(file, before); }
+        }
+
+        [Fact]
+        public void ABlankPortIsRefused()
+        {
+            var form = Open();
+            try
+            {
+                Set(form, () => { F<TextBox>(form, "txtMask").Text = "255.0.0.0"; F<TextBox>(form, "txtGateway").Text = "127.0.0.1"; F<TextBox>(form, "txtMac").Text = "00-1A-4C-00-00-01"; F<MaskedTextBox>(form, "mskTxtPort").Text = ""; });
+                Do(form, "btnSave_Click", true);
+                Set(form, Sub<Form>(form, f => f.Text == "Lanrorel - Porta Inválida").Close);
+            }
+            finally { Close(form); }
+        }
+
+        // The window gives a board with the factory MAC the next MAC it has not given yet; the board's MAC is put back.
+        [Fact]
+        public void EachLookupOfTheFactoryMacGetsAMacNotGivenBefore()
+        {
+            var form = Open();
+            var sent = 0;
+            Action<string> sendMac = mac =>
+            {
+                Set(form, () => F<TextBox>(form, "txtMac").Text = mac);
+                Do(form, "btnSendSettings_Click");
+                Assert.True(WaitFor(() => Text(form, "txtMessages").Split('\n').Count(l => l.Contains("'Enviar' foi realizada com sucesso")) == sent + 1));
+                sent++;
+            };
+            try
+            {
+                Add(form);
+                var own = Text(form, "txtMac");
+                sendMac("00-04-9F-00-AB-2D");
+                try
+                {
+                    Add(form);
+                    Assert.Equal("00-04-9F-00-AB-2E", Text(form, "txtMac"));
+                    Add(form);
+                    Assert.Equal("00-04-9F-00-AB-2F", Text(form, "txtMac"));
+                }
+                finally { sendMac(own); }
             }
             finally { Close(form); }
         }

@@ -59,6 +59,7 @@ namespace Lanrorel.RecServer {
 
 
         List<Device> devices = new List<Device>();
+        List<string> currentMac = new List<string>();
 
         string _ipToService = "localhost";
         int _portToService = 5003;
@@ -475,8 +476,8 @@ namespace Lanrorel.RecServer {
         }
 
         /// <summary>
-        /// Convert.ToInt32 throws on a blank port. This happens outside the try block, so the
-        /// exception reaches the click handler.
+        /// Convert.ToInt32 is outside the try block; btnSave_Click's ValidateFields refuses a blank
+        /// or out-of-range port first.
         /// </summary>
         private void Save() {
             _newModule.IP = txtIP.Text;
@@ -484,8 +485,6 @@ namespace Lanrorel.RecServer {
 
             try {
 
-                ConfigurationManager.AppSettings["IP"] = txtIP.Text;
-                ConfigurationManager.AppSettings["Port"] = mskTxtPort.Text;
                 SaveConfig();
                 SetControlText(txtMessages, "- Dados salvos com sucesso" + Environment.NewLine);
             } catch (Exception) {
@@ -557,7 +556,6 @@ namespace Lanrorel.RecServer {
 
 
                             // Verificação para gerar MAC inicial padrão do Equipamento
-                            List<string> currentMac = new List<string>();
 
                             if (macAdress == "00-04-9F-00-AB-2D" || (currentMac.Contains(macAdress) && _oldModule.IP != txtIP.Text)) {
                                 var mac = "00-04-9F-00-AB-2D";
@@ -569,7 +567,7 @@ namespace Lanrorel.RecServer {
                                 // Increments the MAC as a 48-bit number, carrying into the next
                                 // byte when a byte wraps to 0. Example: ...-AB-2D becomes
                                 // ...-AB-2E, and ...-AB-FF becomes ...-AC-00. The loop repeats
-                                // while the result is in currentMac.
+                                // while the result is in currentMac, the MACs this window gave before.
                                 do {
                                     array[5]++;
                                     if (array[5] == 0) {
@@ -589,6 +587,7 @@ namespace Lanrorel.RecServer {
                                     }
                                     macAdress = BitConverter.ToString(array);
                                 } while (currentMac.Contains(macAdress));
+                                currentMac.Add(macAdress);
                             }
 
                             SetControlText(txtMac, macAdress);
@@ -724,18 +723,20 @@ namespace Lanrorel.RecServer {
 
 
         /// <summary>
-        /// Copies the in-memory AppSettings into the exe's config file. Each key must already exist
+        /// Writes the IP and port boxes, with the service address of the in-memory (read-only)
+        /// AppSettings, into the exe's config file, then refreshes AppSettings. Each key must already exist
         /// in the file; otherwise Settings[key] is null, and the catch shows the permission
         /// message. Saving only the modified entries keeps the rest of the file.
         /// </summary>
         private void SaveConfig() {
             try {
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                config.AppSettings.Settings["IP"].Value = ConfigurationManager.AppSettings["IP"];
-                config.AppSettings.Settings["Port"].Value = ConfigurationManager.AppSettings["Port"];
+                config.AppSettings.Settings["IP"].Value = txtIP.Text;
+                config.AppSettings.Settings["Port"].Value = mskTxtPort.Text;
                 config.AppSettings.Settings["ServiceDNS"].Value = ConfigurationManager.AppSettings["ServiceDNS"];
                 config.AppSettings.Settings["ServicePort"].Value = ConfigurationManager.AppSettings["ServicePort"];
                 config.Save(ConfigurationSaveMode.Modified);
+                ConfigurationManager.RefreshSection("appSettings");
             } catch (Exception) {
                 MessageBox.Show(@"Não foi possível salvar a configuração. Verifique se o usuário utilizado tem permissões de administrador.", @"Aviso");
             }
@@ -859,10 +860,10 @@ namespace Lanrorel.RecServer {
                 return false;
             }
 
-            // Accepts ports 1 to short.MaxValue (32767). Convert.ToInt32 throws if the field is
-            // blank or holds spaces.
-            if (Convert.ToInt32(mskTxtPort.Text) < 1 || Convert.ToInt32(mskTxtPort.Text) > short.MaxValue) {
-                MessageBox.Show(@"A porta para conexão deve ser entre 1 e " + short.MaxValue + @".", @"Lanrorel - Porta Inválida", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            // Accepts ports 1 to ushort.MaxValue (65535); a blank field is refused the same way.
+            int port;
+            if (!int.TryParse(mskTxtPort.Text, out port) || port < 1 || port > ushort.MaxValue) {
+                MessageBox.Show(@"A porta para conexão deve ser entre 1 e " + ushort.MaxValue + @".", @"Lanrorel - Porta Inválida", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 mskTxtPort.Focus();
                 return false;
             }

@@ -151,7 +151,7 @@ namespace Lanrorel.RecServer.SubForm
                 var entry = new NumberEntry();
                 entry.Number = txtNumber.Text;
                 // txtOP has a maximum length of 2 and its key filter admits only digits, so this
-                // parses values 0 to 99. Any parse failure is swallowed by the empty catch below.
+                // parses values 0 to 99. A parse failure (pasted text) is reported by the catch below.
                 entry.Provider = Convert.ToInt32(txtOP.Text);
                 // Contains relies on NumberEntry equality. The Any check below also covers the
                 // same number under a different carrier, so a number maps to at most one carrier.
@@ -177,6 +177,7 @@ namespace Lanrorel.RecServer.SubForm
             }
             catch(Exception ex)
             {
+                txtMessage.Text = "Operadora inválida";
             }
           
          
