@@ -120,7 +120,8 @@ namespace Lanrorel.Tests
                 C<TrackBar>("trLevelTXE1").Value = C<TrackBar>("trLevelGainRX").Value = 0;
             });
             Click("btCarregar");
-            Assert.True(WaitFor(() => Text("txtExterno") == "12345678" && Text("txtNumDDD") == "2" && Ui(() => C<CheckBox>("cbDisableCallListening").Checked)));
+            // The TX/RX levels come in a reply of their own, after the others.
+            Assert.True(WaitFor(() => Text("txtExterno") == "12345678" && Text("txtNumDDD") == "2" && Ui(() => C<CheckBox>("cbDisableCallListening").Checked && C<TrackBar>("trLevelTXE1").Value == 5)));
             Assert.Equal(new[] { "11", "200", "300", "8" }, new[] { Text("txtDDD"), Text("txtRamalPadrao"), Text("txtBaseRamal"), Text("txtNumLocais") });
             Assert.True(Ui(() => C<CheckBox>("chHabilitaCRC").Checked && C<ListBox>("lstArea9Dig").Items.Contains("21")));
             Assert.Equal(new[] { 5, 3 }, Ui(() => new[] { C<TrackBar>("trLevelTXE1").Value, C<TrackBar>("trLevelGainRX").Value }));
