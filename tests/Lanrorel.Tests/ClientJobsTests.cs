@@ -157,7 +157,7 @@ namespace Lanrorel.Tests
                         c.F<CheckBox>(n).Checked = n == "chBloqueioID" || n == "chenableMinuteCtrl";
                     c.F<RadioButton>("rdOPSim2").Checked = true;
                 });
-                foreach (var (field, text) in new[] { ("txtDigiLocal", "08"), ("DigitosDDD", "11"), ("CodigoLocal", "41"), ("txtPIN1", "1234"), ("txtLimitMinSIM1", "120"),
+                foreach (var (field, text) in new[] { ("txtDigiLocal", "08"), ("DigitosDDD", "11"), ("CodigoLocal", "41"), ("txtPIN1", "0123"), ("txtLimitMinSIM1", "120"),
                     ("txtAddL1", "1198765432"), ("txtAddL2", "5133334444") })
                     c.Set(field, text);
                 c.Click("button15");
@@ -174,7 +174,7 @@ namespace Lanrorel.Tests
                 c.Click("btCarregar");
                 c.Seen("PCO 43 [01 3D");
                 c.Done();
-                Assert.Equal(new[] { "08", "11", "41", "1234", "120" }, new[] { "txtDigiLocal", "DigitosDDD", "CodigoLocal", "txtPIN1", "txtLimitMinSIM1" }.Select(c.Text));
+                Assert.Equal(new[] { "08", "11", "41", "0123", "120" }, new[] { "txtDigiLocal", "DigitosDDD", "CodigoLocal", "txtPIN1", "txtLimitMinSIM1" }.Select(c.Text));
                 Assert.True(c.Ui(() => c.F<CheckBox>("chBloqueioID").Checked && !c.F<CheckBox>("chCallBack").Checked && c.F<RadioButton>("rdOPSim2").Checked));
                 Assert.Equal(new[] { "1198765432", "5133334444" }, c.Ui(() => c.F<ListBox>("lstCallback").Items.Cast<string>().Concat(c.F<ListBox>("lstBlacklist").Items.Cast<string>()).ToArray()));
 
@@ -335,29 +335,6 @@ namespace Lanrorel.Tests
                 c.Seen("PCO 43 [01 05");
                 c.Done();
                 Assert.Equal("", c.Text("txtVersao"));
-            }
-        }
-
-        [Fact]
-        public void APinStartingWithZeroLoadsAsItWasSent()
-        {
-            using (var c = new Client())
-            {
-                Assert.True(WaitFor(() => c.Ui(() => c.F<ComboBox>("cbChannelNumber").Items.Count) == 30));
-                c.Ui(() => c.F<ComboBox>("cbChannelNumber").SelectedItem = 1);
-                c.Seen("PCO 43 [01 3D");
-                c.Done();
-                c.Ui(() => c.F<CheckBox>("chenableMinuteCtrl").Checked = false);
-                foreach (var (field, text) in new[] { ("txtDigiLocal", "08"), ("DigitosDDD", "11"), ("CodigoLocal", "41"), ("txtPIN1", "0123"), ("txtLimitMinSIM1", "120") })
-                    c.Set(field, text);
-                c.Click("btEnviar");
-                c.Seen("PCO 44 [01 0A F8 00");   // the last step: the lists' last block erased
-                c.Done();
-                c.Set("txtPIN1", "");
-                c.Click("btCarregar");
-                c.Seen("PCO 43 [01 3D");
-                c.Done();
-                Assert.Equal("0123", c.Text("txtPIN1"));
             }
         }
 

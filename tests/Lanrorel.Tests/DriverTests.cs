@@ -64,21 +64,28 @@ namespace Lanrorel.Tests
             throw new TimeoutException(wanted.ToString());
         }
 
+        // An MG4C connected to the board: requests go through requests, and its replies into replies.
+        static MG4C Connected(BoardStub board, CancellationToken token, Requests requests, BlockingCollection<(Commands, List<byte>)> replies)
+        {
+            var mg = new MG4C();
+            mg.RegisterMGRequestListener(requests);
+            mg.OnResponseRequest += (c, d) => replies.Add((c, d));
+            var connected = new ManualResetEventSlim();
+            mg.OnConnected += (p, o) => connected.Set();
+            Task.Run(() => mg.Connect("127.0.0.1", board.Port, token));
+            Assert.True(connected.Wait(10000));
+            return mg;
+        }
+
         [Fact]
         public void DriverConnectsToTheBoardSetsAndGetsAndPollsItsChannels()
         {
             using (var board = new BoardStub())
             using (var cts = new CancellationTokenSource())
             {
-                var mg = new MG4C();
                 var requests = new Requests();
-                mg.RegisterMGRequestListener(requests);
                 var replies = new BlockingCollection<(Commands, List<byte>)>();
-                mg.OnResponseRequest += (c, d) => replies.Add((c, d));
-                var connected = new ManualResetEventSlim();
-                mg.OnConnected += (p, o) => connected.Set();
-                Task.Run(() => mg.Connect("127.0.0.1", board.Port, cts.Token));
-                Assert.True(connected.Wait(10000));
+                Connected(board, cts.Token, requests, replies);
 
                 requests.Send(Commands.SetMac, new List<byte> { 0x00, 0x1A, 0x4C, 0x12, 0x34, 0x56 });
                 Reply(replies, Commands.SetMac);
@@ -119,16 +126,10 @@ namespace Lanrorel.Tests
             using (var board = new BoardStub())
             using (var cts = new CancellationTokenSource())
             {
-                var mg = new MG4C();
                 var requests = new Requests();
-                mg.RegisterMGRequestListener(requests);
                 var replies = new BlockingCollection<(Commands, List<byte>)>();
                 var macs = 0;
-                mg.OnResponseRequest += (c, d) => { replies.Add((c, d)); if (c == Commands.GetMac && macs++ == 0) throw new InvalidOperationException(); };
-                var connected = new ManualResetEventSlim();
-                mg.OnConnected += (p, o) => connected.Set();
-                Task.Run(() => mg.Connect("127.0.0.1", board.Port, cts.Token));
-                Assert.True(connected.Wait(10000));
+                Connected(board, cts.Token, requests, replies).OnResponseRequest += (c, d) => { if (c == Commands.GetMac && macs++ == 0) throw new InvalidOperationException(); };
 
                 requests.Send(Commands.GetMac);
                 Reply(replies, Commands.GetMac);

@@ -102,6 +102,7 @@ namespace Lanrorel.Tests
                 C<CheckBox>("chHabilitaCRC").Checked = C<CheckBox>("cbDisableCallListening").Checked = true;
                 C<ListBox>("lstArea9Dig").Items.Add("21");
                 C<TrackBar>("trLevelTXE1").Value = 5; C<TrackBar>("trLevelGainRX").Value = 3;
+                C<ComboBox>("cbSignatureType").SelectedIndex = 2;
                 C<TextBox>("txtExterno").Text = "123";
             });
             int sent = Frames("<- PCO C5"), updates = Frames("<- PCO 42");
@@ -118,34 +119,14 @@ namespace Lanrorel.Tests
                 C<CheckBox>("chHabilitaCRC").Checked = C<CheckBox>("cbDisableCallListening").Checked = false;
                 C<ListBox>("lstArea9Dig").Items.Clear();
                 C<TrackBar>("trLevelTXE1").Value = C<TrackBar>("trLevelGainRX").Value = 0;
+                C<ComboBox>("cbSignatureType").SelectedIndex = 0;
             });
             Click("btCarregar");
             // The TX/RX levels come in a reply of their own, after the others.
             Assert.True(WaitFor(() => Text("txtExterno") == "12345678" && Text("txtNumDDD") == "2" && Ui(() => C<CheckBox>("cbDisableCallListening").Checked && C<TrackBar>("trLevelTXE1").Value == 5)));
             Assert.Equal(new[] { "11", "200", "300", "8" }, new[] { Text("txtDDD"), Text("txtRamalPadrao"), Text("txtBaseRamal"), Text("txtNumLocais") });
             Assert.True(Ui(() => C<CheckBox>("chHabilitaCRC").Checked && C<ListBox>("lstArea9Dig").Items.Contains("21")));
-            Assert.Equal(new[] { 5, 3 }, Ui(() => new[] { C<TrackBar>("trLevelTXE1").Value, C<TrackBar>("trLevelGainRX").Value }));
-        }
-
-        [Fact]
-        public void SendsTheChosenSignatureAndLoadsItBack()
-        {
-            Tab("tabConfig");
-            Ui(() =>
-            {
-                C<TextBox>("txtDDD").Text = "11"; C<TextBox>("txtExterno").Text = "12345678"; C<TextBox>("txtRamalPadrao").Text = "200";
-                C<TextBox>("txtBaseRamal").Text = "300"; C<TextBox>("txtNumLocais").Text = "8"; C<TextBox>("txtNumDDD").Text = "2";
-                C<ComboBox>("cbSignatureType").SelectedIndex = 2;
-            });
-            // As the first case, the window may still be connecting its board: the send needs its type from the service.
-            Assert.True(WaitFor(() => Ui(() => C<bool>("ServiceConnected") && typeof(frmE1).GetMethod("RefreshDevice", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(e1.Form, null) == null
-                && C<Device>("dev").Info.TypeDevice == DeviceType.CANAL_DIG)), "connected");
-            int updates = Frames("<- PCO 42");
-            Click("btEnviar");
-            Assert.True(WaitFor(() => Frames("<- PCO 42") > updates), "sent");
-            Ui(() => C<ComboBox>("cbSignatureType").SelectedIndex = 0);
-            Click("btCarregar");
-            Assert.True(WaitFor(() => Ui(() => C<ComboBox>("cbSignatureType").SelectedIndex) == 2), "loaded");
+            Assert.Equal(new[] { 5, 3, 2 }, Ui(() => new[] { C<TrackBar>("trLevelTXE1").Value, C<TrackBar>("trLevelGainRX").Value, C<ComboBox>("cbSignatureType").SelectedIndex }));
         }
 
         [Fact]
