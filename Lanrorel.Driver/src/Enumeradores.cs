@@ -182,13 +182,13 @@ namespace Lanrorel.Driver
             /// </summary>
             WriteFPGADebug = 60,
 
-            // Names the channel monitor (001) and the service (002) use for the commands above.
+            // Names the channel monitor and the service use for the commands above.
             GET_TYPE = GetVersion, ID = GetDeviceID, IdentifyProvider = SetOPOut,
             GetCHMCStatus = StatusGSM, GetAssociateUserToChannel = ChannelStatus,
             GetAssociatedLines = E1StatusMessage, GetSetDiagnostico_BNDS = DiagMessage,
             SetChannelsWithBeep = IICRead, GetAllStats = RetIICRead,
 
-            // Names the E1 window (005 frmE1) uses for the commands above; its new codes start at 120.
+            // Names the E1 window (frmE1) uses for the commands above; its new codes start at 120.
             GET_MSNRequest = GetE1Config, SET_ConfigRequest = SetE1Config, GET_NrPABXRequest = GetE1NrPbx,
             SET_NrPABXRequest = SetE1NrPbx, GET_RamalBaseRequest = GetE1RamalBase, SET_RamalBaseRequest = SetE1RamalBase,
             GET_RamalPadraoRequest = GetE1RamalPadrao, SET_RamalPadraoRequest = SetE1RamalPadrao,
@@ -207,7 +207,7 @@ namespace Lanrorel.Driver
             GET_IniciarLigarFinalizarRequest = 125, GET_StatusTemporizadoresRequest = 126, GET_StatusD1Ranks = 127,
             PULI_LiveCrossChannelInformation = 128,
 
-            // Names the settings window (005 FrmProviderDetails, PriorConfig) uses; its new codes start at 110.
+            // Names the settings window (FrmProviderDetails, PriorConfig) uses; its new codes start at 110.
             ChangeMAC = GetMac, ChangePort = GetPort, ChangeNetSettings = GetIpMaskGateway, GetFirmWare = GetVersion,
             ChangeNetMac = SetMac, ChangeNetIp = SetIpMaskGateway, ChangeNetPort = SetPort, Reset = ExeReset,
             EnablePrior = GetEnablePortabilidade, GetSMSNumber = GetErrorMessageNumber, SetSMSNumber = SetErrorMessageNumber,
@@ -215,7 +215,7 @@ namespace Lanrorel.Driver
             OP_PRIOR_OVERFLOW_CONFIG = 110, OP_PRIOR_OPERADORE_READ = 111, OP_PRIOR_LEEWAY_READ = 112,
             OP_PRIOR_OVERFLOW_CONFIG_READ = 113,
 
-            // Names the GSM/FXS window (005 frmInterface) uses: requests by the frame they send, replies by the
+            // Names the GSM/FXS window (frmInterface) uses: requests by the frame they send, replies by the
             // driver event that carries them (RetIICRead 0x47, RetIICWrite 0x49, RetIICErase 0x48, PCT 0x8A/0x83/0x92/0x82).
             ExecuteI2CRead = IICRead, SingleReadForGSM = IICRead, SendI2CCommand = IICRead, IIC_RemoteCommand = IICRead,
             BIPBIPReadI2C = IICRead, IIC_Bulk_Write_Extended = IICWrite, WriteDataForFXS = IICWrite, BIPBIPWriteI2C = IICWrite,

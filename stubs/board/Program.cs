@@ -1,4 +1,4 @@
-// STAND-IN FOR THE GATEWAY BOARD, NOT THE BOARD: a small program to run and test the driver (003 MG4C) and the
+// STAND-IN FOR THE GATEWAY BOARD, NOT THE BOARD: a small program to run and test the driver (Lanrorel.Driver MG4C) and the
 // service on this machine. It listens on 127.0.0.1 only, speaks the driver's frames (TCP 0x0A > DPA 0x0B >
 // PCT/PCO/PFI 0x0C, see shared/notes/protocol.md) and keeps real state: I2C memory per slave (erased = 0xFF),
 // PFI flash, FPGA debug memory, each setting a Set stores and its Get returns, the channel status bytes.

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Lanrorel.Tests
 {
-    // The client's main window (005 frmInterface) against the service, started as the Windows service starts,
+    // The client's main window (frmInterface) against the service, started as the Windows service starts,
     // and the GSM board stand-in added to it. Needs a display (Xvfb).
     [Collection("configService.xml")]
     public class ClientTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Lanrorel.Tests
 {
-    // The client's E1 window (005 frmE1) against the service and the board stand-in as an E1 board ("MCE1").
+    // The client's E1 window (frmE1) against the service and the board stand-in as an E1 board ("MCE1").
     // Needs a display (Xvfb).
     public class E1Fixture : IDisposable
     {

@@ -18,7 +18,7 @@ using static Lanrorel.Tests.ClientTests;
 
 namespace Lanrorel.Tests
 {
-    // The client's settings window (005 FrmProviderDetails) and its sub-forms, run from their handlers against the
+    // The client's settings window (FrmProviderDetails) and its sub-forms, run from their handlers against the
     // service under mono-service in a folder of its own (configService.xml, logs) and the GSM board stand-in.
     public class ProviderDetailsTests : IClassFixture<ProviderDetailsTests.Setup>
     {

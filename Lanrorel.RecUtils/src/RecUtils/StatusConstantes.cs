@@ -42,7 +42,7 @@ namespace Lanrorel.RecUtils
             /// </summary>
             MissingDateTime = StatusConstantes.MissingDateTime,
 
-            // Names the channel monitor (001) uses, on the board's status bytes.
+            // Names the channel monitor uses, on the board's status bytes.
             IDLE = Idle, Livre = Idle, TALKING = InCall, DIALING = Busy, Ocupado = Busy,
             RINGING = CallBack, ChamadaEntrante = InCall, Apagar = MissingDateTime,
             Indefinido = Ausente, Desconectado = Disabled,

@@ -231,6 +231,6 @@ namespace Lanrorel.Utils
         }
     }
 
-    // The client (005) names this class Valida.
+    // The client names this class Valida.
     public class Valida : Evalluate { }
 }
