@@ -71,9 +71,9 @@ namespace Lanrorel.ChannelControl
 				{
 					// When a provider has no channels, this divides 0 by 0 and gives NaN, which
 					// fails every comparison below.
-					float iota = Channels.Count(t => t.ActiveSIM == provider.ID);
-					float kappa = Channels.Count(t => t.ActiveSIM == provider.ID && (t.Status == StatusConstantes.ChannelStatus.Ocupado || t.Status == StatusConstantes.ChannelStatus.ChamadaEntrante));
-					var lambda = kappa / iota * 100;
+					float channelCount = Channels.Count(t => t.ActiveSIM == provider.ID);
+					float busyCount = Channels.Count(t => t.ActiveSIM == provider.ID && (t.Status == StatusConstantes.ChannelStatus.Ocupado || t.Status == StatusConstantes.ChannelStatus.ChamadaEntrante));
+					var lambda = busyCount / channelCount * 100;
 					provider.ActualOccupation = lambda;
 				}
 
@@ -631,13 +631,13 @@ namespace Lanrorel.ChannelControl
 		{
 			int index;
 			I2CCommandPacket packet;
-			byte iota;
 			byte day;
-			byte num;
+			byte month;
+			byte year;
 			I2CCommandPacket packet2;
-			byte kappa;
-			byte lambda;
-			byte mu;
+			byte hour;
+			byte minute;
+			byte second;
 			if (Channels.Any(t => t.ID == channel))
 			{
 				index = Channels.FindIndex(r => r.ID == channel);
@@ -645,22 +645,22 @@ namespace Lanrorel.ChannelControl
 				if (Channels[index].Status == StatusConstantes.ChannelStatus.Apagar)
 				{
 					packet = new I2CCommandPacket((byte)(channel + 1), 9);
-					iota = (byte)DateTime.Now.Day;
-					day = (byte)DateTime.Now.Month;
+					day = (byte)DateTime.Now.Day;
+					month = (byte)DateTime.Now.Month;
 					// The date and time are sent as single bytes, with the year given as an offset
 					// from 2000: 2024 is sent as 24.
-					num = (byte)(DateTime.Now.Year - 0x7d0);
-					packet.AppendData(iota);
+					year = (byte)(DateTime.Now.Year - 0x7d0);
 					packet.AppendData(day);
-					packet.AppendData(num);
+					packet.AppendData(month);
+					packet.AppendData(year);
 					_dataToSend.Add(new Data { List = packet.GetData(), Request = MCRequestCommands.SetChannelsWithBeep });
 					packet2 = new I2CCommandPacket((byte)(channel + 1), 6);
-					kappa = (byte)DateTime.Now.Hour;
-					lambda = (byte)DateTime.Now.Minute;
-					mu = (byte)DateTime.Now.Second;
-					packet2.AppendData(kappa);
-					packet2.AppendData(lambda);
-					packet2.AppendData(mu);
+					hour = (byte)DateTime.Now.Hour;
+					minute = (byte)DateTime.Now.Minute;
+					second = (byte)DateTime.Now.Second;
+					packet2.AppendData(hour);
+					packet2.AppendData(minute);
+					packet2.AppendData(second);
 					_dataToSend.Add(new Data { List = packet2.GetData(), Request = MCRequestCommands.SetChannelsWithBeep });
 				}
 
@@ -861,10 +861,10 @@ namespace Lanrorel.ChannelControl
 								// Incoming calls are subtracted from outgoing ones; a channel with
 								// more incoming than outgoing gives a negative value and never
 								// raises maxCount above 0.
-								long iota = channel.CountOutCalls - channel.CountInCalls;
-								if (iota > maxCount)
+								long excess = channel.CountOutCalls - channel.CountInCalls;
+								if (excess > maxCount)
 								{
-									maxCount = iota;
+									maxCount = excess;
 								}
 							}
 							ushort count = 0;
