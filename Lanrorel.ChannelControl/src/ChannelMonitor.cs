@@ -73,8 +73,7 @@ namespace Lanrorel.ChannelControl
 					// fails every comparison below.
 					float channelCount = Channels.Count(t => t.ActiveSIM == provider.ID);
 					float busyCount = Channels.Count(t => t.ActiveSIM == provider.ID && (t.Status == StatusConstantes.ChannelStatus.Ocupado || t.Status == StatusConstantes.ChannelStatus.ChamadaEntrante));
-					var lambda = busyCount / channelCount * 100;
-					provider.ActualOccupation = lambda;
+					provider.ActualOccupation = busyCount / channelCount * 100;
 				}
 
 				foreach (var provider in this.Providers)
@@ -404,8 +403,7 @@ namespace Lanrorel.ChannelControl
 				{
 					if (Channels.Any(t => t.ID == index))
 					{
-						int temp_index = Channels.FindIndex(t => t.ID == index);
-						return temp_index;
+						return Channels.FindIndex(t => t.ID == index);
 					}
 				}
 				return -1;
@@ -620,8 +618,7 @@ namespace Lanrorel.ChannelControl
 		{
 			try
 			{
-				StatusConstantes.ChannelStatus StatusCanal = (StatusConstantes.ChannelStatus)status;
-				SetChannelStatus(channel, StatusCanal);
+				SetChannelStatus(channel, (StatusConstantes.ChannelStatus)status);
 			}
 			catch (Exception)
 			{
