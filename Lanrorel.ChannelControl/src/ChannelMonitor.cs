@@ -750,9 +750,9 @@ namespace Lanrorel.ChannelControl
 				{
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
-						var bytes = new List<byte>() { (byte)(i + 1), 60, 0, 0, 1 };
+						var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 0, 0, 1 };
 						_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
-						_waitingReceive.Add(new System.Tuple<int,int>(i+1, 60));
+						_waitingReceive.Add(new System.Tuple<int,int>(i+1, SetStateAutoTeste));
 					}
 				}
 				for (int i = 0; i < array.Length; i++)
@@ -765,9 +765,9 @@ namespace Lanrorel.ChannelControl
 							// 0x2C.
 							var byte2 = (byte)(array[i] & 0xff);
 							var byte1 = (byte)((array[i] & 0xff00) >> 8);
-							var bytes = new List<byte>() { (byte)(i + 1), 61, byte1, byte2, 2 };
+							var bytes = new List<byte>() { (byte)(i + 1), SetNumCallAutoTeste, byte1, byte2, 2 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
-							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, 61));
+							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetNumCallAutoTeste));
 						}
 					}
 				}
@@ -777,9 +777,9 @@ namespace Lanrorel.ChannelControl
 					{
 						if (array[i] == 0)
 						{
-							var bytes = new List<byte>() { (byte)(i + 1), 60, 1, 0, 1 };
+							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes }); 
-							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, 60));
+							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetStateAutoTeste));
 						}
 					}
 				}
@@ -789,9 +789,9 @@ namespace Lanrorel.ChannelControl
 					{
 						if (array[i] != 0)
 						{
-							var bytes = new List<byte>() { (byte)(i + 1), 60, 1, 0, 1 };
+							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
-							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, 60));
+							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetStateAutoTeste));
 						}
 					}
 				}
@@ -870,7 +870,7 @@ namespace Lanrorel.ChannelControl
 								// Worked number: the largest excess of outgoing over incoming
 								// calls in the group is scaled by 3/7 and rounded up, so a max of
 								// 10 gives ceil(4.29) = 5, and 7 gives exactly 3.
-								count = (ushort)Math.Ceiling(maxCount * 0.4285714285714286);
+								count = (ushort)Math.Ceiling(maxCount * CorrectionFactor);
 								foreach (var channel in group)
 								{
 									channel.CallsToDo = count;
@@ -945,11 +945,11 @@ namespace Lanrorel.ChannelControl
 							}
 							switch (list[1])
 							{
-								case 0x3c:
+								case SetStateAutoTeste:
 									break;
-								case 0x3d:
+								case SetNumCallAutoTeste:
 									break;
-								case 0x3e:
+								case GetNumCallAutoTeste:
 									// The remaining-call count comes big-endian in bytes 3 and 4:
 									// for example 0x01 then 0x2C gives 300.
 									int high = list[3];
@@ -959,12 +959,12 @@ namespace Lanrorel.ChannelControl
 									// 0-based, hence the minus one.
 									SetChannelCallsLefting(list[0] - 1, high);
 									break;
-								case 0x3f:
+								case GetGroupAutoTeste:
 									UpdateGroupChannel(list[0] - 1, list[2]);
 									// CountProcess runs only once no reply to a group query (0x3f)
 									// is still pending, so every channel's group is updated before
 									// the call counts are computed.
-									if (!_waitingReceive.Any(t => t.Item2 == 0x3f)){
+									if (!_waitingReceive.Any(t => t.Item2 == GetGroupAutoTeste)){
 										CountProcess();
 									}
 									break;
@@ -998,9 +998,9 @@ namespace Lanrorel.ChannelControl
 				{
 					if (channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado)
 					{
-						var bytes = new List<byte>() { (byte)(channel.ID + 1), 0x3f, 0, 0, 1 };
+						var bytes = new List<byte>() { (byte)(channel.ID + 1), GetGroupAutoTeste, 0, 0, 1 };
 						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SetChannelsWithBeep });
-						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, 0x3f));
+						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, GetGroupAutoTeste));
 					}
 				}
 			}
@@ -1014,9 +1014,9 @@ namespace Lanrorel.ChannelControl
 					if (channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado)
 					{
 						channel.ResetCount();
-						var bytes = new List<byte>() { (byte)(channel.ID + 1), 60, 0, 0, 1 };
+						var bytes = new List<byte>() { (byte)(channel.ID + 1), SetStateAutoTeste, 0, 0, 1 };
 						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SetChannelsWithBeep });
-						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, 60));
+						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, SetStateAutoTeste));
 					}
 				}
 			}
