@@ -39,7 +39,7 @@ namespace Lanrorel.ChannelControl
 		/// <summary>
 		/// Channel status bytes that GetNumberCalls counts as eligible for balancing.
 		/// </summary>
-		private readonly List<byte> exclude = new List<byte> { 1, 2, 0x11, 8, 3, 5 };
+		private readonly List<byte> exclude = new List<byte> { StatusConstantes.Idle, StatusConstantes.Busy, StatusConstantes.CorpPlan, StatusConstantes.WaitingAnswer, StatusConstantes.InCall, StatusConstantes.ReqCallBack };
 
 		public bool VerifyTime() { return timeCtrl.Parse(); }
 
@@ -545,7 +545,7 @@ namespace Lanrorel.ChannelControl
 				Channels[index].UpdateProviderStatus(op1, op2, activeOP);
 				return;
 			}
-			channel = new Channel(ID, 1);
+			channel = new Channel(ID, StatusConstantes.Idle);
 			channel.FinalizeCall += new EventsAndDelegates.ChannelFinalizeCall(this.ChOnFinalizeCall);
 			channel.UpdateProviderStatus(op1, op2, activeOP);
 			Channels.Add(channel);
