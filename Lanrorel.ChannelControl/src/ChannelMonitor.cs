@@ -39,7 +39,7 @@ namespace Lanrorel.ChannelControl
 		/// <summary>
 		/// Channel status bytes that GetNumberCalls counts as eligible for balancing.
 		/// </summary>
-		private readonly List<byte> exclude = new List<byte> { StatusConstantes.Idle, StatusConstantes.Busy, StatusConstantes.CorpPlan, StatusConstantes.WaitingAnswer, StatusConstantes.InCall, StatusConstantes.ReqCallBack };
+		private readonly List<byte> eligibleStatuses = new List<byte> { StatusConstantes.Idle, StatusConstantes.Busy, StatusConstantes.CorpPlan, StatusConstantes.WaitingAnswer, StatusConstantes.InCall, StatusConstantes.ReqCallBack };
 
 		public bool VerifyTime() { return timeCtrl.Parse(); }
 
@@ -831,10 +831,10 @@ namespace Lanrorel.ChannelControl
 		public ushort[] GetNumberCalls()
 		{
 			var array1 = new ushort[30];
-			// The join keeps only channels whose CurrentStatus is one of the bytes in exclude, and
+			// The join keeps only channels whose CurrentStatus is one of the bytes in eligibleStatuses, and
 			// orders them by GroupID before grouping.
 			var xRelease = from t in Channels
-						   join v in exclude on t.CurrentStatus equals v
+						   join v in eligibleStatuses on t.CurrentStatus equals v
 						   select new { h = t, o = v } into b
 						   orderby b.h.GroupID
 						   select b.h;
