@@ -41,7 +41,7 @@ namespace Lanrorel.ChannelControl
 		/// </summary>
 		private readonly List<byte> eligibleStatuses = new List<byte> { StatusConstantes.Idle, StatusConstantes.Busy, StatusConstantes.CorpPlan, StatusConstantes.WaitingAnswer, StatusConstantes.InCall, StatusConstantes.ReqCallBack };
 
-		public bool VerifyTime() { return timeCtrl.Parse(); }
+		public bool VerifyTime() { return timeCtrl.IsInWindow(); }
 
 		public ChannelMonitor(string ip)
 		{

@@ -128,7 +128,7 @@ namespace Lanrorel.ChannelControl
         /// Unlike TestStart, this compares against the stored Start and End as they are, so it
         /// reflects the date set by the last Restart or TestStart.
         /// </summary>
-        public bool Parse()
+        public bool IsInWindow()
         {
             try
             {

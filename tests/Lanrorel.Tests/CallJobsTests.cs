@@ -165,7 +165,7 @@ namespace Lanrorel.Tests
             var window = new TimeCTRL(now.AddHours(2), now.AddHours(1));
             Assert.True(window.TestStart());
             window.Restart();
-            Assert.True(window.Parse());
+            Assert.True(window.IsInWindow());
         }
     }
 }
