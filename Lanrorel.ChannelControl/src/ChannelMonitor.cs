@@ -682,14 +682,14 @@ namespace Lanrorel.ChannelControl
 					int OP = channel.ActiveSIM;
 					if (Providers.Any(v => v.ID == OP))
 					{
-						Provider provider2 = Providers.Where(v => v.ID == OP).ToList()[0];
-						int maxOcupationCount = Channels.Count(o => o.ActiveSIM == OP);
-						float lota = Channels.Count(o => o.ActiveSIM == OP && o.Status == StatusConstantes.ChannelStatus.Ocupado);
+						Provider provider = Providers.Where(v => v.ID == OP).ToList()[0];
+						int channelCount = Channels.Count(o => o.ActiveSIM == OP);
+						float busyCount = Channels.Count(o => o.ActiveSIM == OP && o.Status == StatusConstantes.ChannelStatus.Ocupado);
 						// Occupation is the percentage of channels on this operator that are busy;
 						// when it reaches the provider maximum, the first other idle channel that
 						// carries this operator on either SIM is returned.
-						float currentOcupation = lota / maxOcupationCount * 100;
-						if (currentOcupation >= provider2.MaxOccupation)
+						float currentOcupation = busyCount / channelCount * 100;
+						if (currentOcupation >= provider.MaxOccupation)
 						{
 							// If no channel matches, indexing [0] throws and the method returns
 							// null.
@@ -830,7 +830,7 @@ namespace Lanrorel.ChannelControl
 		}
 		public ushort[] GetNumberCalls()
 		{
-			var array1 = new ushort[30];
+			var callCounts = new ushort[30];
 			// The join keeps only channels whose CurrentStatus is one of the bytes in eligibleStatuses, and
 			// orders them by GroupID before grouping.
 			var xRelease = from t in Channels
@@ -881,13 +881,13 @@ namespace Lanrorel.ChannelControl
 							// of 30 or more would throw because the array is fixed at 30 entries.
 							if (mainIndex != -1 && mainIndex < xGroup.Count)
 							{
-								array1[xGroup[mainIndex].ID] = count;
+								callCounts[xGroup[mainIndex].ID] = count;
 							}
 						}
 					}
 				}
 			}
-			return array1;
+			return callCounts;
 		}
 		public void SetEnableAutoTeste(bool b, string ip = "")
 		{
