@@ -939,7 +939,7 @@ namespace Lanrorel.ChannelControl
 							// sub-command in byte 1; the pair matches what was queued in
 							// _waitingReceive. Remove drops only one matching entry even when the
 							// same pair was queued twice.
-							var tuple = new System.Tuple<int, int>((int)list[0], (int)list[1]);
+							var tuple = new System.Tuple<int, int>(list[0], list[1]);
 							if (_waitingReceive.Any(t => t.Equals(tuple))){
 								_waitingReceive.Remove(tuple);
 							}
