@@ -91,7 +91,7 @@ namespace Lanrorel.ContractsWCF
         /// <summary>
         /// Event para compartilhar informações 
         /// </summary>
-        public event ReceivedDataDelegate DataReceivedRize;
+        public event ReceivedDataDelegate DataReceived;
 
         public delegate void ConnectionModuleDelegate(string ip, ConnectionStatus cn);
         public event ConnectionModuleDelegate ConnectionStatusChange;
@@ -329,7 +329,7 @@ namespace Lanrorel.ContractsWCF
             {
                 MonitorInform(request, data);
                 // The monitor sees the data before external subscribers do.
-                DataReceivedRize?.Invoke(this.IP, request, data);
+                DataReceived?.Invoke(this.IP, request, data);
             }
             catch (Exception ex)
             {

@@ -257,7 +257,7 @@ namespace Lanrorel.ContractsWCF
                 }
 
                 var listenerClient = new ListenerClient(ip, port, timeReconnect) { Name = name };
-                listenerClient.DataReceivedRize += RizedByData;
+                listenerClient.DataReceived += ListenerOnDataReceived;
                 listenerClient.ConnectionStatusChange += OnConnectionStatusChange;
                 listenerClient.RequestProvider += IdentifyProvider;
                 listenerClient.TicketMessage += ListenerOnTicketMessage;
@@ -903,7 +903,7 @@ namespace Lanrorel.ContractsWCF
 
         #region Métodos de tratamento do ListenerClient
 
-        private void RizedByData(string ip, MCRequestCommands id, List<byte> list)
+        private void ListenerOnDataReceived(string ip, MCRequestCommands id, List<byte> list)
         {
             try
             {
