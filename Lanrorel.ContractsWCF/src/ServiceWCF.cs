@@ -38,7 +38,7 @@ namespace Lanrorel.ContractsWCF
 
         private bool _dataAvaliable;
 
-        private string FileStream = "";
+        private string FilePath = "";
 
         private StreamReader StreamFile;
 
@@ -115,10 +115,10 @@ namespace Lanrorel.ContractsWCF
                 {
                     return 0;
                 }
-                FileStream = newPath;
+                FilePath = newPath;
                 if (File.Exists(newPath))
                 {
-                    FileStream = newPath;
+                    FilePath = newPath;
                     var fl = new FileInfo(newPath);
                     long len = fl.Length;
                     if (StreamFile != null)
@@ -172,7 +172,7 @@ namespace Lanrorel.ContractsWCF
                     StreamFile = null;
 
                 }
-                FileStream = "";
+                FilePath = "";
 
             }
             catch(Exception erro)
