@@ -7,11 +7,11 @@ namespace Lanrorel.ContractsWCF
 {
     public class XML
     {
-        public static void Write(Configuration config, string patch)
+        public static void Write(Configuration config, string folder)
         {
-            var temp = patch + "\\configService.xml";
+            var temp = folder + "\\configService.xml";
             var temp2 = temp + "2";
-            var back = patch + "\\backup.xml";
+            var back = folder + "\\backup.xml";
         
             try
             {
@@ -43,11 +43,11 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static Configuration Read( string patch )
+        public static Configuration Read( string folder )
         {
             try
             {
-                var temp = patch + "\\configService.xml";
+                var temp = folder + "\\configService.xml";
                 var temp2 = temp + "2";
 
                 if (!System.IO.File.Exists(temp))
@@ -93,11 +93,11 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        private static void ReplaceString( string stream, string original, string rep )
+        private static void ReplaceString( string file, string original, string rep )
         {
             try
             {
-                var reader = new System.IO.StreamReader(stream);
+                var reader = new System.IO.StreamReader(file);
                 var list = new System.Collections.Generic.List<string>();
                 var str = "";
                 while( (str = reader.ReadLine()) != null )
@@ -109,15 +109,15 @@ namespace Lanrorel.ContractsWCF
                     list.Add(str);
                 }
                 reader.Close();
-                var aux = stream + "2";
+                var aux = file + "2";
                 var writer = new System.IO.StreamWriter(aux);
                 foreach (var s in list)
                 {
                     writer.WriteLine(s);
                 }
                 writer.Close();
-                System.IO.File.Delete(stream);
-                System.IO.File.Move(aux, stream);
+                System.IO.File.Delete(file);
+                System.IO.File.Move(aux, file);
             }
             catch (Exception)
             {
@@ -128,12 +128,12 @@ namespace Lanrorel.ContractsWCF
 
     public class XML<T>
     {
-        public static void Write( string patch, T obj )
+        public static void Write( string path, T obj )
         {
             try
             {
                 var serializer = new XmlSerializer(typeof(T));
-                var writter = new System.IO.StreamWriter(patch);
+                var writter = new System.IO.StreamWriter(path);
                 serializer.Serialize(writter, obj);
                 writter.Close();
             }
@@ -144,14 +144,14 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static T Read(string patch)
+        public static T Read(string path)
         {
             try
             {
                 var obj = new object();
 
                 var serializer = new XmlSerializer(typeof(T));
-                var reader = new System.Xml.XmlTextReader(patch);
+                var reader = new System.Xml.XmlTextReader(path);
                 reader.XmlResolver = null;
 
                 if (serializer.CanDeserialize(reader))
@@ -174,12 +174,12 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static void Write(string patch, T obj, string pass)
+        public static void Write(string path, T obj, string pass)
         {
             try
             {
                 var serializer = new XmlSerializer(typeof(T));
-                var writter = new System.IO.StreamWriter(patch);
+                var writter = new System.IO.StreamWriter(path);
                 serializer.Serialize(writter, obj);
                 writter.Close();
             }
@@ -189,14 +189,14 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static T Read(string patch, string pass)
+        public static T Read(string path, string pass)
         {
             try
             {
                 var obj = new object();
 
                 var serializer = new XmlSerializer(typeof(T));
-                var reader = new System.Xml.XmlTextReader(patch);
+                var reader = new System.Xml.XmlTextReader(path);
                 reader.XmlResolver = null;
 
                 if (serializer.CanDeserialize(reader))
@@ -220,12 +220,12 @@ namespace Lanrorel.ContractsWCF
 
     public class EncryptedXML<T>
     {
-        public static void Write(string patch, T obj)
+        public static void Write(string path, T obj)
         {
             try
             {
                 var serializer = new XmlSerializer(typeof(T));
-                var writter = new System.IO.StreamWriter(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.Create)));                
+                var writter = new System.IO.StreamWriter(new EncryptedStream(new System.IO.FileStream(path, System.IO.FileMode.Create)));                
                 serializer.Serialize(writter, obj);
                 writter.Close();
             }
@@ -236,14 +236,14 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static T Read(string patch)
+        public static T Read(string path)
         {
             try
             {
                 var obj = new object();
 
                 var serializer = new XmlSerializer(typeof(T));
-                var reader = new System.Xml.XmlTextReader(new EncryptedStream(new System.IO.FileStream(patch, System.IO.FileMode.Open)));
+                var reader = new System.Xml.XmlTextReader(new EncryptedStream(new System.IO.FileStream(path, System.IO.FileMode.Open)));
                 reader.XmlResolver = null;
 
                 if (serializer.CanDeserialize(reader))
@@ -266,7 +266,7 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static void Write(string patch, T obj, string pass)
+        public static void Write(string path, T obj, string pass)
         {
             try
             {
@@ -274,7 +274,7 @@ namespace Lanrorel.ContractsWCF
                 var writter = new System.IO.MemoryStream();
                 serializer.Serialize(writter, obj);
                 writter.Close();
-                System.IO.File.WriteAllBytes(patch, EncDec.Encrypt(writter.ToArray(), pass));
+                System.IO.File.WriteAllBytes(path, EncDec.Encrypt(writter.ToArray(), pass));
             }
             catch (Exception e)
             {
@@ -282,14 +282,14 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        public static T Read(string patch, string pass)
+        public static T Read(string path, string pass)
         {
             try
             {
                 var obj = new object();
 
                 var serializer = new XmlSerializer(typeof(T));
-                var reader = new System.Xml.XmlTextReader(new System.IO.MemoryStream(EncDec.Decrypt(System.IO.File.ReadAllBytes(patch), pass)));
+                var reader = new System.Xml.XmlTextReader(new System.IO.MemoryStream(EncDec.Decrypt(System.IO.File.ReadAllBytes(path), pass)));
                 reader.XmlResolver = null;
                 
                 if (serializer.CanDeserialize(reader))
