@@ -9,13 +9,13 @@ namespace Lanrorel.ContractsWCF
     {
         public static void Write(Configuration config, string folder)
         {
-            var temp = folder + "\\configService.xml";
-            var temp2 = temp + "2";
+            var file = folder + "\\configService.xml";
+            var temp2 = file + "2";
             var back = folder + "\\backup.xml";
         
             try
             {
-                var streamWriter = new System.IO.StreamWriter(temp);
+                var streamWriter = new System.IO.StreamWriter(file);
                 var xmlSerializer = new XmlSerializer(typeof(Configuration));
                 xmlSerializer.Serialize(streamWriter, config);
                 streamWriter.Close();
@@ -25,15 +25,15 @@ namespace Lanrorel.ContractsWCF
                     System.IO.File.Delete(temp2);
                 }
 
-                EncDec.Encrypt(temp, temp2, "CONFIG_ENCRYPTION_PASSWORD");
-                if( !System.IO.File.Exists(temp) )
+                EncDec.Encrypt(file, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+                if( !System.IO.File.Exists(file) )
                 {
-                    System.IO.File.Move(temp2, temp);                    
+                    System.IO.File.Move(temp2, file);                    
                     System.IO.File.Delete(temp2);
                 }
                 else
                 {
-                    System.IO.File.Replace(temp2, temp, back);
+                    System.IO.File.Replace(temp2, file, back);
                     System.IO.File.Delete(back);
                 }
             }                            
@@ -47,10 +47,10 @@ namespace Lanrorel.ContractsWCF
         {
             try
             {
-                var temp = folder + "\\configService.xml";
-                var temp2 = temp + "2";
+                var file = folder + "\\configService.xml";
+                var temp2 = file + "2";
 
-                if (!System.IO.File.Exists(temp))
+                if (!System.IO.File.Exists(file))
                     return null;
 
                 var retorno = default(Configuration);
@@ -60,7 +60,7 @@ namespace Lanrorel.ContractsWCF
                     System.IO.File.Delete(temp2);
                 }
 
-                EncDec.Decrypt(temp, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+                EncDec.Decrypt(file, temp2, "CONFIG_ENCRYPTION_PASSWORD");
 
                 ReplaceString(temp2, "<Server>Zenviren</Server>", "<Server>Vertele</Server>");
 
