@@ -14,7 +14,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure(Action act, out bool success)
+        public static void ActionClosure(Action act, out bool success)
         {
             // Only CommunicationObjectFaultedException and CommunicationException are caught; any
             // other exception from the action reaches the caller and success is not set.
@@ -46,7 +46,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure<T1>(Action<T1> act, T1 par1, out bool success)
+        public static void ActionClosure<T1>(Action<T1> act, T1 par1, out bool success)
         {
             // Same failure rules as the parameterless overload; the argument is passed through
             // unchanged.
@@ -73,7 +73,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure<T1, T2>(Action<T1, T2> act, T1 par1, T2 par2, out bool success)
+        public static void ActionClosure<T1, T2>(Action<T1, T2> act, T1 par1, T2 par2, out bool success)
         {
             // Same failure rules as the parameterless overload, with two arguments passed in
             // order.
@@ -100,7 +100,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure<T1, T2, T3>(Action<T1, T2, T3> act, T1 par1, T2 par2, T3 par3, out bool success)
+        public static void ActionClosure<T1, T2, T3>(Action<T1, T2, T3> act, T1 par1, T2 par2, T3 par3, out bool success)
         {
             // Same failure rules as the parameterless overload, with three arguments passed in
             // order.
@@ -127,7 +127,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure<T1, T2, T3, T4>(Action<T1, T2, T3, T4> act, T1 par1, T2 par2, T3 par3, T4 par4, out bool success)
+        public static void ActionClosure<T1, T2, T3, T4>(Action<T1, T2, T3, T4> act, T1 par1, T2 par2, T3 par3, T4 par4, out bool success)
         {
             // Same failure rules as the parameterless overload, with four arguments passed in
             // order.
@@ -154,7 +154,7 @@ namespace Lanrorel.ContractsWCF
         /// </summary>
         /// <param name="act">Action to be called</param>
         /// <param name="success">True if none exception occoured</param>
-        public static void ActionClausure<T1, T2, T3, T4, T5>(Action<T1, T2, T3, T4, T5> act, T1 par1, T2 par2, T3 par3, T4 par4, T5 par5, out bool success)
+        public static void ActionClosure<T1, T2, T3, T4, T5>(Action<T1, T2, T3, T4, T5> act, T1 par1, T2 par2, T3 par3, T4 par4, T5 par5, out bool success)
         {
             // Same failure rules as the parameterless overload, with five arguments passed in
             // order.
@@ -183,7 +183,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<TResult>(Func<TResult> action, out bool success)
+        public static TResult FunctionClosure<TResult>(Func<TResult> action, out bool success)
         {
             // On a caught failure the result is default(TResult), e.g. 0 for uint or null for a
             // reference type, so check success rather than the value.
@@ -216,7 +216,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<T1, TResult>(Func<T1, TResult> action, T1 par1, out bool success)
+        public static TResult FunctionClosure<T1, TResult>(Func<T1, TResult> action, T1 par1, out bool success)
         {
             // Same failure rules as the parameterless function overload, with one argument.
             try
@@ -244,7 +244,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<T1, T2, TResult>(Func<T1, T2, TResult> action, T1 par1, T2 par2, out bool success)
+        public static TResult FunctionClosure<T1, T2, TResult>(Func<T1, T2, TResult> action, T1 par1, T2 par2, out bool success)
         {
             // Same failure rules as the parameterless function overload, with two arguments.
             try
@@ -272,7 +272,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<T1, T2, T3, TResult>(Func<T1, T2, T3, TResult> action, T1 par1, T2 par2, T3 par3, out bool success)
+        public static TResult FunctionClosure<T1, T2, T3, TResult>(Func<T1, T2, T3, TResult> action, T1 par1, T2 par2, T3 par3, out bool success)
         {
             // Same failure rules as the parameterless function overload, with three arguments.
             try
@@ -301,7 +301,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<T1, T2, T3, T4, TResult>(Func<T1, T2, T3, T4, TResult> action, T1 par1, T2 par2, T3 par3, T4 par4, out bool success)
+        public static TResult FunctionClosure<T1, T2, T3, T4, TResult>(Func<T1, T2, T3, T4, TResult> action, T1 par1, T2 par2, T3 par3, T4 par4, out bool success)
         {
             // Same failure rules as the parameterless function overload, with four arguments.
             try
@@ -329,7 +329,7 @@ namespace Lanrorel.ContractsWCF
         /// <param name="action">(func) function method </param>
         /// <param name="success">(out) true when called without exceptions</param>
         /// <returns>Returns the value returned by this function</returns>
-        public static TResult FunctionClausure<T1, T2, T3, T4, T5, TResult>(Func<T1, T2, T3, T4, T5, TResult> action, T1 par1, T2 par2, T3 par3, T4 par4, T5 par5, out bool success)
+        public static TResult FunctionClosure<T1, T2, T3, T4, T5, TResult>(Func<T1, T2, T3, T4, T5, TResult> action, T1 par1, T2 par2, T3 par3, T4 par4, T5 par5, out bool success)
         {
             // Same failure rules as the parameterless function overload, with five arguments.
             try
