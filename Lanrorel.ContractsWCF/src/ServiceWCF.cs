@@ -187,16 +187,16 @@ namespace Lanrorel.ContractsWCF
             try
             {
                 var devs = new List<Device>();
-                foreach (var tcpClientEx in _listenerClients)
+                foreach (var listenerClient in _listenerClients)
                 {
                     var device = new Device
                                      {
-                                         Name = tcpClientEx.Name,
-                                         IP = tcpClientEx.IP,
-                                         Port = tcpClientEx.Port,
-                                         ID = tcpClientEx.ID,
-                                         EnableTicketing = tcpClientEx.EnableTicketRecord,
-                                         Info = tcpClientEx.DevInfo.Info
+                                         Name = listenerClient.Name,
+                                         IP = listenerClient.IP,
+                                         Port = listenerClient.Port,
+                                         ID = listenerClient.ID,
+                                         EnableTicketing = listenerClient.EnableTicketRecord,
+                                         Info = listenerClient.DevInfo.Info
                                      };
                     devs.Add(device);
                 }
@@ -1014,14 +1014,14 @@ namespace Lanrorel.ContractsWCF
             {
                 var config = new Configuration();
                 var devs = new List<Device>();
-                foreach (var tcpClientEx in _listenerClients)
+                foreach (var listenerClient in _listenerClients)
                 {
                     var device = new Device
                                      {
-                                         IP = tcpClientEx.IP,
-                                         Port = tcpClientEx.Port,
-                                         Name = tcpClientEx.Name,
-                                         EnableTicketing = tcpClientEx.EnableTicketRecord
+                                         IP = listenerClient.IP,
+                                         Port = listenerClient.Port,
+                                         Name = listenerClient.Name,
+                                         EnableTicketing = listenerClient.EnableTicketRecord
                                      };
                     devs.Add(device);
                 }
