@@ -299,8 +299,7 @@ namespace Lanrorel.ContractsWCF
                     {
                         // Each byte becomes hex with no leading zero, so {0x0A, 0x1F} gives "A1F"
                         // and different byte sequences can give the same text.
-                        var res = data.Aggregate("", (current, ds) => current + Convert.ToString(ds, 16)).ToUpperInvariant();
-                        ID = DevInfo.ID = res;
+                        ID = DevInfo.ID = data.Aggregate("", (current, ds) => current + Convert.ToString(ds, 16)).ToUpperInvariant();
                     }
                 }
             }

@@ -94,8 +94,7 @@ namespace Lanrorel.ContractsWCF
             {
                 var currentFolder = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var fileEntries = Directory.GetFiles(currentFolder.Directory.ToString());
-                var fList = (from t in fileEntries where t.Contains("callLog") select Path.GetFileName(t)).ToList();
-                return fList;
+                return (from t in fileEntries where t.Contains("callLog") select Path.GetFileName(t)).ToList();
             }
             catch (Exception erro)
             {
@@ -459,9 +458,7 @@ namespace Lanrorel.ContractsWCF
                     return null;
 
                 var i = _listenerClients.FindIndex(t => t.IP == ip);
-                var str = _listenerClients[i].ID;
-
-                return str;
+                return _listenerClients[i].ID;
             }
             catch (Exception)
             {
@@ -476,8 +473,7 @@ namespace Lanrorel.ContractsWCF
                 var i = _listenerClients.FindIndex(t => t.ID == id);
                 if (i != -1)
                 {
-                    var st = _listenerClients[i].IP;
-                    return st;
+                    return _listenerClients[i].IP;
                 }
                 return null;
             }
@@ -751,10 +747,7 @@ namespace Lanrorel.ContractsWCF
                 {
                     var ch = _listenerClients.Where(t => t.IP == ip && t.Active).ToList()[0].MonitorChannel;
                     
-                    List<Channel> list = new List<Channel>();
-                    list = ch.GetAllChannels();
-                    
-                    return list;
+                    return ch.GetAllChannels();
                 }
 
                 return null;
@@ -790,8 +783,7 @@ namespace Lanrorel.ContractsWCF
                 if (_listenerClients.Any(t => t.IP == ip))
                 {
                     TimeCTRL timectrl = _listenerClients.Where(t => t.IP == ip).ToList()[0].MonitorChannel.timeCtrl;
-                    Tuple<DateTime, DateTime> timeCRTL = new Tuple<DateTime, DateTime>(timectrl.Start, timectrl.End);
-                    return timeCRTL;
+                    return new Tuple<DateTime, DateTime>(timectrl.Start, timectrl.End);
                 }
 
                 return null;
