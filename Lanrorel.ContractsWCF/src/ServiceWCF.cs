@@ -937,7 +937,7 @@ namespace Lanrorel.ContractsWCF
                     var port = listner.Port;
                     var name = listner.Name;
                     RemoveDevice(ip);
-                    Connect(ip, port, MaxStoredRegistres, name);
+                    Connect(ip, port, 30, name);
                 }
             }
             catch (Exception)
