@@ -945,11 +945,11 @@ namespace Lanrorel.ContractsWCF
             }
         }
 
-        private void OnConnectionStatusChange(string ip, ListenerClient.ConnectionStatus a)
+        private void OnConnectionStatusChange(string ip, ListenerClient.ConnectionStatus status)
         {
             if (_listenerClients.Any(t => t.IP == ip))
             {
-                switch (a)
+                switch (status)
                 {
                     case ListenerClient.ConnectionStatus.TimeOut:
                         break;
