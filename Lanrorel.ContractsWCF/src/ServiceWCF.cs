@@ -1058,14 +1058,14 @@ namespace Lanrorel.ContractsWCF
                 if ((config =XML.Read(currentFolder.DirectoryName)) != null)
                 {
                     _controlLicense = config.LicenseControl;
-                    foreach (var clients in config.DeviceList)
+                    foreach (var device in config.DeviceList)
                     {
-                        Connect(clients.IP, clients.Port, 5, clients.Name);
+                        Connect(device.IP, device.Port, 5, device.Name);
                         Thread.Sleep(100);
-                        if (_listenerClients.Any(t => t.IP == clients.IP))
+                        if (_listenerClients.Any(t => t.IP == device.IP))
                         {
-                            var i = _listenerClients.FindIndex(t => t.IP == clients.IP);
-                            _listenerClients[i].EnableTicketRecord = clients.EnableTicketing;
+                            var i = _listenerClients.FindIndex(t => t.IP == device.IP);
+                            _listenerClients[i].EnableTicketRecord = device.EnableTicketing;
                         }
                     }
 
