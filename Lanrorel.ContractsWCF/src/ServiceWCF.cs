@@ -141,16 +141,16 @@ namespace Lanrorel.ContractsWCF
         {
             try
             {
-                var str = new List<byte>();
+                var buffer = new List<byte>();
                 if (StreamFile != null && StreamFile.BaseStream.CanRead)
                 {
                     int i = 0,c = -1;
                     while (i < MaxBufferSize && (c = StreamFile.BaseStream.ReadByte()) != -1)
                     {
-                        str.Add((byte)c);
+                        buffer.Add((byte)c);
                         i++;
                     }
-                    return str.ToArray();
+                    return buffer.ToArray();
                 }
                 return (new byte[0]);
             }
