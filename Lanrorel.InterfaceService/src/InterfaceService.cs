@@ -118,13 +118,13 @@ namespace Lanrorel.InterfaceService
                 try
                 {
                     ChannelFactory<IServiceWCF>
-                        port = UtilWCF<IServiceWCF>.CreateService("localhost", _portToConnect);
+                        factory = UtilWCF<IServiceWCF>.CreateService("localhost", _portToConnect);
 
-                    IServiceWCF server = port.CreateChannel();
+                    IServiceWCF server = factory.CreateChannel();
 
                         server.StartUp();
                         Thread.Sleep(1000);
-                        port.Close();
+                        factory.Close();
 
                 }
                 catch (Exception ex)
@@ -189,15 +189,15 @@ namespace Lanrorel.InterfaceService
             OpenHost();
 
             ChannelFactory<IServiceWCF>
-       port = UtilWCF<IServiceWCF>.CreateService("localhost", _portToConnect);
+       factory = UtilWCF<IServiceWCF>.CreateService("localhost", _portToConnect);
 
-            IServiceWCF server = port.CreateChannel();
+            IServiceWCF server = factory.CreateChannel();
 
             try
             {
                 server.StartUp();
                 Thread.Sleep(1000);
-                port.Close();
+                factory.Close();
             }
             catch (Exception ex)
             {
