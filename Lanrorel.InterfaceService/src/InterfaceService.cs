@@ -35,9 +35,8 @@ namespace Lanrorel.InterfaceService
 
         protected override void OnStart(string[] args)
         {
-            string tmpPort=ConfigurationManager.AppSettings["Port"];
             int tmpValue = 0;
-            if (int.TryParse(tmpPort, out tmpValue))
+            if (int.TryParse(ConfigurationManager.AppSettings["Port"], out tmpValue))
             {
                 _portToConnect = tmpValue;
             }
