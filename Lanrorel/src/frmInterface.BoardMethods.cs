@@ -118,7 +118,7 @@ namespace Lanrorel
         {
             if(lstCallback.Items.Count > 0 || lstBlacklist.Items.Count > 0)
             {
-                uint address = 0xDC00;
+                uint address = GSMConstants.Adresses.EnderecoAgenda;
                 var toLista = getListas();
                 int j = 0, tot = 0, per = 0;
                 var source = toLista.ToList();
@@ -135,7 +135,7 @@ namespace Lanrorel
                     SendDataDiag(_ipToConnect, MCRequestCommands.IIC_Bulk_Write_Extended, packet);
                     if(!Wait(3))
                     {
-                        Logger.Error(new TimeoutException(), $"Write CallBack {address - 0xDC00}-- Timed Out", Logger.ErrorLevel.INFORMATION);
+                        Logger.Error(new TimeoutException(), $"Write CallBack {address - GSMConstants.Adresses.EnderecoAgenda}-- Timed Out", Logger.ErrorLevel.INFORMATION);
                         return Returns.ProtocolTimeout;
                     }
                     // The address advances by the bytes actually taken. For 150 bytes the chunks
@@ -198,7 +198,7 @@ namespace Lanrorel
                 // The form is read through Invoke because this method runs from the background
                 // task started in LoadInfoAuto, and controls may only be read on the UI thread.
                 this.Invoke(new MethodInvoker(() => { toWriteConfig = readConfigFromForm(); }));
-                var packet = new I2CWritePacket(_m3cGSM.Index, 0xFC00);
+                var packet = new I2CWritePacket(_m3cGSM.Index, GSMConstants.Adresses.EnderecoConfig);
                 packet.AppendData(toWriteConfig);
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_Bulk_Write_Extended, packet);
                 if(!Wait(3))
@@ -222,7 +222,7 @@ namespace Lanrorel
                 // The 12 minute-control bytes are written at 0xFC50, which lies inside the area
                 // erased at 0xFC00.
                 this.Invoke(new MethodInvoker(() => { toWriteMinuteControl = readFormDataMinCtrl(); }));
-                var packet = new I2CWritePacket(_m3cGSM.Index, 0xFC50);
+                var packet = new I2CWritePacket(_m3cGSM.Index, GSMConstants.Adresses.EnderecoMinExpire);
                 packet.AppendData(toWriteMinuteControl);
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_Bulk_Write_Extended, packet);
                 if(!Wait(3))
@@ -242,7 +242,7 @@ namespace Lanrorel
         {
             try
             {
-                var packet = new I2CErasePacket(_m3cGSM.Index, 0xFC00);
+                var packet = new I2CErasePacket(_m3cGSM.Index, GSMConstants.Adresses.EnderecoConfig);
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_Bulk_Erase_Extended, packet);
                 if(!Wait(3))
                 {
@@ -263,7 +263,7 @@ namespace Lanrorel
             try
             {
                 // Remote command 30 carries one byte: 0 when SIM 1 is chosen and 1 otherwise.
-                var packet = new I2CCommandPacket(_m3cGSM.Index, 30, new byte[] { (byte)(rdOPSim1.Checked ? 0 : 1) });
+                var packet = new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.SetUsedSimCard, new byte[] { (byte)(rdOPSim1.Checked ? 0 : 1) });
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_RemoteCommand, packet);
                 if(!Wait(3))
                 {
@@ -413,7 +413,7 @@ namespace Lanrorel
             try
             {
                 var packet = new I2CCommandPacket(board.UnsignedSlaveAddress, 0x05);
-                _iicReceiverStruct.ExpectedData = 24;
+                _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.ReadStatusFXS;
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_RemoteCommand, packet);
             }
             catch(Exception)

@@ -203,7 +203,7 @@ namespace Lanrorel
             // Index 0 means no channel is selected, so no command goes to the board.
             if (ServiceConnected && DeviceActive(_ipToConnect) && _m3cGSM.Index != 0)
             {
-                SendDataDiag(_ipToConnect, MCRequestCommands.SingleReadForGSM, new I2CCommandPacket(_m3cGSM.Index, 0x28));
+                SendDataDiag(_ipToConnect, MCRequestCommands.SingleReadForGSM, new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.ResetChannel));
             }
         }
 
@@ -500,7 +500,7 @@ namespace Lanrorel
         {
             // Sets the number of bytes the status reply must carry before Wait treats the read as
             // complete.
-            _iicReceiverStruct.ExpectedData = 5;
+            _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.Status;
             
             if (!ServiceConnected || !DeviceActive(_ipToConnect))
                 return I2CDataStructs.Returns.Error;
@@ -916,7 +916,7 @@ namespace Lanrorel
             if (_m3cGSM.Index != 0 && ServiceConnected && DeviceActive(_ipToConnect))
             {
                 _iicReceiverStruct.BoardType = typeof(M3CGSM);
-                SendDataDiag(_ipToConnect, MCRequestCommands.SingleReadForGSM, new I2CCommandPacket(_m3cGSM.Index, 0x08));
+                SendDataDiag(_ipToConnect, MCRequestCommands.SingleReadForGSM, new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.RestoreDefault));
             }
             // The two-second wait gives the board time to apply the command before the
             // configuration is read back, and the read happens even when no command was sent.

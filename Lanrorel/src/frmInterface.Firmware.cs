@@ -374,7 +374,7 @@ namespace Lanrorel
 		{
 			if (_m3cGSM.Index != 0 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
-				var writeCommand = new I2CWritePacket(_m3cGSM.Index, 0x21FC);
+				var writeCommand = new I2CWritePacket(_m3cGSM.Index, GSMConstants.Adresses.BootLoader);
 				writeCommand.AppendData(GSMConstants.DefaultMemory.BootLoader);
 				var packet = writeCommand;
 				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, packet);
@@ -400,7 +400,7 @@ namespace Lanrorel
 		{
 			if (_m3cGSM.Index != 0 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
-				var commandExitBootloader = new I2CCommandPacket(_m3cGSM.Index, 0x0f);
+				var commandExitBootloader = new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.ExitBoot);
 				var packet = commandExitBootloader;
 
 				// The exit and erase commands are sent with the read-command type.
@@ -412,7 +412,7 @@ namespace Lanrorel
 		{
 			if (address != 0x00 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
-				var commandExitBootloader = new I2CCommandPacket(address, 0x0f);
+				var commandExitBootloader = new I2CCommandPacket(address, GSMConstants.Commands.ExitBoot);
 				var packet = commandExitBootloader;
 
 				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, packet);
@@ -421,10 +421,10 @@ namespace Lanrorel
 
 		private Returns SendEraseFirmwareCommand(byte address)
 		{
-			var commandErase = new I2CCommandPacket(address, 0x0e);
+			var commandErase = new I2CCommandPacket(address, GSMConstants.Commands.EraseFirmware);
 			var packet = commandErase;
 
-			_iicReceiverStruct.ExpectedData = 0x14;
+			_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.EraseFirmware;
 			SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, packet);
 
 			if (!Wait(3)) return Returns.WAITTIMEOUT;
@@ -446,7 +446,7 @@ namespace Lanrorel
 					commandWriteFirmware.AppendData(arrdadosFirmware[counter]);
 
 					//Deverá receber 21 11 de confirmação
-					_iicReceiverStruct.ExpectedData = 0x15;
+					_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.WriteFirmware;
 					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, commandWriteFirmware);
 					if (!Wait(4)) return Returns.WAITTIMEOUT;
 					// Progress moves two units for each block sent.
@@ -469,14 +469,14 @@ namespace Lanrorel
 			{
 				// Checks from 0x2000 to 0xD800 in 0x400 steps, reading 0x40 bytes at the start of
 				// each step.
-				for (ushort i = 0x2000; i <= 0xD800; i += 0x400)
+				for (ushort i = GSMConstants.Adresses.EnderecoInicial; i <= GSMConstants.Adresses.EnderecoFinal; i += 0x400)
 				{
 					if (!DeviceActive(_ipToConnect)) return Returns.DISCONNECTED;
 
 					var commandWrite = new I2CReadPacket(_m3cGSM.Index,i, 0x40);
 					//Deverá receber 09 11 XX XX XX YY YY YY
 					//  Vai da 09 até XX XX XX = endereço  YY YY YY = Posição 
-					_iicReceiverStruct.ExpectedData = 0x09;
+					_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.RetLFirmware;
 					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandWrite);
 					ClearData();
 					if (!Wait(3)) return Returns.WAITTIMEOUT;
@@ -513,11 +513,11 @@ namespace Lanrorel
 					var bytesToRead = (byte)(indexerFirmware[counter, 1]);
 
 					//nos casos que o endereço é 0, não foi realmnete escrito nada na m3c então eles são ignorados
-					if (address < 0x2000) continue;
+					if (address < GSMConstants.Adresses.EnderecoInicial) continue;
 
 					var commandRead = new I2CReadPacket(_m3cGSM.Index, address, bytesToRead);
 
-					_iicReceiverStruct.ExpectedData = 0x09;
+					_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.RetLFirmware;
 					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandRead);
 
 					if (!Wait(3)) return Returns.WAITTIMEOUT;

@@ -839,7 +839,7 @@ namespace Lanrorel
 
             // The GSM board Index is used directly as the bus address. Command 0x3c carries no
             // payload.
-            var pack = new I2CCommandPacket((byte)_m3cGSM.Index, (byte)0x3c);
+            var pack = new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.ResetMinuteCounterSIM);
 
             SendDataDiag(_ipToConnect, MCRequestCommands.SendI2CCommand, pack);
 

@@ -150,9 +150,9 @@ namespace Lanrorel
                             ConfigForm("GetConfigExpire", 400, true);
                             // The expire block is read only on firmware type 33, which
                             // mostrarStatusGSM sets as 0x21. Other firmware moves straight on.
-                            if (_m3cGSM.FirmwareType != 33 || readConfigMinExpire() == I2CDataStructs.Returns.drSuccess)
+                            if (_m3cGSM.FirmwareType != GSMConstants.FirmwareTypeCtrlMin || readConfigMinExpire() == I2CDataStructs.Returns.drSuccess)
                             {
-                                if (_m3cGSM.FirmwareType == 33)
+                                if (_m3cGSM.FirmwareType == GSMConstants.FirmwareTypeCtrlMin)
                                 {
                                     ShowDateExpireConfiguration();
                                 }
@@ -168,7 +168,7 @@ namespace Lanrorel
                             ConfigForm("GetLeftingMinutes", 500, true);
                             // The remaining-minutes read also applies only to firmware type 33.
                             // This is the last data step, so it sets sucesso itself.
-                            if (_m3cGSM.FirmwareType == 33 && readConfigLeftingMin() != I2CDataStructs.Returns.drSuccess)
+                            if (_m3cGSM.FirmwareType == GSMConstants.FirmwareTypeCtrlMin && readConfigLeftingMin() != I2CDataStructs.Returns.drSuccess)
                             {
                                 passoAtual = I2CDataStructs.DataSteps.st_ShowSimCardOperator;
                             }
@@ -300,8 +300,8 @@ namespace Lanrorel
         {
             if (_m3cGSM.Index != 0 && this.ServiceConnected && (DeviceActive(this._ipToConnect)))
             {
-                I2CReadPacket packet = new I2CReadPacket(this._m3cGSM.Index, 0xFC00, 0x40);
-                this._iicReceiverStruct.ExpectedData = 6;
+                I2CReadPacket packet = new I2CReadPacket(this._m3cGSM.Index, GSMConstants.Adresses.EnderecoConfig, 0x40);
+                this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.Config;
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                 if (!Wait(3))
                 {
@@ -315,10 +315,10 @@ namespace Lanrorel
         {
             if (_m3cGSM.Index != 0 && this.ServiceConnected && (DeviceActive(this._ipToConnect)))
             {
-                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, 0x3D);
+                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, GSMConstants.Commands.GetMinuteCounterSIM1);
                 // Reply bytes 2–5 hold the SIM1 value and bytes 6–9 hold the SIM2 value. Each is a
                 // 4-byte integer with the most significant byte first.
-                this._iicReceiverStruct.ExpectedData = 176;
+                this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.GetMinuteLeft1;
                 // The list is cleared so that ReceivedDataArray holds only this reply when the
                 // offsets below are read.
                 this._iicReceiverStruct.ReceivedDataList.Clear();
@@ -358,8 +358,8 @@ namespace Lanrorel
             {
                 // Reads the minute-expire block at 0xFC50. writeFormDataMinCtrl takes the reply
                 // later from ReceivedDataList, so the list is cleared first.
-                I2CReadPacket packet = new I2CReadPacket(this._m3cGSM.Index, 0xFC50, 0x40);
-                this._iicReceiverStruct.ExpectedData = 10;
+                I2CReadPacket packet = new I2CReadPacket(this._m3cGSM.Index, GSMConstants.Adresses.EnderecoMinExpire, 0x40);
+                this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.MinuteExpire;
                 this._iicReceiverStruct.ReceivedDataList.Clear();
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                 if (!Wait(3))
@@ -385,9 +385,9 @@ namespace Lanrorel
             {
                 while (next)
                 {
-                    uint address = (uint)(0xDC00 + passo);
+                    uint address = (uint)(GSMConstants.Adresses.EnderecoAgenda + passo);
                     I2CReadPacket packet = new I2CReadPacket(this._m3cGSM.Index, address, 0x40);
-                    _iicReceiverStruct.ExpectedData = 7;
+                    _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.Agenda;
                     SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                     if (!Wait(3))
                     {
@@ -416,8 +416,8 @@ namespace Lanrorel
         {
             if (_m3cGSM.Index != 0 && this.ServiceConnected && (DeviceActive(this._ipToConnect)))
             {
-                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, 0x05);
-                _iicReceiverStruct.ExpectedData = 5;
+                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, GSMConstants.Commands.Status);
+                _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.Status;
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
             }
 
@@ -427,8 +427,8 @@ namespace Lanrorel
         {
             if (_m3cGSM.Index != 0 && this.ServiceConnected && (DeviceActive(this._ipToConnect)))
             {
-                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, 0x05);
-                this._iicReceiverStruct.ExpectedData = 5;
+                I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, GSMConstants.Commands.Status);
+                this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.Status;
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                 // The reply is written into buff. The loop below checks every 10 ms until the
                 // receive side sets CanProcced, for 3 s at most, as the other status reads wait.
@@ -450,7 +450,7 @@ namespace Lanrorel
 
                 // The FXS status reply is expected to be 24 bytes long, not the 5 used by the GSM
                 // status.
-                _iicReceiverStruct.ExpectedData = 24;
+                _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.ReadStatusFXS;
                 SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
             }
         }
@@ -480,7 +480,7 @@ namespace Lanrorel
             // FirmwareType is saved before the type check. Other steps use the value 33 (0x21) to
             // turn the minute-control reads and writes on.
             _m3cGSM.FirmwareType = sta[1];
-            if (_m3cGSM.FirmwareType == 0x20)
+            if (_m3cGSM.FirmwareType == GSMConstants.FirmwareTypeRegular)
             {
                 this.txtVersao.Text = "M3C-GSM ";
                 SetMessage("");
@@ -488,7 +488,7 @@ namespace Lanrorel
                 this.txtVersao.Text += Convert.ToString(sta[2]);
                 this.txtVersao.Text += "." + Convert.ToString(sta[3]);
             }
-            else if (_m3cGSM.FirmwareType == 0x21)
+            else if (_m3cGSM.FirmwareType == GSMConstants.FirmwareTypeCtrlMin)
             {
                 this.txtVersao.Text = "M3C-GSM M";
                 SetMessage("");
@@ -798,16 +798,16 @@ namespace Lanrorel
             {
                 if (_m3cGSM.Index != 0 && this.ServiceConnected && (DeviceActive(this._ipToConnect)))
                 {
-                    I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, 0x1F);
-                    this._iicReceiverStruct.ExpectedData = 22;
+                    I2CCommandPacket packet = new I2CCommandPacket(this._m3cGSM.Index, GSMConstants.Commands.GetUsedSimCard);
+                    this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.UsedSIMCard;
                     SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                     if (!Wait(3))
                     {
                         return I2CDataStructs.Returns.drTimeout;
                     }
 
-                    packet = new I2CCommandPacket(this._m3cGSM.Index, 0x20);
-                    this._iicReceiverStruct.ExpectedData = 23;
+                    packet = new I2CCommandPacket(this._m3cGSM.Index, GSMConstants.Commands.GetAvaliableOp);
+                    this._iicReceiverStruct.ExpectedData = GSMConstants.Retornos.AvaliableOP;
                     SendDataDiag(_ipToConnect, MCRequestCommands.ExecuteI2CRead, packet);
                     if (!Wait(3))
                     {
@@ -973,14 +973,14 @@ namespace Lanrorel
                         case I2CDataStructs.DataSteps.st_ResetMinCtrl:
                             // Both minute-control steps succeed at once unless minute control is
                             // checked and the firmware type is 33.
-                            if (this.chenableMinuteCtrl.Checked == false || this._m3cGSM.FirmwareType != 33 || this.SendResetMinuteControlCommand() == I2CDataStructs.Returns.drSuccess)
+                            if (this.chenableMinuteCtrl.Checked == false || this._m3cGSM.FirmwareType != GSMConstants.FirmwareTypeCtrlMin || this.SendResetMinuteControlCommand() == I2CDataStructs.Returns.drSuccess)
                             {
                                 vezes = 0;
                                 fimPasso = I2CDataStructs.DataSteps.st_Success;
                             }
                             break;
                         case I2CDataStructs.DataSteps.st_SetMinCtrlExpire:
-                            if (this.chenableMinuteCtrl.Checked == false || this._m3cGSM.FirmwareType != 33 || this.WriteMinuteControlConfig() == I2CDataStructs.Returns.drSuccess)
+                            if (this.chenableMinuteCtrl.Checked == false || this._m3cGSM.FirmwareType != GSMConstants.FirmwareTypeCtrlMin || this.WriteMinuteControlConfig() == I2CDataStructs.Returns.drSuccess)
                             {
                                 vezes = 0;
                                 fimPasso = I2CDataStructs.DataSteps.st_ResetMinCtrl;

@@ -4,6 +4,7 @@ using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Driver.Interfaces;
 using Lanrorel.ExternalTools;
 using Lanrorel.Properties;
+using Lanrorel.ProtocolControl;
 using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.RecUtils;
 using Lanrorel.Utils;
@@ -303,12 +304,12 @@ namespace Lanrorel
                         }
                         switch (_iicReceiverStruct.ExpectedData)
                         {
-                            case 6: //Organiza config
+                            case GSMConstants.Retornos.Config: //Organiza config
                                 organizaConfig(new List<byte>(dataArray));
                                 Thread.Sleep(400);
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
-                            case 7: //Organiza Agenda
+                            case GSMConstants.Retornos.Agenda: //Organiza Agenda
                                 organizaAgenda(data);
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
@@ -318,11 +319,11 @@ namespace Lanrorel
                                 Int32 isGsmAtual = dataArray[0];
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
-                            case 9:
+                            case GSMConstants.Retornos.RetLFirmware:
                                 retRead = dataArray;
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
-                            case 20:
+                            case GSMConstants.Retornos.EraseFirmware:
                                 _iicReceiverStruct.CanProcced = true;
                                 break;
                             case 24:
@@ -446,17 +447,17 @@ namespace Lanrorel
                                 {
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 6) //Organiza config
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.Config) //Organiza config
                                 {
                                     organizaConfig(_iicReceiverStruct.ReceivedDataList);
                                     Thread.Sleep(400);
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 10 || _iicReceiverStruct.ExpectedData == 176)
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.MinuteExpire || _iicReceiverStruct.ExpectedData == GSMConstants.Retornos.GetMinuteLeft1)
                                 {
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 7) //Organiza Agenda
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.Agenda) //Organiza Agenda
                                 {
                                     // LABEL AGENDA
                                     organizaAgenda(_iicReceiverStruct.ReceivedDataList);
@@ -479,16 +480,16 @@ namespace Lanrorel
                                     Int32 isGsmAtual = _iicReceiverStruct.ReceivedDataArray[0];
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 9)
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.RetLFirmware)
                                 {
                                     retRead = _iicReceiverStruct.ReceivedDataArray;
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 20)
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.EraseFirmware)
                                 {
                                     _iicReceiverStruct.CanProcced = true;
                                 }
-                                else if (_iicReceiverStruct.ExpectedData == 21)
+                                else if (_iicReceiverStruct.ExpectedData == GSMConstants.Retornos.WriteFirmware)
                                 {
                                     _iicReceiverStruct.CanProcced = true;
                                 }
