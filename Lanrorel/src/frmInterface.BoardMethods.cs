@@ -345,7 +345,7 @@ namespace Lanrorel
                 var add = board.SlaveAddress;
                 // 64544 is 0xFC20 and 64512 is 0xFC00. The high bit of the address selects the
                 // second channel's block.
-                ushort start = ((add & 0x80) != 0) ? (ushort)64544 : (ushort)64512;//FC20
+                ushort start = ((add & 0x80) != 0) ? FXSConstats.ConfigAdrressChannel2 : FXSConstats.ConfigAdrressChannel1;//FC20
                 // The channel bit is cleared, leaving the 7-bit bus address.
                 add = (byte)(add & 0x7F);
                 var packet = new I2CReadPacket(add, start, 64);
@@ -361,7 +361,7 @@ namespace Lanrorel
             try
             {
                 var add = board.UnsignedSlaveAddress;
-                ushort start = ((add & 0x80) != 0) ? (ushort)64544 : (ushort)64512;//FC20
+                ushort start = ((add & 0x80) != 0) ? FXSConstats.ConfigAdrressChannel2 : FXSConstats.ConfigAdrressChannel1;//FC20
                 add = (byte)(add & 0x7F);
                 var packet = new I2CReadPacket(add, start, 64);
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_RemoteCommand, packet);

@@ -15,6 +15,7 @@ namespace Lanrorel
     using System.Windows.Forms;
 
     using Lanrorel.Driver;
+    using Lanrorel.ProtocolControl.M5C_FXS;
     using Lanrorel.Utils;
 
     using M3CGSM = Lanrorel.ProtocolControl.M3C.M3CGSM;
@@ -599,7 +600,7 @@ namespace Lanrorel
 
                 switch (dBytes[Index])
                 {
-                    case 0:
+                    case FXSConstats.SAusente:
                         {
                             ChBoxChannelFXS[Index].Enabled = false;
                             ChBoxChannelFXS[Index].ForeColor = Color.White;
@@ -612,7 +613,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 1:
+                    case FXSConstats.SIdle:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.DarkGreen;
@@ -625,7 +626,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 8:
+                    case FXSConstats.SBusy:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.DarkBlue;
@@ -638,7 +639,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 5:
+                    case FXSConstats.SCallRequired:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Olive;
@@ -651,7 +652,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 4:
+                    case FXSConstats.SHangup:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Blue;
@@ -664,7 +665,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 2:
+                    case FXSConstats.SOnCall:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Crimson;
@@ -677,7 +678,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 3:
+                    case FXSConstats.SRinging:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.CadetBlue;
@@ -690,7 +691,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 240:
+                    case FXSConstats.SBootLoader:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Maroon;
@@ -703,7 +704,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 16:
+                    case FXSConstats.SDisable:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Gray;
@@ -716,7 +717,7 @@ namespace Lanrorel
                         }
                         break;
 
-                    case 255:
+                    case FXSConstats.SError:
                         {
                             ChBoxChannelFXS[Index].Enabled = true;
                             ChBoxChannelFXS[Index].ForeColor = Color.Red;

@@ -870,7 +870,7 @@ namespace Lanrorel
                             SendDataDiag(_ipToConnect, MCRequestCommands.SingleReadForGSM, read);
                             // Any timeout stops the whole group operation after resuming the
                             // timer; groups not yet written keep their old configuration.
-                            if (!WaitResponse(24, 5))
+                            if (!WaitResponse(GSMConstants.Retornos.ReadConfigFXS, 5))
                             {
                                 SetMessage("Error 1638");
                                 timerRequest.Resume();

@@ -386,7 +386,7 @@ namespace Lanrorel
 		{
 			if (_firmwareFXS.UnsignedSlaveAddress != 0 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
-				var writeCommand = new I2CWritePacket(_firmwareFXS.UnsignedSlaveAddress, 0x40FC);
+				var writeCommand = new I2CWritePacket(_firmwareFXS.UnsignedSlaveAddress, FXSConstats.BootLoader);
 				writeCommand.AppendData(GSMConstants.DefaultMemory.BootLoader);
 				// The FXS bootloader packet is filled out to 64 bytes, while the GSM one is not.
 				writeCommand.FillArray(64);

@@ -448,7 +448,7 @@ namespace Lanrorel
                     // The whole current configuration is read first, so the edited form values can
                     // be merged into the board's own data before writing.
                     ReadChannelConfigurationAll(_m5cFXS);
-                    if (!WaitResponse(24, 5))
+                    if (!WaitResponse(GSMConstants.Retornos.ReadConfigFXS, 5))
                     {
                         SetMessage("A operação não pode ser concluida.");
                         LiberaForm(true);
@@ -513,7 +513,7 @@ namespace Lanrorel
             {
                 // The high bit of SlaveAddress selects the value sent: 0xfc20 when set, 0xfc00
                 // when clear.
-                var dVal = (_m5cFXS.SlaveAddress & 0x80) == 0x80 ? (ushort)(0xfc20) : (ushort)(0xfc00);
+                var dVal = (_m5cFXS.SlaveAddress & 0x80) == 0x80 ? FXSConstats.ConfigAdrressChannel2 : FXSConstats.ConfigAdrressChannel1;
                 var slave = (_m5cFXS.SlaveAddress & 0x7f);
                 var v2 = BitConverter.GetBytes(dVal);
                 // This forces little-endian order, so v2[1] is the high byte. 0xfc20 goes out as
@@ -521,7 +521,7 @@ namespace Lanrorel
                 if (!BitConverter.IsLittleEndian)
                     Array.Reverse(v2);
 
-                var pack = new I2CCommandPacket((byte)slave, (byte)0x08);
+                var pack = new I2CCommandPacket((byte)slave, GSMConstants.Commands.RestoreDefault);
 
                 pack.AppendData(v2[1]);
                 pack.AppendData(v2[0]);
@@ -562,7 +562,7 @@ namespace Lanrorel
 
                     // A file rejected by checkTipo clears the file name and disables the
                     // bootloader button, so an update cannot start from it.
-                    if (checkTipo(0xAD) == false)
+                    if (checkTipo(FXSConstats.FirmwareType) == false)
                     {
                         SetLabelText(lblFirmwareFXS, "Arquivo Carregado Inválido", true);
                         txtFileFirmwareFXS.Text = "";
@@ -791,7 +791,7 @@ namespace Lanrorel
                     {
 
                         ReadChannelConfiguration(_m5cFXS);
-                        if (!WaitResponse(24, 5))
+                        if (!WaitResponse(GSMConstants.Retornos.ReadConfigFXS, 5))
                         {
                             SetMessage("A operação não pode ser concluida.");
                             LiberaForm(true);

@@ -550,7 +550,7 @@ namespace Lanrorel
             {
                 return false;
             }
-            else if ((data[i2cHeader + 1] == 0xAD))
+            else if ((data[i2cHeader + 1] == ProtocolControl.M5C_FXS.FXSConstats.FirmwareType))
             {
                 this.txtEquipFirmwareFXS.Text = "M5C-FXS ";
                 SetMessage("");
