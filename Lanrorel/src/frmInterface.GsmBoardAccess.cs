@@ -719,7 +719,7 @@ namespace Lanrorel
 
                             // Puts a hard limit of 1000 records on the read, so a table that never
                             // ends still stops.
-                            if (numRead > 1000)
+                            if (numRead > MaxListLength)
                             {
                                 next = false;
                                 return;

@@ -682,7 +682,7 @@ namespace Lanrorel
         private void button15_Click(object sender, EventArgs e)
         {
             // Both lists share the 1000-entry cap, so both labels show the limit message.
-            if ((lstCallback.Items.Count + lstBlacklist.Items.Count) >= 1000)
+            if ((lstCallback.Items.Count + lstBlacklist.Items.Count) >= MaxListLength)
             {
                 SetLabelText(label1, "Numero maximo de numeros atingido", true);
                 SetLabelText(label9, "Numero maximo de numeros atingido", true);
@@ -828,7 +828,7 @@ namespace Lanrorel
             // block both lists.
             int count = lstCallback.Items.Count + lstBlacklist.Items.Count;
 
-            if (count >= 1000)
+            if (count >= MaxListLength)
                 return false;
             else
             {
@@ -894,7 +894,7 @@ namespace Lanrorel
         private void button9_Click(object sender, EventArgs e)
         {
             // Same 1000-entry check as the callback add, applied to the blacklist.
-            if ((lstCallback.Items.Count + lstBlacklist.Items.Count) >= 1000)
+            if ((lstCallback.Items.Count + lstBlacklist.Items.Count) >= MaxListLength)
             {
                 SetLabelText(label1, "Numero maximo de numeros atingido", true);
                 SetLabelText(label9, "Numero maximo de numeros atingido", true);
