@@ -119,9 +119,8 @@ namespace Lanrorel
             if(lstCallback.Items.Count > 0 || lstBlacklist.Items.Count > 0)
             {
                 uint address = GSMConstants.Adresses.EnderecoAgenda;
-                var toLista = getListas();
                 int j = 0, tot = 0, per = 0;
-                var source = toLista.ToList();
+                var source = getListas().ToList();
                 tot = source.Count;
                 while(source.Count > 0)
                 {
@@ -786,8 +785,7 @@ namespace Lanrorel
                         ch.Checked = true;
                         if(cbChannelNumber.Items.Contains((int)_m3cGSM.Index))
                         {
-                            var b = cbChannelNumber.Items.IndexOf((int)_m3cGSM.Index);
-                            cbChannelNumber.SelectedIndex = b;
+                            cbChannelNumber.SelectedIndex = cbChannelNumber.Items.IndexOf((int)_m3cGSM.Index);
                         }
                         for(index = 0; index < chs.Length; index++)
                         {

@@ -249,8 +249,7 @@ namespace Lanrorel
             int num2 = 0;
             for (int i = 0; i < num.Length; i += 2)
             {
-                string s = num.Substring(i, 2);
-                buffer[num2] = Convert.ToByte(s, 0x10);
+                buffer[num2] = Convert.ToByte(num.Substring(i, 2), 0x10);
                 num2++;
             }
             return buffer;
@@ -267,8 +266,7 @@ namespace Lanrorel
             {
                 if ((c & 1) == 1)
                 {
-                    int j = i;
-                    label28.Text = label28.Text + erroCelular[j] + "\n";
+                    label28.Text = label28.Text + erroCelular[i] + "\n";
                 }
                 c = (byte)(c >> 1);
             }

@@ -181,8 +181,7 @@ namespace Lanrorel
                     // Bit 0 of the returned configuration byte set means notifications are turned
                     // off.
                     ShowNotifications = !((config & 0x01) > 0);
-                    bool final = f.GetEnableMultiple();
-                    _enableMultipleConfig = final;
+                    _enableMultipleConfig = f.GetEnableMultiple();
 
                     RedefAndResetFormConfig();
                 }
@@ -692,8 +691,7 @@ namespace Lanrorel
         }
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmAbout sobre = new frmAbout();
-            sobre.ShowDialog();
+            new frmAbout().ShowDialog();
         }
         private void button1_Click(object sender, EventArgs e)
         {
@@ -805,8 +803,7 @@ namespace Lanrorel
                         {
                             // FXS channels are numbered from 1, so checkbox i maps to channel i +
                             // 1.
-                            M5CFXS tmp = new M5CFXS((byte)(i + 1));
-                            selectedChannels.Add(tmp);
+                            selectedChannels.Add(new M5CFXS((byte)(i + 1)));
                         }
                     }
 

@@ -322,10 +322,9 @@ namespace Lanrorel
 				var comp1 = indexerFirmware[index, 0];
 				var tamcomp1 = indexerFirmware[index, 1];
 
-				var lastindex = dadosFirmware[index];
 				// A null slot marks the end of the loaded firmware blocks, so the rebuild stops
 				// there.
-				if (lastindex == null) return;
+				if (dadosFirmware[index] == null) return;
 
 				// Verifica se está na última posição, aquela que contém o enderço 0000 ou de até 
 				if (dadosFirmware[index + 1] == null)
@@ -360,8 +359,7 @@ namespace Lanrorel
 					var lst = new List<byte>();
 					lst.AddRange(dadosFirmware[index]);
 					lst.AddRange(dadosFirmware[index + 1]);
-					var nAux = lst.ToArray();
-					nBytesFirmware.Add(nAux);
+					nBytesFirmware.Add(lst.ToArray());
 					nIndexFirmware.Add(comp1);
 					// Skips the block that was merged into the current one so it is not written a
 					// second time.
@@ -376,8 +374,7 @@ namespace Lanrorel
 			{
 				var writeCommand = new I2CWritePacket(_m3cGSM.Index, GSMConstants.Adresses.BootLoader);
 				writeCommand.AppendData(GSMConstants.DefaultMemory.BootLoader);
-				var packet = writeCommand;
-				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, packet);
+				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, writeCommand);
 				Wait(3);
 			}
 		}
@@ -390,8 +387,7 @@ namespace Lanrorel
 				writeCommand.AppendData(GSMConstants.DefaultMemory.BootLoader);
 				// The FXS bootloader packet is filled out to 64 bytes, while the GSM one is not.
 				writeCommand.FillArray(64);
-				var packet = writeCommand;
-				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, packet);
+				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPWriteI2C, writeCommand);
 				Wait(3);
 			}
 		}
@@ -401,10 +397,9 @@ namespace Lanrorel
 			if (_m3cGSM.Index != 0 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
 				var commandExitBootloader = new I2CCommandPacket(_m3cGSM.Index, GSMConstants.Commands.ExitBoot);
-				var packet = commandExitBootloader;
 
 				// The exit and erase commands are sent with the read-command type.
-				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, packet);
+				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandExitBootloader);
 			}
 		}
 
@@ -413,19 +408,17 @@ namespace Lanrorel
 			if (address != 0x00 && ServiceConnected && DeviceActive(_ipToConnect))
 			{
 				var commandExitBootloader = new I2CCommandPacket(address, GSMConstants.Commands.ExitBoot);
-				var packet = commandExitBootloader;
 
-				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, packet);
+				SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandExitBootloader);
 			}
 		}
 
 		private Returns SendEraseFirmwareCommand(byte address)
 		{
 			var commandErase = new I2CCommandPacket(address, GSMConstants.Commands.EraseFirmware);
-			var packet = commandErase;
 
 			_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.EraseFirmware;
-			SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, packet);
+			SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandErase);
 
 			if (!Wait(3)) return Returns.WAITTIMEOUT;
 

@@ -256,8 +256,7 @@ namespace Lanrorel
         {
             if (frDiagIIC != null && !frDiagIIC.IsDisposed)
             {
-                byte[] bb = b != null ? b.ToArray() : null;
-                frDiagIIC.PrintI2CString(msg, bb);
+                frDiagIIC.PrintI2CString(msg, b != null ? b.ToArray() : null);
             }
         }
 
@@ -266,8 +265,7 @@ namespace Lanrorel
         {
             if (frDiagIIC != null && !frDiagIIC.IsDisposed)
             {
-                byte[] bb = b != null ? b.ToArray() : null;
-                frDiagIIC.PrintTCPString(msg, bb);
+                frDiagIIC.PrintTCPString(msg, b != null ? b.ToArray() : null);
             }
         }
 
@@ -325,8 +323,7 @@ namespace Lanrorel
                             // the configuration as well.
                             if (cbFXSChannels.Items.Contains((int)_m5cFXS.Channel))
                             {
-                                var index = cbFXSChannels.Items.IndexOf((int)_m5cFXS.Channel);
-                                cbFXSChannels.SelectedIndex = index;
+                                cbFXSChannels.SelectedIndex = cbFXSChannels.Items.IndexOf((int)_m5cFXS.Channel);
                             }
 
 
@@ -356,8 +353,7 @@ namespace Lanrorel
 
                     // Convert.ToByte throws on non-numeric text. The catch below then resets the
                     // channel to 0, which btEnviarFXS treats as "no channel".
-                    var res = Convert.ToByte(cbFXSChannels.Text);
-                    _m5cFXS.Channel = res;
+                    _m5cFXS.Channel = Convert.ToByte(cbFXSChannels.Text);
                     dadosToolStripMenuItem.Enabled = true;
                     // CheckChannelFXS takes a zero-based index: channel 1 becomes 0.
                     this.Invoke(new MethodInvoker(() => {CheckChannelFXS(_m5cFXS.Channel - 1, sender);}));

@@ -743,8 +743,7 @@ namespace Lanrorel
 
                                     int indexToInsert = teste.IndexOf('f');
 
-                                    int valueCount = teste.Length - indexToInsert;
-                                    teste = teste.Remove(indexToInsert, valueCount);
+                                    teste = teste.Remove(indexToInsert, teste.Length - indexToInsert);
                                 }
 
 

@@ -33,9 +33,7 @@ namespace Lanrorel
         /// </summary>
         private void cbPermissao_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int option = cbPermissao.SelectedIndex;
-
-            switch (option)
+            switch (cbPermissao.SelectedIndex)
             {
                 case 0:
                     cbIni1.SelectedIndex = 0;
@@ -665,8 +663,7 @@ namespace Lanrorel
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                string p = dlg.FileName;                
-                logger.salvarLista(full, p);
+                logger.salvarLista(full, dlg.FileName);
             }
         }
 
@@ -806,8 +803,7 @@ namespace Lanrorel
                             // A plain file without the marker goes into one list only, chosen by
                             // the sender: button10 selects the blacklist, and any other sender
                             // selects the callback list.
-                            ListBox l = sender == button10 ? lstBlacklist : lstCallback;
-                            AddEntry(l, line);
+                            AddEntry(sender == button10 ? lstBlacklist : lstCallback, line);
                         }
 
                     }

@@ -430,8 +430,7 @@ namespace Lanrorel
                         // earlier removal shifts the later items down by one; subtracting j
                         // compensates. Example: selected indices 2 and 5 become RemoveAt(2) then
                         // RemoveAt(4).
-                        int k = indexList[j] - j;
-                        lstCallback.Items.RemoveAt(k);
+                        lstCallback.Items.RemoveAt(indexList[j] - j);
                     }
                     // After removal the first remaining item is reselected so further Delete
                     // presses keep working; an emptied list is left with no selection.
@@ -467,8 +466,7 @@ namespace Lanrorel
                     {
                         // Same ascending-index shift as in the callback list: each removal moves
                         // later items down by one, so the j-th removal subtracts j.
-                        int k = indexList[j] - j;
-                        lstBlacklist.Items.RemoveAt(k);
+                        lstBlacklist.Items.RemoveAt(indexList[j] - j);
                     }
                     if (lstBlacklist.Items.Count > 0)
                     {
@@ -714,8 +712,7 @@ namespace Lanrorel
                 {
                     LiberaForm(false);
                     timerRequest.Pause();
-                    var list = cbChannelNumber.Items;
-                    foreach (var item in list)
+                    foreach (var item in cbChannelNumber.Items)
                     {
                         // A lost service or inactive device ends the sends; the form is unlocked
                         // and polling resumed below.
