@@ -1070,10 +1070,10 @@ namespace Lanrorel
                 strTemp = String.IsNullOrEmpty(txtExpireSIM1.Text) ? "0" : txtExpireSIM1.Text;
                 // When the value option is not selected, 0xE0 is added, so 5 becomes 0xE5; the
                 // cast keeps only the low byte of the sum.
-                byteConfig[index++] = (byte)(Convert.ToByte(strTemp) + (byte) (rbExpireValSIM1.Checked ? 0 : 0xE0));
+                byteConfig[index++] = (byte)(Convert.ToByte(strTemp) + (rbExpireValSIM1.Checked ? 0 : 0xE0));
 
                 strTemp = String.IsNullOrEmpty(txtExpireSIM2.Text) ? "0" : txtExpireSIM2.Text;
-                byteConfig[index++] = (byte) (Convert.ToByte(strTemp) + (byte) (rbExpireValSIM2.Checked ? 0 : 0xE0));
+                byteConfig[index++] = (byte) (Convert.ToByte(strTemp) + (rbExpireValSIM2.Checked ? 0 : 0xE0));
 
                 strTemp = String.IsNullOrEmpty(txtLimitMinSIM1.Text) ? "0" : txtLimitMinSIM1.Text;
                 // Minutes are sent as seconds in a 4-byte big-endian field; 10 minutes is 600,

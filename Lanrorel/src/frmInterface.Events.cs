@@ -803,7 +803,7 @@ namespace Lanrorel
                         {
                             // FXS channels are numbered from 1, so checkbox i maps to channel i +
                             // 1.
-                            selectedChannels.Add(new M5CFXS((byte)(i + 1)));
+                            selectedChannels.Add(new M5CFXS(i + 1));
                         }
                     }
 

@@ -727,13 +727,13 @@ namespace Lanrorel
                             // Each number byte is written as two hex digits, so 0x11 0x98 gives
                             // "1198". The fifth byte is added only when it is not 0xFF.
                             string teste = Convert.ToString(valor[i], 16).PadLeft(2, '0');
-                            teste += Convert.ToString((byte)valor[i + 1], 16).PadLeft(2, '0');
-                            teste += Convert.ToString((byte)valor[i + 2], 16).PadLeft(2, '0');
-                            teste += Convert.ToString((byte)valor[i + 3], 16).PadLeft(2, '0');
+                            teste += Convert.ToString(valor[i + 1], 16).PadLeft(2, '0');
+                            teste += Convert.ToString(valor[i + 2], 16).PadLeft(2, '0');
+                            teste += Convert.ToString(valor[i + 3], 16).PadLeft(2, '0');
 
                             if (valor[i + 4] != 0xFF)
                             {
-                                teste += Convert.ToString((byte)valor[i + 4], 16).PadLeft(2, '0');
+                                teste += Convert.ToString(valor[i + 4], 16).PadLeft(2, '0');
 
                                 // An 'f' digit is padding. Everything from the first 'f' on is
                                 // cut, so "1198765f43" becomes "1198765". This is done only when
