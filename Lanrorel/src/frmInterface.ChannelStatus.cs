@@ -86,15 +86,15 @@ namespace Lanrorel
         /// true enables the three tabs and false disables them; Invoke runs the change on the UI
         /// thread, so this can be called from worker threads.
         /// </summary>
-        private void LiberaForm(bool trava = true)
+        private void LiberaForm(bool libera = true)
         {               
             try
             {
                 MethodInvoker invoker = () =>
                 {
-                    tabPage.Enabled = trava;
-                    tabFXS.Enabled = trava;
-                    tabGSM.Enabled = trava;
+                    tabPage.Enabled = libera;
+                    tabFXS.Enabled = libera;
+                    tabGSM.Enabled = libera;
                 };
                 this.Invoke(invoker);
             }
