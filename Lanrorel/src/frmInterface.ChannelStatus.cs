@@ -19,7 +19,6 @@ namespace Lanrorel
     using Lanrorel.Utils;
 
     using M3CGSM = Lanrorel.ProtocolControl.M3C.M3CGSM;
-    using M5CFXSFirmware = Lanrorel.ProtocolControl.M5C_FXS.M5CFXS;
 
     #endregion
 
@@ -769,7 +768,7 @@ namespace Lanrorel
         {
             this.cbFXSChannels.Invoke(new MethodInvoker(() => this.cbFXSChannels.Items.Add(num)));
  
-            _listFXSBoards.Add(new M5CFXSFirmware(num));
+            _listFXSBoards.Add(new M5CFXS(num));
 
         }
 
@@ -902,7 +901,7 @@ namespace Lanrorel
 
                 if (!sameType)
                 {
-                    _firmwareFXS = new M5CFXSFirmware(255);
+                    _firmwareFXS = new M5CFXS(255);
                     SetControlEnabled(btBootLoaderFXS, false);
                     SetControlEnabled(btEnviarFirmwareFXS, false);
                 }
