@@ -726,24 +726,24 @@ namespace Lanrorel
                             }
                             // Each number byte is written as two hex digits, so 0x11 0x98 gives
                             // "1198". The fifth byte is added only when it is not 0xFF.
-                            string teste = Convert.ToString(valor[i], 16).PadLeft(2, '0');
-                            teste += Convert.ToString(valor[i + 1], 16).PadLeft(2, '0');
-                            teste += Convert.ToString(valor[i + 2], 16).PadLeft(2, '0');
-                            teste += Convert.ToString(valor[i + 3], 16).PadLeft(2, '0');
+                            string numero = Convert.ToString(valor[i], 16).PadLeft(2, '0');
+                            numero += Convert.ToString(valor[i + 1], 16).PadLeft(2, '0');
+                            numero += Convert.ToString(valor[i + 2], 16).PadLeft(2, '0');
+                            numero += Convert.ToString(valor[i + 3], 16).PadLeft(2, '0');
 
                             if (valor[i + 4] != 0xFF)
                             {
-                                teste += Convert.ToString(valor[i + 4], 16).PadLeft(2, '0');
+                                numero += Convert.ToString(valor[i + 4], 16).PadLeft(2, '0');
 
                                 // An 'f' digit is padding. Everything from the first 'f' on is
                                 // cut, so "1198765f43" becomes "1198765". This is done only when
                                 // the fifth byte was added.
-                                if (teste.Contains("f"))
+                                if (numero.Contains("f"))
                                 {
 
-                                    int indexToInsert = teste.IndexOf('f');
+                                    int paddingStart = numero.IndexOf('f');
 
-                                    teste = teste.Remove(indexToInsert, teste.Length - indexToInsert);
+                                    numero = numero.Remove(paddingStart, numero.Length - paddingStart);
                                 }
 
 
@@ -751,15 +751,15 @@ namespace Lanrorel
 
                             // Only numeric strings are kept. Record byte 7 sets the list: 0xFF
                             // means callback and 0x22 means blocked, and other values are dropped.
-                            if (Valida.IsNumeric(teste))
+                            if (Valida.IsNumeric(numero))
                             {
                                 if (valor[i + 7] == 0xff)
                                 {
-                                    toList1.Add(teste);
+                                    toList1.Add(numero);
                                 }
                                 else if (valor[i + 7] == 0x22)
                                 {
-                                    toList2.Add(teste);
+                                    toList2.Add(numero);
                                 }
                             }
 
