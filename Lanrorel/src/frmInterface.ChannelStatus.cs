@@ -222,16 +222,16 @@ namespace Lanrorel
             int index = 0;
             foreach (string str in this.lstCallback.Items)
             {
-                byte[] numArray2 = toArray(str, 8);
-                numArray2[7] = 0xff;
-                Array.Copy(numArray2, 0, bytes, index, 8);
+                byte[] record = toArray(str, 8);
+                record[7] = 0xff;
+                Array.Copy(record, 0, bytes, index, 8);
                 index += 8;
             }
-            foreach (string str2 in this.lstBlacklist.Items)
+            foreach (string str in this.lstBlacklist.Items)
             {
-                byte[] numArray3 = toArray(str2, 8);
-                numArray3[7] = 0x22;
-                Array.Copy(numArray3, 0, bytes, index, 8);
+                byte[] record = toArray(str, 8);
+                record[7] = 0x22;
+                Array.Copy(record, 0, bytes, index, 8);
                 index += 8;
             }
             return bytes;
@@ -245,11 +245,11 @@ namespace Lanrorel
         {
             byte[] buffer = new byte[length];
             num = num.PadRight(length * 2, 'f');
-            int num2 = 0;
+            int byteIndex = 0;
             for (int i = 0; i < num.Length; i += 2)
             {
-                buffer[num2] = Convert.ToByte(num.Substring(i, 2), 0x10);
-                num2++;
+                buffer[byteIndex] = Convert.ToByte(num.Substring(i, 2), 0x10);
+                byteIndex++;
             }
             return buffer;
         }
@@ -1032,17 +1032,17 @@ namespace Lanrorel
                 // A PIN is packed as two hex bytes, padded with 'f'; "12" becomes 12 FF and "1234"
                 // becomes 12 34. More than four characters are ignored.
                 string strPin = this.txtPIN1.Text.PadRight(4, 'f');
-                byte strHigh = Convert.ToByte(strPin.Substring(0, 2), 0x10);
-                byte strLow = Convert.ToByte(strPin.Substring(2, 2), 0x10);
+                byte high = Convert.ToByte(strPin.Substring(0, 2), 0x10);
+                byte low = Convert.ToByte(strPin.Substring(2, 2), 0x10);
 
-                byteConfig[0x1c] = strHigh;
-                byteConfig[0x1d] = strLow;
+                byteConfig[0x1c] = high;
+                byteConfig[0x1d] = low;
 
                 strPin = this.txtPIN2.Text.PadRight(4, 'f');
-                strHigh = Convert.ToByte(strPin.Substring(0, 2), 0x10);
-                strLow = Convert.ToByte(strPin.Substring(2, 2), 0x10);
-                byteConfig[30] = strHigh;
-                byteConfig[0x1f] = strLow;
+                high = Convert.ToByte(strPin.Substring(0, 2), 0x10);
+                low = Convert.ToByte(strPin.Substring(2, 2), 0x10);
+                byteConfig[30] = high;
+                byteConfig[0x1f] = low;
 
                 return byteConfig;
             }

@@ -747,7 +747,7 @@ namespace Lanrorel
             {
                 try
                 {
-                    List<CheckBox> weakChannels = new List<CheckBox>() {
+                    List<CheckBox> channelBoxes = new List<CheckBox>() {
                         chGSM0, chGSM1, chGSM2, chGSM3, chGSM4, chGSM5, chGSM6, chGSM7, chGSM8, chGSM9, chGSM10, chGSM11,
                         chGSM12, chGSM13, chGSM14, chGSM15, chGSM16, chGSM17, chGSM18, chGSM19, chGSM20, chGSM21, chGSM22,
                         chGSM23, chGSM24, chGSM25, chGSM26, chGSM27, chGSM28, chGSM29 };
@@ -756,9 +756,9 @@ namespace Lanrorel
                     // The checkbox position is the zero-based channel index; a box counts only
                     // when it is both enabled and checked, so channels the board lacks are
                     // skipped.
-                    for (i = 0; i < weakChannels.Count; i++)
+                    for (i = 0; i < channelBoxes.Count; i++)
                     {
-                        if ((weakChannels[i].Enabled && weakChannels[i].Checked))
+                        if ((channelBoxes[i].Enabled && channelBoxes[i].Checked))
                             selectedChannels.Add((byte)i);
                     }
                     LiberaForm(false);
@@ -788,7 +788,7 @@ namespace Lanrorel
             {
                 try
                 {
-                    CheckBox[] weakChannels = {
+                    CheckBox[] channelBoxes = {
                         chCanalFXS1, chCanalFXS2, chCanalFXS3, chCanalFXS4, chCanalFXS5, chCanalFXS6, chCanalFXS7, chCanalFXS8, chCanalFXS9, chCanalFXS10,
                         chCanalFXS11, chCanalFXS12, chCanalFXS13, chCanalFXS14, chCanalFXS15, chCanalFXS16, chCanalFXS17, chCanalFXS18, chCanalFXS19,  chCanalFXS20,
                         chCanalFXS21, chCanalFXS22, chCanalFXS23, chCanalFXS24, chCanalFXS25, chCanalFXS26, chCanalFXS27, chCanalFXS28, chCanalFXS29, chCanalFXS30,
@@ -797,9 +797,9 @@ namespace Lanrorel
                         
                     };
                     List<M5CFXS> selectedChannels = new List<M5CFXS>();
-                    for (int i = 0; i < weakChannels.Length; i++)
+                    for (int i = 0; i < channelBoxes.Length; i++)
                     {
-                        if ((weakChannels[i].Enabled && weakChannels[i].Checked))
+                        if ((channelBoxes[i].Enabled && channelBoxes[i].Checked))
                         {
                             // FXS channels are numbered from 1, so checkbox i maps to channel i +
                             // 1.

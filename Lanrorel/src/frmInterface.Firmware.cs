@@ -268,7 +268,7 @@ namespace Lanrorel
 		{
 			try
 			{
-				Dictionary<byte, string> sdaSIM = new Dictionary<byte, string>
+				Dictionary<byte, string> operatorNames = new Dictionary<byte, string>
 					{
 						{0x29, "Tim"},
 						{0x0F, "Vivo"},
@@ -292,7 +292,7 @@ namespace Lanrorel
 						if (opbyte == 0) continue;
 
 						// Codes not found in the table are shown as their decimal number.
-						string nameOp = sdaSIM.ContainsKey(opbyte) ? sdaSIM[opbyte] : Convert.ToString(opbyte);
+						string nameOp = operatorNames.ContainsKey(opbyte) ? operatorNames[opbyte] : Convert.ToString(opbyte);
 						this._channelsGSM[i / 2].OP_STR = String.Format(" [{0}]", nameOp);
 					}
 					initToolTip();

@@ -405,11 +405,11 @@ namespace Lanrorel
                                 if (_iicReceiverStruct.DataPointer != null)
                                 {
                                     //Copy response
-                                    var intOffSet = (_iicReceiverStruct.DataPointer.Length > _iicReceiverStruct.ReceivedDataList.Count)
+                                    var copyLength = (_iicReceiverStruct.DataPointer.Length > _iicReceiverStruct.ReceivedDataList.Count)
                                         ? _iicReceiverStruct.ReceivedDataList.Count
                                         : _iicReceiverStruct.DataPointer.Length;
                                     //Array Copy seems better (more efficient) than Buffer Copy                   
-                                    Array.ConstrainedCopy(_iicReceiverStruct.ReceivedDataList.ToArray(), 0, _iicReceiverStruct.DataPointer, 0, intOffSet);
+                                    Array.ConstrainedCopy(_iicReceiverStruct.ReceivedDataList.ToArray(), 0, _iicReceiverStruct.DataPointer, 0, copyLength);
                                 }
 
                                 // Byte 1 of the reply holds the label address, and it decides

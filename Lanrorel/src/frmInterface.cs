@@ -600,7 +600,7 @@ namespace Lanrorel
                 // Lines before "split" go to lstCallback and lines after it to lstBlacklist. With
                 // no "split" line, every entry goes to the callback list.
                 List<string> list = new List<string>();
-                bool temp = false;
+                bool afterSplit = false;
 
                 logger.readList(ref list, arquivos[0]);
 
@@ -610,11 +610,11 @@ namespace Lanrorel
                 {
                     if (item == "split")
                     {
-                        temp = true;
+                        afterSplit = true;
                         continue;
                     }
 
-                    if (!temp)
+                    if (!afterSplit)
                         lstCallback.Items.Add(item);
                     else
                         lstBlacklist.Items.Add(item);
