@@ -411,7 +411,7 @@ namespace Lanrorel
         {
             try
             {
-                var packet = new I2CCommandPacket(board.UnsignedSlaveAddress, 0x05);
+                var packet = new I2CCommandPacket(board.UnsignedSlaveAddress, GSMConstants.Commands.Status);
                 _iicReceiverStruct.ExpectedData = GSMConstants.Retornos.ReadStatusFXS;
                 SendDataDiag(_ipToConnect, MCRequestCommands.IIC_RemoteCommand, packet);
             }

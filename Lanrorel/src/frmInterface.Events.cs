@@ -542,7 +542,7 @@ namespace Lanrorel
 
             // Each early return resumes the timer, keeping Pause and Resume balanced on every
             // path.
-            if (!WaitResponse(5, 5))
+            if (!WaitResponse(GSMConstants.Retornos.Status, 5))
             {
                 SetMessage("A operação não pode ser concluida.");
                 LiberaForm(true);

@@ -766,7 +766,7 @@ namespace Lanrorel
                     // configuration to read.
                     ReadChannelStatusFXS(_m5cFXS);
  
-                    if (!WaitResponse(5, 5))
+                    if (!WaitResponse(GSMConstants.Retornos.Status, 5))
                     {
                         SetMessage("A operação não pode ser concluida.");
                         LiberaForm(true);

@@ -446,7 +446,7 @@ namespace Lanrorel
         {
             if (FXS.SlaveAddress != 0x00 && ServiceConnected == true && DeviceActive(this._ipToConnect) == true)
             {
-                ProtocolControl.I2CCommandPacket packet = new ProtocolControl.I2CCommandPacket(FXS.UnsignedSlaveAddress, 0x05);
+                ProtocolControl.I2CCommandPacket packet = new ProtocolControl.I2CCommandPacket(FXS.UnsignedSlaveAddress, GSMConstants.Commands.Status);
 
                 // The FXS status reply is expected to be 24 bytes long, not the 5 used by the GSM
                 // status.
