@@ -94,7 +94,7 @@ namespace Lanrorel
         /// Sends the form's settings to a CANAL_DIG device. The commands go out from
         /// timerToSetRequisits_Tick, and their replies arrive in provider_OnResponseRequest.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btEnviar_Click(object sender, EventArgs e)
         {
             try
             {

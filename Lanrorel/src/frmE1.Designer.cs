@@ -336,12 +336,12 @@ namespace Lanrorel
       this.btClear.Click += new System.EventHandler(this.btClear_Click);
       this.btIncludeInterval.Click += new System.EventHandler(this.btIncludeInterval_Click);
       this.btExludeInterval.Click += new System.EventHandler(this.btExludeInterval_Click);
-      this.btCarregar.Click += new System.EventHandler(this.button1_Click);
-      this.btEnviar.Click += new System.EventHandler(this.button2_Click);
+      this.btCarregar.Click += new System.EventHandler(this.btCarregar_Click);
+      this.btEnviar.Click += new System.EventHandler(this.btEnviar_Click);
       this.button4.Click += new System.EventHandler(this.button4_Click);
-      this.btArquivo.Click += new System.EventHandler(this.button6_Click);
-      this.btBootLoader.Click += new System.EventHandler(this.button16_Click);
-      this.btEnviarFirmware.Click += new System.EventHandler(this.button5_Click_1);
+      this.btArquivo.Click += new System.EventHandler(this.btArquivo_Click);
+      this.btBootLoader.Click += new System.EventHandler(this.btBootLoader_Click);
+      this.btEnviarFirmware.Click += new System.EventHandler(this.btEnviarFirmware_Click);
       this.btReset.Click += new System.EventHandler(this.btReset_Click);
       this.btReadFPGA.Click += new System.EventHandler(this.btReadFPGA_Click);
       this.btSendFPGA.Click += new System.EventHandler(this.btSendFPGA_Click);

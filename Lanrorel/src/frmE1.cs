@@ -693,13 +693,13 @@ namespace Lanrorel
     private void carregarToolStripMenuItem_Click(object sender, EventArgs e)
     {
       // The menu item reuses the Load button's handler.
-      button1_Click((object)carregarToolStripMenuItem, new EventArgs());
+      btCarregar_Click(carregarToolStripMenuItem, new EventArgs());
     }
 
     private void enviarToolStripMenuItem_Click(object sender, EventArgs e)
     {
       // The menu item reuses the Send button's handler.
-      button2_Click((object)enviarToolStripMenuItem, new EventArgs());
+      btEnviar_Click(enviarToolStripMenuItem, new EventArgs());
     }
     private void menuSalvarComo_Click(object sender, EventArgs e)
     {
@@ -802,7 +802,7 @@ namespace Lanrorel
     /// Loads and checks the firmware file. The bootloader button is enabled only when the file
     /// verifies, a file name is set and the device is active.
     /// </summary>
-    private void button6_Click(object sender, EventArgs e)
+    private void btArquivo_Click(object sender, EventArgs e)
     {
       try
       {
@@ -846,7 +846,7 @@ namespace Lanrorel
     /// Puts the device into bootloader mode on a worker task. All UI changes go through the
     /// marshalling helpers, and firmware sending is enabled only on an OK result.
     /// </summary>
-    private void button16_Click(object sender, EventArgs e)
+    private void btBootLoader_Click(object sender, EventArgs e)
     {
       if(!ServiceConnected || !DeviceActive(_ipToConnect))
         return;
@@ -900,7 +900,7 @@ namespace Lanrorel
     /// mode and stops. A timeout or error at erase or write stops with a message, and a verify
     /// timeout stops too.
     /// </summary>
-    private void button5_Click_1(object sender, EventArgs e)
+    private void btEnviarFirmware_Click(object sender, EventArgs e)
     {
       if(!ServiceConnected || !DeviceActive(_ipToConnect))
         return;
@@ -984,7 +984,7 @@ namespace Lanrorel
     }
 
 
-    private void button1_Click(object sender, EventArgs e)
+    private void btCarregar_Click(object sender, EventArgs e)
     {
       this.AutoLoadConfig(btCarregar);
     }
