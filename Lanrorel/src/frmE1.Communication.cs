@@ -100,7 +100,7 @@ namespace Lanrorel
             {
                 if (ServiceConnected && DeviceActive(_ipToConnect))
                 {
-                    if (!ValidaForm2())
+                    if (!ValidaTamanhos())
                     {
                         SetMessage("Verifique o conteudo dos campos de texto");
                         return;

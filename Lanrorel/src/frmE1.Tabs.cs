@@ -904,7 +904,7 @@ namespace Lanrorel
 
         /// <summary>
         /// Send stays disabled while any of DDD, external number or default extension is empty.
-        /// Length rules are checked separately in ValidaForm2.
+        /// Length rules are checked separately in ValidaTamanhos.
         /// </summary>
         private void ValidaForm()
         {
@@ -926,7 +926,7 @@ namespace Lanrorel
             btEnviar.Enabled = true;
         }
 
-        private bool ValidaForm2()
+        private bool ValidaTamanhos()
         {
             // At least 7 digits are required for the external number and 2 for the DDD.
             if (txtExterno.Text.Length < 7 || txtDDD.Text.Length < 2)
@@ -1022,7 +1022,7 @@ namespace Lanrorel
             List<string> lstData = getData();
 
             FileTools fileTools = new FileTools();
-            string name = getPatch();
+            string name = getPath();
             if (name != null)
             {
                 fileTools.SalvarConfig(lstData, name);
@@ -1035,7 +1035,7 @@ namespace Lanrorel
         /// <summary>
         /// Returns null when the user cancels. Callers treat null as "do not save".
         /// </summary>
-        private string getPatch()
+        private string getPath()
         {
             string fileName;
             using (SaveFileDialog file = new SaveFileDialog())
