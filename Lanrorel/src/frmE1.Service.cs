@@ -142,9 +142,9 @@ namespace Lanrorel
     /// <summary>
     /// The clock-reference flag of a whole-configuration block, bit 3 of byte 0 as in toConfig.
     /// </summary>
-    private void toClockChannel(byte[] teste)
+    private void toClockChannel(byte[] dados)
     {
-      chEnableClockReference.Checked = GetBit(teste[0], 3);
+      chEnableClockReference.Checked = GetBit(dados[0], 3);
     }
 
     private void SetStatusCrossTemporizadores(byte[] array)

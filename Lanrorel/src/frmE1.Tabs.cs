@@ -140,19 +140,19 @@ namespace Lanrorel
         /// Applies a received configuration block to the controls on the UI thread. The block needs
         /// at least 22 bytes: flags in bytes 0, 2 and 3, then 18 area-code bytes from offset 4.
         /// </summary>
-        public void toConfig(byte[] teste)
+        public void toConfig(byte[] dados)
         {
             try
             {
                 this.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                 {
-                    chHabilitaCRC.Checked = GetBit(teste[0], 0);
-                    chEnableClockReference.Checked = GetBit(teste[0], 3);
+                    chHabilitaCRC.Checked = GetBit(dados[0], 0);
+                    chEnableClockReference.Checked = GetBit(dados[0], 3);
 
                     // Bit 0 of byte 2 is the same flag that fromConfig sets when the DDD is in the
                     // nine-digit list, so it is shown as a local digit count of 9 or 8.
-                    txtNumLocais.Text = GetBit(teste[2], 0) ? "9" : "8";
-                    if (GetBit(teste[2], 1))
+                    txtNumLocais.Text = GetBit(dados[2], 0) ? "9" : "8";
+                    if (GetBit(dados[2], 1))
                     {
                         radioCentral.Checked = false;
                         radioPABX.Checked = true;
@@ -162,16 +162,16 @@ namespace Lanrorel
                         radioCentral.Checked = true;
                         radioPABX.Checked = false;
                     }
-                    chVarRamal.Checked = GetBit(teste[2], 2);
-                    chID.Checked = GetBit(teste[2], 3);
+                    chVarRamal.Checked = GetBit(dados[2], 2);
+                    chID.Checked = GetBit(dados[2], 3);
 
-                    chDisableDDR.Checked = GetBit(teste[3], 0);
-                    chDiag.Checked = GetBit(teste[3], 1);
+                    chDisableDDR.Checked = GetBit(dados[3], 0);
+                    chDiag.Checked = GetBit(dados[3], 1);
 
                     var AreaCode = new byte[18];
                     // Throws if the block is shorter than 22 bytes. The exception is raised inside
                     // Invoke and reaches the catch below.
-                    Array.ConstrainedCopy(teste, 4, AreaCode, 0, AreaCode.Length);
+                    Array.ConstrainedCopy(dados, 4, AreaCode, 0, AreaCode.Length);
                     SetRegisteredAreaCode(AreaCode);
 
                 }));
@@ -189,15 +189,15 @@ namespace Lanrorel
         /// Bytes 0..3 hold the external number as packed hex digits and byte 4 holds the DDD. 'F'
         /// digits are padding and are removed before decoding.
         /// </summary>
-        public void toNrPABX(byte[] teste)
+        public void toNrPABX(byte[] dados)
         {
             try
             {
                 var val = new Valida();
 
-                byte[] aux = { teste[0], teste[1], teste[2], teste[3] };
+                byte[] aux = { dados[0], dados[1], dados[2], dados[3] };
 
-                SetControlText(txtDDD, val.UnReverse(val.Decript(teste[4])));
+                SetControlText(txtDDD, val.UnReverse(val.Decript(dados[4])));
 
                 // Example: bytes 12 34 5F FF become "12345FFF", and then "12345" once the 'F'
                 // padding is removed.
@@ -219,19 +219,19 @@ namespace Lanrorel
         /// Reads packed digits up to the first 0xFF terminator, reverses them with UnReverse, drops
         /// the 'F' padding and decodes the result. An empty array leaves the text box unchanged.
         /// </summary>
-        private void toRamalPadrao(byte[] teste)
+        private void toRamalPadrao(byte[] dados)
         {
             try
             {
-                if (teste.Length < 1) { return; }
+                if (dados.Length < 1) { return; }
 
                 var val = new Valida();
                 var retorno = "";
-                for (int x = 0; x < teste.Length; x++)
+                for (int x = 0; x < dados.Length; x++)
                 {
-                    if (teste[x] == 0xFF) { break; }
+                    if (dados[x] == 0xFF) { break; }
                     // PadLeft keeps a leading zero nibble, so 0x05 becomes "05" and not "5".
-                    retorno += Convert.ToString(teste[x], 16).PadLeft(2, '0');
+                    retorno += Convert.ToString(dados[x], 16).PadLeft(2, '0');
                 }
                 retorno = val.UnReverse(retorno);
                 // Padding is removed after UnReverse, so a padding nibble inside a byte is dropped
@@ -252,17 +252,17 @@ namespace Lanrorel
         /// Same decoding as toRamalBase's sibling toRamalPadrao, but with no empty-array guard. An
         /// empty array gives an empty string to Decript.
         /// </summary>
-        private void toRamalBase(byte[] teste)
+        private void toRamalBase(byte[] dados)
         {
             try
             {
                 var val = new Valida();
                 var retorno = "";
 
-                for (int x = 0; x < teste.Length; x++)
+                for (int x = 0; x < dados.Length; x++)
                 {
-                    if (teste[x] == 0xFF) { break; }
-                    retorno += Convert.ToString(teste[x], 16).PadLeft(2, '0');
+                    if (dados[x] == 0xFF) { break; }
+                    retorno += Convert.ToString(dados[x], 16).PadLeft(2, '0');
                 }
                 retorno = val.UnReverse(retorno);
                 retorno = retorno.Replace("F", "").Replace("f", "");
@@ -278,14 +278,14 @@ namespace Lanrorel
             }
         }
 
-        private void toLocais(byte[] teste)
+        private void toLocais(byte[] dados)
         {
             try
             {
-                string aux = Convert.ToString(teste[0]);
+                string aux = Convert.ToString(dados[0]);
                 SetControlText(txtNumLocais, aux);
 
-                aux = Convert.ToString(teste[1]);
+                aux = Convert.ToString(dados[1]);
                 SetControlText(txtNumDDD, aux);
             }
             catch (Exception ex)
@@ -327,7 +327,7 @@ namespace Lanrorel
             var retorno = new List<byte>();
 
             byte aux = (chHabilitaCRC.Checked ? (byte)0x01 : (byte)0x00);
-            // Bit 3 of byte 0 is the clock-reference flag, which matches GetBit(teste[0], 3) in
+            // Bit 3 of byte 0 is the clock-reference flag, which matches GetBit(dados[0], 3) in
             // toConfig.
             aux += (byte)(chEnableClockReference.Checked ? 0x08 : 0x00);
 
