@@ -220,30 +220,30 @@ namespace Lanrorel
 			try
 			{
 				this.SetMessage("Verify");
-				uint[] array = this.lIndexerFirmware.ToArray();
-				byte[][] array2 = this.lDataFirmware.ToArray();
-				for (int i = 0; i < array.Length; i++)
+				uint[] addresses = this.lIndexerFirmware.ToArray();
+				byte[][] blocks = this.lDataFirmware.ToArray();
+				for (int i = 0; i < addresses.Length; i++)
 				{
 					if (!DeviceActive(_ipToConnect))
 					{
 						return RetFir.Disconnect;
 					}
 					this.last = Request.None;
-					if (array2[i].Length == 0)
+					if (blocks[i].Length == 0)
 					{
 						break;
 					}
 					// This range is wider than the one ResizeArray keeps, so every block that was
 					// built is also read back.
-					if (array[i] >= 32768u && array[i] <= 98304u)
+					if (addresses[i] >= 32768u && addresses[i] <= 98304u)
 					{
 						List<byte> list = new List<byte>();
-						byte[] bytes = BitConverter.GetBytes(array[i]);
+						byte[] bytes = BitConverter.GetBytes(addresses[i]);
 						list.Add(bytes[3]);
 						list.Add(bytes[2]);
 						list.Add(bytes[1]);
 						list.Add(bytes[0]);
-						byte[] bytes2 = BitConverter.GetBytes(array2[i].Length);
+						byte[] bytes2 = BitConverter.GetBytes(blocks[i].Length);
 						list.Add(bytes2[1]);
 						list.Add(bytes2[0]);
 						last = Request.Read;
@@ -257,10 +257,10 @@ namespace Lanrorel
 						SetAdvance(i, true);
 						uint num;
 						// The comparison runs over receivedBytes.Length, so a reply longer than
-						// the block would index past array2[i].
+						// the block would index past blocks[i].
 						for (num = 0u; num < receivedBytes.Length; num += 1u)
 						{
-							if (array2[i][num] != receivedBytes[num])
+							if (blocks[i][num] != receivedBytes[num])
 							{
 								last = Request.None;
 								SetMessage("Erro" + i);
@@ -291,25 +291,25 @@ namespace Lanrorel
 					return RetFir.Disconnect;
 				}
 				SetMessage("Write");
-				byte[][] array = this.lDataFirmware.ToArray();
-				uint[] array2 = this.lIndexerFirmware.ToArray();
-				for (int i = 0; i < array2.Length; i++)
+				byte[][] blocks = this.lDataFirmware.ToArray();
+				uint[] addresses = this.lIndexerFirmware.ToArray();
+				for (int i = 0; i < addresses.Length; i++)
 				{
 					if (!DeviceActive(_ipToConnect))
 					{
 						return RetFir.Disconnect;
 					}
 					this.last = Request.None;
-					if (array[i].Length == 0)
+					if (blocks[i].Length == 0)
 					{
 						break;
 					}
 					List<byte> list = new List<byte>();
-					if (array2[i] >= 32768u && array2[i] <= 98304u)
+					if (addresses[i] >= 32768u && addresses[i] <= 98304u)
 					{
 						// The address goes out most significant byte first. BitConverter gives
 						// little-endian bytes on Windows, so they are taken in reverse order.
-						byte[] bytes = BitConverter.GetBytes(array2[i]);
+						byte[] bytes = BitConverter.GetBytes(addresses[i]);
 						list.Add(bytes[3]);
 						list.Add(bytes[2]);
 						list.Add(bytes[1]);
@@ -317,28 +317,28 @@ namespace Lanrorel
 						// Blocks shorter than 4 bytes are sent with a length field of 4, padded
 						// with 0x80 bytes. For example, a 1-byte block becomes its byte plus three
 						// 0x80 bytes.
-						if (array[i].Length < 4)
+						if (blocks[i].Length < 4)
 						{
 							list.Add(0);
 							list.Add(4);
-							byte[] array3 = new byte[4 - array[i].Length];
+							byte[] padding = new byte[4 - blocks[i].Length];
 							List<byte> list2 = new List<byte>();
 							int num;
-							for (num = 0; num < array3.Length; num++)
+							for (num = 0; num < padding.Length; num++)
 							{
-								array3[num] = 128;
+								padding[num] = 128;
 							}
-							list2.AddRange(array[i]);
-							list2.AddRange(array3);
+							list2.AddRange(blocks[i]);
+							list2.AddRange(padding);
 							list.AddRange(list2.ToArray());
 						}
 						else
 						{
 							// Only the low 16 bits of the block length are sent, high byte first.
-							byte[] bytes2 = BitConverter.GetBytes(array[i].Length);
+							byte[] bytes2 = BitConverter.GetBytes(blocks[i].Length);
 							list.Add(bytes2[1]);
 							list.Add(bytes2[0]);
-							list.AddRange(array[i]);
+							list.AddRange(blocks[i]);
 						}
 						// Every write frame is zero-filled to 134 bytes: 4 address bytes, 2 length
 						// bytes and up to 128 data bytes.
@@ -470,7 +470,7 @@ namespace Lanrorel
 					if (this.indexerFirmware[i, 0] >= 32768u && this.indexerFirmware[i, 0] < 97792u)
 					{
 						list.Clear();
-						uint num = this.indexerFirmware[i, 0];
+						uint start = this.indexerFirmware[i, 0];
 						// Runs of adjacent records are merged while each record's start plus its
 						// length equals the next record's start and the merged total stays within
 						// size. For example, 0x8000+32=0x8020 lets the record at 0x8020 join, with
@@ -493,7 +493,7 @@ namespace Lanrorel
 							// stepping back lets the outer loop's i++ land on that record.
 							i--;
 						}
-						this.lIndexerFirmware.Add(num);
+						this.lIndexerFirmware.Add(start);
 					}
 				}
 			}
