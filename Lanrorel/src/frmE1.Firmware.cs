@@ -14,17 +14,17 @@ namespace Lanrorel
 	{
         private List<string> getData()
         {
-			int num = 0;
+			int flags = 0;
 			// Option flags are packed as bits 0, 2, 3, 4 and 5. Bit 1 is never set.
-			num += (chHabilitaCRC.Checked ? 1 : 0);
-			num += (chEnableClockReference.Checked ? 4 : 0);
-			num += (chDisableDDR.Checked ? 8 : 0);
-			num += (chDisableSmartSearch.Checked ? 16 : 0);
-			num += (chDiag.Checked ? 32 : 0);
+			flags += (chHabilitaCRC.Checked ? 1 : 0);
+			flags += (chEnableClockReference.Checked ? 4 : 0);
+			flags += (chDisableDDR.Checked ? 8 : 0);
+			flags += (chDisableSmartSearch.Checked ? 16 : 0);
+			flags += (chDiag.Checked ? 32 : 0);
 			// The TX level goes in the high nibble and the RX gain in the low nibble. For example,
 			// TX 3 and gain 5 give 0x35 = 53.
-			int num2 = this.trLevelTXE1.Value << 4;
-			num2 += this.trLevelGainRX.Value;
+			int levels = this.trLevelTXE1.Value << 4;
+			levels += this.trLevelGainRX.Value;
 			byte[] registeredAreaCode = GetRegisteredAreaCode();
 			string text = "";
 			int i;
@@ -34,8 +34,8 @@ namespace Lanrorel
 			}
             List<string> list = new List<string>
             {
-                num.ToString("00"),
-                num2.ToString("00"),
+                flags.ToString("00"),
+                levels.ToString("00"),
                 txtDDD.Text,
                 txtExterno.Text,
                 txtRamalPadrao.Text,
@@ -55,18 +55,18 @@ namespace Lanrorel
 				// it. Anything else is ignored without notice.
 				if (Convert.ToInt32(dados[dados.Length - 1]) == dados.Length - 1)
 				{
-					int num = Convert.ToInt32(dados[0]);
-					this.chHabilitaCRC.Checked = ((num & 1) != 0);
-					this.chEnableClockReference.Checked = ((num & 4) != 0);
-					this.chDisableDDR.Checked = ((num & 8) != 0);
-					this.chDisableSmartSearch.Checked = ((num & 16) != 0);
-					this.chDiag.Checked = ((num & 32) != 0);
-					int num2 = Convert.ToInt32(dados[1]);
-					this.trLevelTXE1.Value = (num2 & 240) >> 4;
+					int flags = Convert.ToInt32(dados[0]);
+					this.chHabilitaCRC.Checked = ((flags & 1) != 0);
+					this.chEnableClockReference.Checked = ((flags & 4) != 0);
+					this.chDisableDDR.Checked = ((flags & 8) != 0);
+					this.chDisableSmartSearch.Checked = ((flags & 16) != 0);
+					this.chDiag.Checked = ((flags & 32) != 0);
+					int levels = Convert.ToInt32(dados[1]);
+					this.trLevelTXE1.Value = (levels & 240) >> 4;
 					// The scroll handlers are called by hand because setting Value from code does
 					// not run them.
 					this.trLevelTXE1_Scroll(new object(), new EventArgs());
-					this.trLevelGainRX.Value = (num2 & 15);
+					this.trLevelGainRX.Value = (levels & 15);
 					this.trLevelGainRX_Scroll(new object(), new EventArgs());
 					this.txtDDD.Text = dados[2];
 					this.txtExterno.Text = dados[3];
@@ -557,15 +557,15 @@ namespace Lanrorel
 			{
 				if (this.bytePos.Any(t => t.Key == current.ToString()[0]) && this.bitPos.Any(t => t.Key == current.ToString()[1]))
 				{
-					ushort value = this.bytePos.Where(t => t.Key == current.ToString()[0]).ToList()[0].Value;
-					ushort num = this.bitPos.Where(t => t.Key == current.ToString()[1]).ToList()[0].Value;
-					if (num > 7)
+					ushort byteIndex = this.bytePos.Where(t => t.Key == current.ToString()[0]).ToList()[0].Value;
+					ushort bit = this.bitPos.Where(t => t.Key == current.ToString()[1]).ToList()[0].Value;
+					if (bit > 7)
 					{
-						result[value + 1] |= 1;
+						result[byteIndex + 1] |= 1;
 					}
 					else
 					{
-						result[(int)value] = (byte)((int)result[(int)value] | 1 << (int)num);
+						result[(int)byteIndex] = (byte)((int)result[(int)byteIndex] | 1 << (int)bit);
 					}
 				}
 			}
@@ -584,34 +584,34 @@ namespace Lanrorel
 			{
 				this.lstArea9Dig.Items.Clear();
 			}));
-			for (int appli = 0; appli < array.Length; appli++)
+			for (int index = 0; index < array.Length; index++)
 			{
 				// Even bytes are bitmaps of second digits. A nonzero odd byte adds the second
 				// digit '9' for the first digit of the byte before it.
-				if (appli % 2 == 0)
+				if (index % 2 == 0)
 				{
-					byte b = array[appli];
+					byte b = array[index];
 					int bit;
 					for (bit = 0; bit < 8; bit++)
 					{
 						if ((b & 1 << bit) != 0)
 						{
-							string buttomName = this.bytePos.Where(t => t.Value == appli).ToList()[0].Key.ToString();
-							buttomName += this.bitPos.Where(t => t.Value == bit).ToList()[0].Key.ToString();
+							string ddd = this.bytePos.Where(t => t.Value == index).ToList()[0].Key.ToString();
+							ddd += this.bitPos.Where(t => t.Value == bit).ToList()[0].Key.ToString();
 							base.Invoke(new MethodInvoker(delegate
 							{
-								this.lstArea9Dig.Items.Add(buttomName);
+								this.lstArea9Dig.Items.Add(ddd);
 							}));
 						}
 					}
 				}
-				else if (array[appli] != 0)
+				else if (array[index] != 0)
 				{
-					string buttomName = this.bytePos.Where(t => t.Value == appli - 1).ToList()[0].Key.ToString();
-					buttomName += '9';
+					string ddd = this.bytePos.Where(t => t.Value == index - 1).ToList()[0].Key.ToString();
+					ddd += '9';
 					base.Invoke(new MethodInvoker(delegate
 					{
-						this.lstArea9Dig.Items.Add(buttomName);
+						this.lstArea9Dig.Items.Add(ddd);
 					}));
 				}
 			}
