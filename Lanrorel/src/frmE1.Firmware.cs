@@ -176,7 +176,7 @@ namespace Lanrorel
 					}
 					this.SendDataProtected(this._ipToConnect, MCRequestCommands.JumpToBootApplication, new List<byte>
 					{
-						0
+						BOOT_MODE_BOOTLOADER
 					});
 					System.Threading.Thread.Sleep(1000);
 					num++;
@@ -201,7 +201,7 @@ namespace Lanrorel
 			// are not taken as a pending request.
 			this.SendDataProtected(this._ipToConnect, MCRequestCommands.JumpToBootApplication, new List<byte>
 			{
-				1
+				BOOT_MODE_APLICATIVO
 			});
 			this.last = Request.None;
 			System.Threading.Thread.Sleep(1000);
