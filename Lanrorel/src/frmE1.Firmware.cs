@@ -475,7 +475,7 @@ namespace Lanrorel
 						// length equals the next record's start and the merged total stays within
 						// size. For example, 0x8000+32=0x8020 lets the record at 0x8020 join, with
 						// a size of 64 giving one 64-byte block.
-						while ((ulong)this.indexerFirmware[i, 0] + (ulong)((long)this.dataFirmware[i].Length) == (ulong)this.indexerFirmware[i + 1, 0] && list.Count + this.dataFirmware[i].Length <= size)
+						while (this.indexerFirmware[i, 0] + this.dataFirmware[i].Length == this.indexerFirmware[i + 1, 0] && list.Count + this.dataFirmware[i].Length <= size)
 						{
 							list.AddRange(this.dataFirmware[i]);
 							i++;
@@ -565,7 +565,7 @@ namespace Lanrorel
 					}
 					else
 					{
-						result[(int)byteIndex] = (byte)((int)result[(int)byteIndex] | 1 << (int)bit);
+						result[byteIndex] = (byte)(result[byteIndex] | 1 << bit);
 					}
 				}
 			}
@@ -729,7 +729,7 @@ namespace Lanrorel
 			str += DateTime.Now.ToString("T");
 			str += "  ";
 			str += string.Format("Readed {0} bytes from {1}{2} - ", b, Convert.ToString(list[1], 16).PadLeft(2, '0'), Convert.ToString(list[2], 16).PadLeft(2, '0'));
-			byte[] array = new byte[(int)b];
+			byte[] array = new byte[b];
 			Array.ConstrainedCopy(list.ToArray(), 3, array, 0, array.Length);
 			byte[] array2 = array;
 			for (int i = 0; i < array2.Length; i++)
