@@ -135,8 +135,7 @@ namespace Lanrorel
 					{
 						string fileName = openFileDialog.FileName;
 						firmware.Open(fileName, out this.dataFirmware, out this.indexerFirmware);
-						System.IO.FileInfo fileInfo = new System.IO.FileInfo(fileName);
-						this.txtArquivo.Text = fileInfo.Name;
+						this.txtArquivo.Text = new System.IO.FileInfo(fileName).Name;
 					}
 					return true;
 				}
@@ -665,8 +664,7 @@ namespace Lanrorel
 					{
 						// A token that does not parse in the chosen base makes the whole send
 						// quietly produce nothing.
-						byte item = Convert.ToByte(text, this.rdFPGAHexaFormat.Checked ? 16 : 10);
-						list.Add(item);
+						list.Add(Convert.ToByte(text, this.rdFPGAHexaFormat.Checked ? 16 : 10));
 					}
 					catch (Exception)
 					{
@@ -731,11 +729,9 @@ namespace Lanrorel
 			str += string.Format("Readed {0} bytes from {1}{2} - ", b, Convert.ToString(list[1], 16).PadLeft(2, '0'), Convert.ToString(list[2], 16).PadLeft(2, '0'));
 			byte[] array = new byte[b];
 			Array.ConstrainedCopy(list.ToArray(), 3, array, 0, array.Length);
-			byte[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
-				byte b4 = array2[i];
-				str = str + Convert.ToString(b4, 16).PadLeft(2, '0').ToUpperInvariant() + " ";
+				str = str + Convert.ToString(array[i], 16).PadLeft(2, '0').ToUpperInvariant() + " ";
 			}
 			base.Invoke(new MethodInvoker(delegate
 			{

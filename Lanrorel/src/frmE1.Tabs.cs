@@ -49,8 +49,7 @@ namespace Lanrorel
                 }
                 // SetTXRXInfo reads byte 1 back as the signature index. Keep the two layouts in
                 // step when changing either method.
-                List<byte> retorno = new List<byte>() { Save, x, 0x00, 0x00, 0x00 };
-                return retorno;
+                return new List<byte>() { Save, x, 0x00, 0x00, 0x00 };
             }
             catch (Exception ex)
             {
@@ -72,8 +71,7 @@ namespace Lanrorel
         {
             try
             {
-                var GainRX = (((byte)(list[0] & 0xF0)) >> 4);
-                trLevelGainRX.Value = GainRX;
+                trLevelGainRX.Value = (list[0] & 0xF0) >> 4;
                 // Setting Value from code does not raise Scroll, so the handlers are called
                 // directly to refresh whatever they update.
                 trLevelGainRX_Scroll(new object(), new EventArgs());
@@ -307,13 +305,11 @@ namespace Lanrorel
             var val = new Valida();
             var retorno = new List<byte>();
 
-            var retornoArray = val.Split(val.Encript(val.Reverse(txtExterno.Text)));
-            retorno.AddRange(retornoArray);
+            retorno.AddRange(val.Split(val.Encript(val.Reverse(txtExterno.Text))));
 
             // The encoded DDD must fit in two hex digits to give one byte. Longer or non-hex text
             // makes Convert.ToByte throw, and this method has no catch.
-            var teste = Convert.ToByte(val.Encript(val.Reverse(txtDDD.Text)), 16);
-            retorno.Add(teste);
+            retorno.Add(Convert.ToByte(val.Encript(val.Reverse(txtDDD.Text)), 16));
 
             return retorno;
         }
@@ -378,8 +374,7 @@ namespace Lanrorel
 
             // The second argument to Encript is 8. Split turns the encoded hex string into bytes
             // for the device.
-            var retornoArray = val.Split(val.Encript(val.Reverse(txtBaseRamal.Text), 8));
-            retorno.AddRange(retornoArray);
+            retorno.AddRange(val.Split(val.Encript(val.Reverse(txtBaseRamal.Text), 8)));
 
             return retorno;
         }
@@ -388,8 +383,7 @@ namespace Lanrorel
         {
             var val = new Valida();
             var retorno = new List<byte>();
-            var retornoArray = val.Split(val.Encript(val.Reverse(txtRamalPadrao.Text), 8));
-            retorno.AddRange(retornoArray);
+            retorno.AddRange(val.Split(val.Encript(val.Reverse(txtRamalPadrao.Text), 8)));
 
             return retorno;
         }
@@ -398,8 +392,7 @@ namespace Lanrorel
         {
             // Both fields must parse as 0..255. Empty or larger values throw, and this method has
             // no catch.
-            var retorno = new List<byte>() { Convert.ToByte(txtNumLocais.Text), Convert.ToByte(txtNumDDD.Text) };
-            return retorno;
+            return new List<byte>() { Convert.ToByte(txtNumLocais.Text), Convert.ToByte(txtNumDDD.Text) };
         }
 
         #endregion
@@ -528,8 +521,7 @@ namespace Lanrorel
                     var query = from t in lstBytesRemovedZero
                                 where t > 31 && t < 127 || t == 10 || t == 13
                                 select t;
-                    byte[] arrToString = query.ToList().ToArray();
-                    string resultado = Encoding.UTF8.GetString(arrToString);
+                    string resultado = Encoding.UTF8.GetString(query.ToList().ToArray());
                     resultado = resultado.Trim();
                     return resultado;
                 }
@@ -544,8 +536,7 @@ namespace Lanrorel
 
         private string getTime()
         {
-            string tempo = String.Format("{0:HH:mm:ss} - ", DateTime.Now);
-            return tempo;
+            return String.Format("{0:HH:mm:ss} - ", DateTime.Now);
         }
 
         /// <summary>
@@ -586,8 +577,7 @@ namespace Lanrorel
                         if (!IsDisposed)
                         {
                             // Example: value 7 on line 3 on an E1 device shows "GSM03 -->  E1 07".
-                            string texto = array[i] == 0x00 ? textGSM[i] : String.Format("{0} -->  {1} {2}", textGSM[i], tipoTDM, array[i].ToString("00"));
-                            listGSM[i].Text = texto;
+                            listGSM[i].Text = array[i] == 0x00 ? textGSM[i] : String.Format("{0} -->  {1} {2}", textGSM[i], tipoTDM, array[i].ToString("00"));
                         }
                     }
                 }));
@@ -989,8 +979,7 @@ namespace Lanrorel
 
                 if (arquivo.ShowDialog() == DialogResult.OK)
                 {
-                    string[] strings = ferramenta.readConfig(arquivo.FileName);
-                    setData(strings);
+                    setData(ferramenta.readConfig(arquivo.FileName));
                 }
             }
 

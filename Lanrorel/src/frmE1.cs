@@ -680,8 +680,7 @@ namespace Lanrorel
 
     private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      var form = new frmAbout();
-      form.ShowDialog();
+      new frmAbout().ShowDialog();
     }
     #endregion
     #region MENUS -> DATA GROUP
