@@ -860,57 +860,45 @@ namespace Lanrorel
                             {
                                 // The payload is built from the form at the moment of sending, so
                                 // edits made between rounds go to the device.
-                                List<byte> item1 = fromConfig();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_ConfigRequest, item1);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_ConfigRequest, fromConfig());
                             }
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_NrPABXRequest))
                             {
-                                List<byte> item2 = fromPABX();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_NrPABXRequest, item2);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_NrPABXRequest, fromPABX());
                             }
 
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_RamalBaseRequest))
                             {
-                                List<byte> item3 = fromBRamais();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_RamalBaseRequest, item3);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_RamalBaseRequest, fromBRamais());
                             }
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_RamalPadraoRequest))
                             {
-                                List<byte> item4 = fromRamalPadrao();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_RamalPadraoRequest, item4);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_RamalPadraoRequest, fromRamalPadrao());
                             }
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_LocaisRequest))
                             {
-                                List<byte> item5 = fromDigitosLocais();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_LocaisRequest, item5);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_LocaisRequest, fromDigitosLocais());
                             }
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_DiagPhEnableRequest))
                             {
                                 // For these flags, checked sends 1 and unchecked sends 0.
-                                byte value6 = chDiag.Checked ? (byte)1 : (byte)0;
-                                List<byte> item6 = new List<byte>(1) { value6 };
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_DiagPhEnableRequest, item6);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_DiagPhEnableRequest, new List<byte>(1) { chDiag.Checked ? (byte)1 : (byte)0 });
                             }
 
                             //Active ou Desactive a pesquisa rapida do PUSH
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_BilhetePHLookUp))
                             {
-                                byte value8 = chDisableSmartSearch.Checked ? (byte)1 : (byte)0;
-                                List<byte> item8 = new List<byte>(1) { value8 };
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_BilhetePHLookUp, item8);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_BilhetePHLookUp, new List<byte>(1) { chDisableSmartSearch.Checked ? (byte)1 : (byte)0 });
                             }
 
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_Location2EnableRequest))
                             {
-                                byte value7 = cbDisableCallListening.Checked ? (byte)1 : (byte)0;
-                                List<byte> item7 = new List<byte>(1) { value7 };
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_Location2EnableRequest, item7);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_Location2EnableRequest, new List<byte>(1) { cbDisableCallListening.Checked ? (byte)1 : (byte)0 });
                             }
 
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_TxRxPowerLevel))
                             {
-                                List<byte> item9 = GetTXRXInfo();
-                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_TxRxPowerLevel, item9);
+                                SendDataProtected(_ipToConnect, MCRequestCommands.SET_TxRxPowerLevel, GetTXRXInfo());
                             }
                             // SET_UpdateRequest is sent last in each round, after all the setting
                             // commands.
