@@ -243,7 +243,7 @@ namespace Lanrorel.Tests
                 Add(form);
                 s.Board.Type("pct 83 0 20");
                 s.Board.Type("pct 83 2 31");
-                Do(form, "button1_Click_1", true);
+                Do(form, "btConfigPrior_Click", true);
                 var p = Sub<PriorConfig>(form);
                 Assert.True(WaitFor(() => Ui(p, () => F<ListBox>(p, "listExcludePriority").Items.Count) == 2));
                 Set(p, () => { F<ListBox>(p, "listExcludePriority").SelectedItem = (byte)31; F<CheckBox>(p, "chOverflowIntra").Checked = true; });
@@ -252,7 +252,7 @@ namespace Lanrorel.Tests
                 Assert.True(s.Saw("<- PCO CF [1F 01 14 " + string.Join(" ", Enumerable.Repeat("00", 17)) + "]"));
                 Assert.True(s.Saw("<- PCO D8 [03]"));
 
-                Do(form, "button1_Click_1", true);
+                Do(form, "btConfigPrior_Click", true);
                 p = Sub<PriorConfig>(form);
                 Assert.True(WaitFor(() => Ui(p, () => F<ListBox>(p, "listOpPrior").Items.Contains((byte)31) && F<CheckBox>(p, "chOverflowIntra").Checked)));
                 Assert.Equal(new object[] { (byte)20 }, Ui(p, () => F<ListBox>(p, "listExcludePriority").Items.Cast<object>().ToArray()));

@@ -287,7 +287,7 @@ namespace Lanrorel.RecServer
             this.btConfigPrior.TabIndex = 6;
             this.btConfigPrior.Text = "Configurar";
             this.btConfigPrior.UseVisualStyleBackColor = true;
-            this.btConfigPrior.Click += new System.EventHandler(this.button1_Click_1);
+            this.btConfigPrior.Click += new System.EventHandler(this.btConfigPrior_Click);
             // 
             // chEnablePortabilidade
             // 

@@ -280,7 +280,7 @@ namespace Lanrorel.RecServer {
         /// wait gives the listener time to exit. A cancelled CancellationTokenSource cannot be
         /// reset, so a new one is created to restart listening afterwards.
         /// </summary>
-        private void button1_Click_1(object sender, EventArgs e) {
+        private void btConfigPrior_Click(object sender, EventArgs e) {
             SubForm.PriorConfig f = new SubForm.PriorConfig(serviceWcf, _ipToConnect);
             _ctTask.Cancel();
             Thread.Sleep(200);
