@@ -136,7 +136,7 @@ namespace Lanrorel.RecServer
             this.btServiceDesconnection.TabIndex = 3;
             this.btServiceDesconnection.Text = "Desconectar";
             this.btServiceDesconnection.UseVisualStyleBackColor = true;
-            this.btServiceDesconnection.Click += new System.EventHandler(this.btServiceDisconenct_Click);
+            this.btServiceDesconnection.Click += new System.EventHandler(this.btServiceDesconnection_Click);
             // 
             // gbServiceConfig
             // 

@@ -227,7 +227,7 @@ namespace Lanrorel.RecServer {
         }
 
         #region Tratamento de WCF
-        private void btServiceDisconenct_Click(object sender, EventArgs e) {
+        private void btServiceDesconnection_Click(object sender, EventArgs e) {
             try {
                 // Cancels the listener even when not connected. Sleeping after Close gives the
                 // listener time to observe the cancellation.
@@ -956,7 +956,7 @@ namespace Lanrorel.RecServer {
                 // link is lost without a click.
                 if (LastStateServiceConnection != ServiceConnected) {
                     if (!ServiceConnected && LastStateServiceConnection)
-                        btServiceDisconenct_Click(this, new EventArgs());
+                        btServiceDesconnection_Click(this, new EventArgs());
 
                     LastStateServiceConnection = ServiceConnected;
                 }
