@@ -240,7 +240,7 @@ namespace Lanrorel.RecServer.SubForm
                                 }
                             }
 
-                            this.Invoke(new MethodInvoker(() => { Reposity(op, prior); }));
+                            this.Invoke(new MethodInvoker(() => { Reposition(op, prior); }));
                         }
                         break;
                     case MCRequestCommands.OP_PRIOR_OVERFLOW_CONFIG_READ:
@@ -362,7 +362,7 @@ namespace Lanrorel.RecServer.SubForm
             }
         }
 
-        private void Reposity(IEnumerable<byte> op, IList<byte> prior)
+        private void Reposition(IEnumerable<byte> op, IList<byte> prior)
         {
             var i = 0;
             foreach (byte b in op)
