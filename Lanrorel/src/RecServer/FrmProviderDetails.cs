@@ -286,7 +286,7 @@ namespace Lanrorel.RecServer {
             Thread.Sleep(200);
             f.ShowDialog(this);
             _ctTask = new CancellationTokenSource();
-            var task = Task.Factory.StartNew(ListenForData, _ctTask.Token);
+            Task.Factory.StartNew(ListenForData, _ctTask.Token);
         }
 
         private void chEnablePrior_CheckedChanged(object sender, EventArgs e) {
@@ -318,8 +318,7 @@ namespace Lanrorel.RecServer {
                         string str = txtSMSNumber.Text.PadRight(16, 'f');
                         List<byte> data = new List<byte>();
                         for (int i = 0; i < str.Length; i += 2) {
-                            byte byt = Convert.ToByte(str.Substring(i, 2), 16);
-                            data.Add(byt);
+                            data.Add(Convert.ToByte(str.Substring(i, 2), 16));
                         }
 
                         SendDataProtected(_ipToConnect, MCRequestCommands.SetSMSNumber, data);
@@ -348,8 +347,7 @@ namespace Lanrorel.RecServer {
                 string str = txtSMSNumber.Text.PadRight(16, 'f');
                 List<byte> data = new List<byte>();
                 for (int i = 0; i < str.Length; i += 2) {
-                    byte byt = Convert.ToByte(str.Substring(i, 2), 16);
-                    data.Add(byt);
+                    data.Add(Convert.ToByte(str.Substring(i, 2), 16));
                 }
 
                 SendDataProtected(_ipToConnect, MCRequestCommands.SetSMSNumber, data);
@@ -392,8 +390,7 @@ namespace Lanrorel.RecServer {
         /// </summary>
         private void SetControlText(Control control, string text) {
             if (control.InvokeRequired) {
-                SetControlTextCallback a = new SetControlTextCallback(SetControlText);
-                Invoke(a, new object[] { control, text });
+                Invoke(new SetControlTextCallback(SetControlText), new object[] { control, text });
             }
             else {
 
@@ -635,9 +632,7 @@ namespace Lanrorel.RecServer {
 
                     case MCRequestCommands.GetFirmWare:
                         if (data != null && data.Count > 0) {
-                            System.Text.UTF8Encoding encod = new System.Text.UTF8Encoding();
-                            string strDev = encod.GetString(data.ToArray());
-                            SetControlText(txtFirmware, strDev);
+                            SetControlText(txtFirmware, new System.Text.UTF8Encoding().GetString(data.ToArray()));
                         }
                         // GetFirmWare is marked as answered even with empty data, so an empty
                         // reply still ends its retries.
@@ -937,7 +932,7 @@ namespace Lanrorel.RecServer {
             Thread.Sleep(200);
             f.ShowDialog(this);
             _ctTask = new CancellationTokenSource();
-            var task = Task.Factory.StartNew(ListenForData, _ctTask.Token);
+            Task.Factory.StartNew(ListenForData, _ctTask.Token);
         }
 
         private void chInteralDataBase_CheckedChanged(object sender, EventArgs e) {

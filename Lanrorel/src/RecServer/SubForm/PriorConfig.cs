@@ -37,8 +37,7 @@ namespace Lanrorel.RecServer.SubForm
                 if (listOpPrior.SelectedItem != null)
                 {
                     string btName = ((byte)listOpPrior.SelectedItem).ToString("00");
-                    UcOperadora uc = operadoras[btName];
-                    fpOcupacaoOperadora.Controls.Remove(uc);
+                    fpOcupacaoOperadora.Controls.Remove(operadoras[btName]);
                     operadoras.Remove(btName);
                     listOpPrior.Items.Remove(listOpPrior.SelectedItem);
                 }

@@ -109,8 +109,7 @@ namespace Lanrorel.RecServer.SubForm
                 }
                 else
                 {
-                    short r = Convert.ToInt16(old);
-                    rep.Old = r;
+                    rep.Old = Convert.ToInt16(old);
                 }
 
                 if (s_new.Contains("(Plano)"))
@@ -124,8 +123,7 @@ namespace Lanrorel.RecServer.SubForm
                 }
                 else
                 {
-                    short r = Convert.ToInt16(s_new);
-                    rep.New = r;
+                    rep.New = Convert.ToInt16(s_new);
                 }
                 
             }
@@ -368,8 +366,7 @@ namespace Lanrorel.RecServer.SubForm
             int index = listRule.SelectedIndex;
             if (index != -1)
             {
-                string s = (string)listRule.SelectedItem;
-                Replace selectedRep = GetRepEntry(s);
+                Replace selectedRep = GetRepEntry((string)listRule.SelectedItem);
                 using (var edit = new frmProviderRule(selectedRep))
                 {
                     if (edit.ShowDialog() == DialogResult.OK)

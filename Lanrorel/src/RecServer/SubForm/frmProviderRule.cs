@@ -79,8 +79,7 @@ namespace Lanrorel.RecServer.SubForm
                 String origin = txtOPOld.Text + ((chPlanoSrc.Checked) ? "(Plano)" : "");
                 String target = txtOPNew.Text + ((chPlanoDst.Checked) ? "(Plano)" : "");
 
-                String rep = origin + " --> " + target;
-                return rep;
+                return origin + " --> " + target;
             }
             else
             {
