@@ -161,7 +161,7 @@ namespace Lanrorel.RecServer {
 
         private void Enter_KeyPress(object sender, KeyPressEventArgs e) {
             // Enter (13) in the IP or port field runs the same lookup as the "Adicionar" button.
-            if (e.KeyChar != (char)13)
+            if (e.KeyChar != 13)
                 return;
             btnTestConnection_Click(new object(), new EventArgs());
             return;

@@ -234,7 +234,7 @@ namespace Lanrorel.RecServer.SubForm
                 btAddExclusionEntry_Click(sender, new EventArgs());
                 return;
             }
-            else if (e.KeyChar == '\b' || e.KeyChar == (char)127)
+            else if (e.KeyChar == '\b' || e.KeyChar == 127)
                 return;
             // Replacing the key with '\0' drops any non-digit. Backspace and Delete were already
             // let through above.
@@ -251,7 +251,7 @@ namespace Lanrorel.RecServer.SubForm
                 btAddExclusionEntry_Click(sender, new EventArgs());
                 return;
             }
-            else if (e.KeyChar == '\b' || e.KeyChar == (char)127)
+            else if (e.KeyChar == '\b' || e.KeyChar == 127)
                 return;
 
             if (e.KeyChar < '0' || e.KeyChar > '9')
