@@ -16,7 +16,7 @@ namespace Lanrorel.RecServer.SubForm
     {
         #region Fields ---------------------------.
         /// <summary>
-        /// Upper bound on the corporate-plan list. Adding stops once the list box holds this many
+        /// Upper bound on the exclusion list. Adding stops once lstExclusion holds this many
         /// entries.
         /// </summary>
         private const int MaxAgenda = 1000;
