@@ -33,8 +33,7 @@ namespace Lanrorel.Portabilidade
                 req.Method = "POST";
                 req.Headers["SourceApp"] = "Lanrorel V1.01";
 
-                string postData = data;
-                byte[] send = Encoding.UTF8.GetBytes(postData);
+                byte[] send = Encoding.UTF8.GetBytes(data);
 
                 // width url encoded content
                 req.ContentType = "application/x-www-form-urlencoded";
@@ -57,13 +56,12 @@ namespace Lanrorel.Portabilidade
                     {
                         var reader = new StreamReader(sout);
                         string response = reader.ReadToEnd();
-                        string responseData = response;
 
                         reader.Close();
                         sout.Close();
                         res.Close();
 
-                        return EncDecDefault.Decrypt(responseData, EncDecDefault.Keygen(k), EncDecDefault.SeedIV("SEED_IV_PLACEHOLDER")).Trim('\0');
+                        return EncDecDefault.Decrypt(response, EncDecDefault.Keygen(k), EncDecDefault.SeedIV("SEED_IV_PLACEHOLDER")).Trim('\0');
                     }
                 }
                 return "";
@@ -101,9 +99,7 @@ namespace Lanrorel.Portabilidade
         /// <summary> Constroi um dado para ser acessado sem SickData </summary>
         public static string ConstructData(string num, string user, string pass)
         {
-            string data = "equip=" + Uri.EscapeDataString(user ?? "") + "&pw=" + Uri.EscapeDataString(pass ?? "") + "&numero=" + num;
-
-            return data;
+            return "equip=" + Uri.EscapeDataString(user ?? "") + "&pw=" + Uri.EscapeDataString(pass ?? "") + "&numero=" + num;
         }
 
 

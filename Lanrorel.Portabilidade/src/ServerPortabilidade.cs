@@ -454,9 +454,7 @@ else
                 if (string.IsNullOrEmpty(readed))
                     return 255;
 
-                int ret = GetDictionaryEntry(readed);
-
-                return ret;
+                return GetDictionaryEntry(readed);
 
             }
             catch(Exception er)
