@@ -46,7 +46,7 @@ namespace Lanrorel.ProtocolControl
             List<byte> list = new List<byte>();
 
             list.Add(Slave);
-            list.Add(0x0A);
+            list.Add(GSMConstants.Commands.Erase);
             list.Add(HighAdd);
             list.Add(LowAdd);
 

@@ -40,7 +40,7 @@ namespace Lanrorel.ProtocolControl
             List<byte> list = new List<byte>();
 
             list.Add(Slave);
-            list.Add(0x0C);
+            list.Add(GSMConstants.Commands.Read);
             list.Add(HighAdd);
             list.Add(LowAdd);
             list.Add(qtd);

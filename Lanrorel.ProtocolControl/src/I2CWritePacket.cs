@@ -121,7 +121,7 @@ namespace Lanrorel.ProtocolControl
 
             List<byte> vet = new List<byte>();
             vet.Add(Slave);
-            vet.Add(0x0B);
+            vet.Add(GSMConstants.Commands.Write);
             vet.Add(HighAdd);
             vet.Add(LowAdd);
             // The count is the number of real data bytes, not including padding; a count above 255
