@@ -319,8 +319,7 @@ namespace Lanrorel.ProtocolControl.M3C
 
                 if (structField != null)
                 {
-                    object value = structField.GetValue(this);
-                    return value;
+                    return structField.GetValue(this);
                 }
                 return null;
             }

@@ -131,8 +131,7 @@ namespace Lanrorel.ProtocolControl.M3C
             {
                 get
                 {
-                    byte[] result = ReceivedDataList.ToArray();
-                    return result;
+                    return ReceivedDataList.ToArray();
                 }
             }
             public int ExpectedData;
