@@ -24,7 +24,7 @@ namespace Lanrorel.ProtocolControl
         {
             get
             {
-                uint tmp = (uint)HighAdd;
+                uint tmp = HighAdd;
                 tmp = tmp << 8;
                 tmp += LowAdd;
 

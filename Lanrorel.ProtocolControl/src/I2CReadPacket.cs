@@ -52,7 +52,7 @@ namespace Lanrorel.ProtocolControl
         {
             get
             {
-                uint tmp = (uint)HighAdd;
+                uint tmp = HighAdd;
                 tmp = tmp << 8;
                 tmp += LowAdd;
 
