@@ -614,20 +614,20 @@ namespace Lanrorel
         private void SendDataDiag(string ip, MCRequestCommands en, List<byte> list = null)
         {
             // The semaphore wait is limited to 1000 ms. After that the send goes ahead anyway.
-            this._slmTp.OUWait(1000);
+            this._slmTp.Wait(1000);
             SendDataProtected(ip, en, list);
-            this._slmTp.OURelease();
+            this._slmTp.Release();
         }
 
         private void SendDataDiag(string ip, MCRequestCommands en, I2CPacket pack)
         {
-            _slmTp.OUWait(1000);
+            _slmTp.Wait(1000);
             // Clears the receive state before sending so that the reply fills an empty buffer and
             // old data cannot meet ExpectedData.
             ClearData();
             _iicReceiverStruct.Clear();
             SendDataProtected(ip, en, pack);
-            _slmTp.OURelease();
+            _slmTp.Release();
         }
 
         /// <summary>

@@ -371,10 +371,10 @@ namespace Lanrorel
         {
             try
             {
-                // Waits up to 1000 ms for exclusive access. OURelease in the finally block runs on
+                // Waits up to 1000 ms for exclusive access. Release in the finally block runs on
                 // every exit, including the early return while closing, so every path releases
                 // exactly once.
-                _slmTp.OUWait(1000);
+                _slmTp.Wait(1000);
                 // Once the form is closing, the response is dropped so no controls are touched or
                 // Invoke calls made while the form is torn down.
                 if (_closingForm) return;
@@ -566,7 +566,7 @@ namespace Lanrorel
             }
             finally
             {
-                _slmTp.OURelease();
+                _slmTp.Release();
             }
         }
 

@@ -116,7 +116,7 @@ namespace Lanrorel
         List<string> toList2 = new List<string>();
 
         bool next = true;
-        UOSlimSemaphore _slmTp = new UOSlimSemaphore(1);
+        SemaphoreSlim _slmTp = new SemaphoreSlim(1);
         ConfigurationM3C confgiM3C = new ConfigurationM3C();
 
         #region Controls
