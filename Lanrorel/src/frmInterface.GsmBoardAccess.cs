@@ -10,7 +10,6 @@ using Lanrorel.ProtocolControl.M3C;
 using Lanrorel.ProtocolControl;
 using Lanrorel.RecUtils;
 using System.Linq;
-using Valida = Lanrorel.Utils.Evalluate;
 
 namespace Lanrorel
 {

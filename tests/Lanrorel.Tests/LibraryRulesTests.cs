@@ -32,8 +32,8 @@ namespace Lanrorel.Tests
         [Fact]
         public void IsNumericIsFalseForLettersWithADigit()
         {
-            Assert.False(Evalluate.IsNumeric("abc1"));
-            Assert.True(Evalluate.IsNumeric("1198"));
+            Assert.False(Valida.IsNumeric("abc1"));
+            Assert.True(Valida.IsNumeric("1198"));
         }
 
         [Fact]

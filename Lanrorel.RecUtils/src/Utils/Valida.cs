@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Lanrorel.Utils
 {
-    public class Evalluate
+    public class Valida
     {
         public static bool nVoid(string t)// cadena no vacia
         {
@@ -230,7 +230,4 @@ namespace Lanrorel.Utils
             return reverse;
         }
     }
-
-    // The client names this class Valida.
-    public class Valida : Evalluate { }
 }
