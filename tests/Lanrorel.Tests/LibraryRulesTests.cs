@@ -55,7 +55,7 @@ namespace Lanrorel.Tests
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             string log = Path.Combine(dir, "callLog 10.0.0.44.log");
             File.WriteAllBytes(log, new byte[1024 * 1024]);
-            using (Logger.GetPath(log, 1)) { }
+            using (Logger.OpenLogFile(log, 1)) { }
             Assert.Contains(Directory.GetFiles(dir), f => Path.GetFileName(f).StartsWith("callLog 10.0.0.44 ["));
         }
 

@@ -9,7 +9,7 @@ namespace Lanrorel.Utils
 {
     /// <summary>
     /// Static helpers that append to log files next to the executing assembly. Most of them open
-    /// the file through GetPath, so it rotates once it reaches 10 MB.
+    /// the file through OpenLogFile, so it rotates once it reaches 10 MB.
     /// </summary>
     public class Logger
     {
@@ -118,9 +118,9 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + "\\logFile.log";
 
-                // GetPath returns null when the file is locked by another writer, because it opens
+                // OpenLogFile returns null when the file is locked by another writer, because it opens
                 // with FileShare.None, and the entry is then dropped.
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
 
                 if (fStream != null)
                 {
@@ -207,7 +207,7 @@ namespace Lanrorel.Utils
 
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\callLog {0}.log",ip);
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 if (fStream != null)
                 {
                     using (StreamWriter sw = new StreamWriter(fStream))
@@ -234,7 +234,7 @@ namespace Lanrorel.Utils
 
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\callLog {0}.log",ip);
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 if (fStream != null)
                 {
                     using (StreamWriter sw = new StreamWriter(fStream))
@@ -267,7 +267,7 @@ namespace Lanrorel.Utils
 
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\callLog {0}.log",ip);
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 if (fStream != null)
                 {
                     using (StreamWriter sw = new StreamWriter(fStream))
@@ -289,7 +289,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\logFile_Portabilidade.log");
 
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
 
                 if (fStream != null)
                 {
@@ -328,7 +328,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\logMessage.log");
 
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
 
                 if (fStream != null)
                 {
@@ -360,7 +360,7 @@ namespace Lanrorel.Utils
             FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var path = info.Directory + string.Format("\\logCTRL.log");
 
-            FileStream fStream = GetPath(path, 10);
+            FileStream fStream = OpenLogFile(path, 10);
             if (fStream != null)
             {
                 using (StreamWriter sw = new StreamWriter(fStream))
@@ -388,7 +388,7 @@ namespace Lanrorel.Utils
             FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var path = info.Directory + string.Format("\\logCTRL.log");
 
-            FileStream fStream = GetPath(path, 10);
+            FileStream fStream = OpenLogFile(path, 10);
             if (fStream != null)
             {
                 using (StreamWriter sw = new StreamWriter(fStream))
@@ -410,7 +410,7 @@ namespace Lanrorel.Utils
             FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var path = info.Directory + string.Format("\\logCTRL.log");
 
-            FileStream fStream = GetPath(path, 10);
+            FileStream fStream = OpenLogFile(path, 10);
             if (fStream != null)
             {
                 using (StreamWriter sw = new StreamWriter(fStream))
@@ -435,7 +435,7 @@ namespace Lanrorel.Utils
             FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var path = info.Directory + string.Format("\\logCTRL.log");
 
-            FileStream fStream = GetPath(path, 10);
+            FileStream fStream = OpenLogFile(path, 10);
             if (fStream != null)
             {
                 using (StreamWriter sw = new StreamWriter(fStream))
@@ -461,7 +461,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\bilhetes.txt");
 
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 if (fStream != null)
                 {
                     using (StreamWriter sw = new StreamWriter(fStream))
@@ -512,7 +512,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\bilhetes.csv");
 
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 if (fStream != null)
                 {
                     using (StreamWriter sw = new StreamWriter(fStream))
@@ -560,7 +560,7 @@ namespace Lanrorel.Utils
                 FileInfo info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 var path = info.Directory + string.Format("\\debug.log");
 
-                FileStream fStream = GetPath(path, 10);
+                FileStream fStream = OpenLogFile(path, 10);
                 
                 if (fStream != null)
                 {
@@ -583,7 +583,7 @@ namespace Lanrorel.Utils
         /// Opens path_orig for exclusive append and rotates it first when it is at least lenght MB.
         /// Example: with the default 10, the limit is 10,485,760 bytes.
         /// </summary>
-        public static FileStream GetPath(String path_orig, int lenght = 10)
+        public static FileStream OpenLogFile(String path_orig, int lenght = 10)
         {
             try
             {
