@@ -37,7 +37,7 @@ namespace Lanrorel.Security
         public override void Flush() { }
         protected override void Dispose(bool disposing)
         {
-            if (disposing) ((Stream)_crypto ?? _stream).Dispose();
+            if (disposing) (_crypto ?? _stream).Dispose();
             base.Dispose(disposing);
         }
 
