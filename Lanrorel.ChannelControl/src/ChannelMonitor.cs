@@ -650,7 +650,7 @@ namespace Lanrorel.ChannelControl
 					packet.AppendData(day);
 					packet.AppendData(month);
 					packet.AppendData(year);
-					_dataToSend.Add(new Data { List = packet.GetData(), Request = MCRequestCommands.SetChannelsWithBeep });
+					_dataToSend.Add(new Data { List = packet.GetData(), Request = MCRequestCommands.SendI2CCommand });
 					packet2 = new I2CCommandPacket((byte)(channel + 1), 6);
 					hour = (byte)DateTime.Now.Hour;
 					minute = (byte)DateTime.Now.Minute;
@@ -658,7 +658,7 @@ namespace Lanrorel.ChannelControl
 					packet2.AppendData(hour);
 					packet2.AppendData(minute);
 					packet2.AppendData(second);
-					_dataToSend.Add(new Data { List = packet2.GetData(), Request = MCRequestCommands.SetChannelsWithBeep });
+					_dataToSend.Add(new Data { List = packet2.GetData(), Request = MCRequestCommands.SendI2CCommand });
 				}
 
 			}
@@ -751,7 +751,7 @@ namespace Lanrorel.ChannelControl
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
 						var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 0, 0, 1 };
-						_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
+						_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes });
 						_waitingReceive.Add(new System.Tuple<int,int>(i+1, SetStateAutoTeste));
 					}
 				}
@@ -766,7 +766,7 @@ namespace Lanrorel.ChannelControl
 							var byte2 = (byte)(array[i] & 0xff);
 							var byte1 = (byte)((array[i] & 0xff00) >> 8);
 							var bytes = new List<byte>() { (byte)(i + 1), SetNumCallAutoTeste, byte1, byte2, 2 };
-							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
+							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes });
 							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetNumCallAutoTeste));
 						}
 					}
@@ -778,7 +778,7 @@ namespace Lanrorel.ChannelControl
 						if (array[i] == 0)
 						{
 							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
-							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes }); 
+							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes }); 
 							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetStateAutoTeste));
 						}
 					}
@@ -790,7 +790,7 @@ namespace Lanrorel.ChannelControl
 						if (array[i] != 0)
 						{
 							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
-							_dataToSend.Add(new Data { Request = MCRequestCommands.SetChannelsWithBeep, List = bytes });
+							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes });
 							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetStateAutoTeste));
 						}
 					}
@@ -819,7 +819,7 @@ namespace Lanrorel.ChannelControl
 				bytes.Insert(0, 60);
 				var data = new Data
 				{
-					Request = MCRequestCommands.SetChannelsWithBeep,
+					Request = MCRequestCommands.SendI2CCommand,
 					List = bytes
 				};
 				_dataToSend.Add(data);
@@ -932,7 +932,7 @@ namespace Lanrorel.ChannelControl
 			{
 				switch (id)
 				{
-					case MCRequestCommands.GetAllStats:
+					case MCRequestCommands.RetIICRead:
 						if (list != null)
 						{
 							// Device replies carry the 1-based channel number in byte 0 and the
@@ -999,7 +999,7 @@ namespace Lanrorel.ChannelControl
 					if (channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && channel.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado)
 					{
 						var bytes = new List<byte>() { (byte)(channel.ID + 1), GetGroupAutoTeste, 0, 0, 1 };
-						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SetChannelsWithBeep });
+						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SendI2CCommand });
 						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, GetGroupAutoTeste));
 					}
 				}
@@ -1015,7 +1015,7 @@ namespace Lanrorel.ChannelControl
 					{
 						channel.ResetCount();
 						var bytes = new List<byte>() { (byte)(channel.ID + 1), SetStateAutoTeste, 0, 0, 1 };
-						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SetChannelsWithBeep });
+						_dataToSend.Add(new Data { List = bytes, Request = MCRequestCommands.SendI2CCommand });
 						_waitingReceive.Add(new System.Tuple<int, int>(channel.ID + 1, SetStateAutoTeste));
 					}
 				}

@@ -186,7 +186,6 @@ namespace Lanrorel.Driver
             GET_TYPE = GetVersion, ID = GetDeviceID, IdentifyProvider = SetOPOut,
             GetCHMCStatus = StatusGSM, GetAssociateUserToChannel = ChannelStatus,
             GetAssociatedLines = E1StatusMessage, GetSetDiagnostico_BNDS = DiagMessage,
-            SetChannelsWithBeep = IICRead, GetAllStats = RetIICRead,
 
             // Names the E1 window (frmE1) uses for the commands above; its new codes start at 120.
             GET_MSNRequest = GetE1Config, SET_ConfigRequest = SetE1Config, GET_NrPABXRequest = GetE1NrPbx,
