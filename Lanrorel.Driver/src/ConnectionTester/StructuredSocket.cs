@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using Enumerables = System.Linq.Enumerable;
 using ConnectionStatus = Lanrorel.ConnectionTester.ConstTypes.ConnectionStatus;
 using ConnectionControlStep = Lanrorel.ConnectionTester.ConstTypes.ConnectionControlSteps;
 using ConnectionDevice = Lanrorel.ConnectionTester.ConstTypes.ConnectionDevice;
@@ -468,7 +467,7 @@ namespace ConnectionTester
                             while (data.Count > 0)
                             {
                                 int count = data.Count > _bufferSize ? _bufferSize : data.Count;
-                                byte[] buffer = Enumerables.ToArray(Enumerables.Take(data, count));
+                                byte[] buffer = Enumerable.ToArray(Enumerable.Take(data, count));
                                 data.RemoveRange(0, count);
 
                                 // Writes go to NetStream directly, not through BuffStream, so each
