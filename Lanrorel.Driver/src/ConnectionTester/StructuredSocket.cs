@@ -338,7 +338,7 @@ namespace ConnectionTester
             // The reset has to happen before BeginConnect; otherwise the signal left from the
             // previous attempt would end the wait loop in Connect at once.
             _connectDone.Reset();
-            uint dummy = 1;
+            uint keepAliveOn = 1;
 
             dev.DevConnection = new Lanrorel.ConnectionTester.ConstTypes.Connection();
             dev.DevConnection.ConnSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)
@@ -352,7 +352,7 @@ namespace ConnectionTester
             int size = sizeof(uint);
             byte[] inOptionValues = new byte[size * 3]; // 4 * 3 = 12
 
-            System.Array.Copy(BitConverter.GetBytes(dummy), 0, inOptionValues, 0, size);
+            System.Array.Copy(BitConverter.GetBytes(keepAliveOn), 0, inOptionValues, 0, size);
             System.Array.Copy(BitConverter.GetBytes(_keepAliveInterval), 0, inOptionValues, size, size);
             System.Array.Copy(BitConverter.GetBytes(_keepAliveRetry), 0, inOptionValues, size * 2, size);
 
