@@ -1432,11 +1432,11 @@ namespace Lanrorel.Driver
                                         break;
                                     //- STATUS
                                     case 0x8A:
-                                        var canecaCanais = new List<byte>();
-                                        for (var j = 0; j < 30; j++) canecaCanais.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        var statusGSM = new List<byte>();
+                                        for (var j = 0; j < 30; j++) statusGSM.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.StatusGSM,
-                                                canecaCanais);
+                                                statusGSM);
                                         break;
                                 }
                             }
@@ -1727,10 +1727,10 @@ namespace Lanrorel.Driver
                                     // 0x8A. This is the same code and size as the PCT StatusGSM
                                     // reply, so listeners cannot tell which layer it came from.
                                     case 0x0a + 0x80:
-                                        var caneca = new List<byte>();
-                                        for (var j = 0; j < 30; j++) caneca.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
+                                        var statusGSM = new List<byte>();
+                                        for (var j = 0; j < 30; j++) statusGSM.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
-                                            OnResponseRequest(Enumeradores.MCRequestCommands.StatusGSM, caneca);
+                                            OnResponseRequest(Enumeradores.MCRequestCommands.StatusGSM, statusGSM);
                                         break;
                                     case 0x8F:
                                         var getPriorOut = new List<byte>();
