@@ -616,7 +616,7 @@ namespace Lanrorel.Driver
         {
             try
             {
-                CloseStreamsAndAdviceListeners();
+                StopSocket();
 
                 if (OnDisconnected != null) OnDisconnected(this, null);
             }
@@ -626,7 +626,7 @@ namespace Lanrorel.Driver
             }
         }
 
-        private void CloseStreamsAndAdviceListeners()
+        private void StopSocket()
         {
             if (_socket != null)
             {
@@ -804,18 +804,18 @@ namespace Lanrorel.Driver
             }
             catch (IOException)
             {
-                CloseStreamsAndAdviceListeners();
+                StopSocket();
                 if (OnLostConnection != null) OnLostConnection(this, null);
             }
             catch (NullReferenceException)
             {
-                CloseStreamsAndAdviceListeners();
+                StopSocket();
                 if (OnLostConnection != null) OnLostConnection(this, null);
             }
             catch (Exception ex)
             {
                 Logger.Error(ex, $"BeginRecord.IP {IP}");
-                CloseStreamsAndAdviceListeners();
+                StopSocket();
                 if (OnLostConnection != null) OnLostConnection(this, null);
             }
         }
