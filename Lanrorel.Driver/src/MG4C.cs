@@ -51,7 +51,7 @@ namespace Lanrorel.Driver
         private readonly PctData _pcoDataRx = new PctData();
         private PctData _pfiDataTx = new PctData();
         private readonly PctData _pfiDataRx = new PctData();
-        private readonly Ctrl _ctrl = new Ctrl(1, 1);
+        private readonly Ctrl _ctrl = new Ctrl(1, _value_Ctrl_Channel_Seconds);
         private CancellationToken _cancellationToken;
         private string _firmwareVersion;
         private readonly List<byte>[] _dtmfBuffer = new List<byte>[1];
