@@ -718,8 +718,7 @@ namespace Lanrorel.Driver
                 var lenArray = arrayData.Length;
                 if (_tcpBufferTx.data.Length - _tcpBufferTx.dataLength >= lenArray)
                 {
-                    var ary = arrayData.Take(lenArray).ToArray();
-                    ary.CopyTo(_tcpBufferTx.data, _tcpBufferTx.dataLength);
+                    arrayData.Take(lenArray).ToArray().CopyTo(_tcpBufferTx.data, _tcpBufferTx.dataLength);
                     _tcpBufferTx.dataLength += lenArray;
                 }
 
