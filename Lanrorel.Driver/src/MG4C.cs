@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using ConnectionTester;
+using Lanrorel.Driver.Constants;
 using Lanrorel.Driver.Interfaces;
 using Lanrorel.Driver.Packages;
 using Lanrorel.Utils;
@@ -169,29 +170,29 @@ namespace Lanrorel.Driver
             switch (request)
             {
                 case Enumeradores.MCRequestCommands.GetMac:
-                    _pcoDataRx.Function = 0x80;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetMac;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetIpMaskGateway:
-                    _pcoDataRx.Function = 0x81;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetIp;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetPort:
-                    _pcoDataRx.Function = 0x82;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetPort;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetVersion:
-                    _pcoDataRx.Function = 0x83;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetVersion;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetRead:
                     if (data != null)
                     {
-                        _pfiDataRx.Function = 0x80;
+                        _pfiDataRx.Function = PFIPacket._value_Pfi_Header_Function_GetRead;
                         _pfiDataRx.data = data.ToArray();
                         // A 6-byte read request goes in. The reply arrives as PFI function 0x80
                         // and is padded to 134 bytes.
@@ -202,7 +203,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetWrite:
                     if (data != null)
                     {
-                        _pfiDataRx.Function = 0xC0;
+                        _pfiDataRx.Function = PFIPacket._value_Pfi_Header_Function_SetWrite;
                         _pfiDataRx.data = data.ToArray();
                         // 134 bytes means 0x86 in the low length byte and 0x00 in the high byte.
                         _pfiDataRx.dataLength = 134;
@@ -212,7 +213,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetMac:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC0;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetMac;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 6;
                         PcoPacketRx();
@@ -221,7 +222,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetIpMaskGateway:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC1;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetIp;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 12;
                         PcoPacketRx();
@@ -230,75 +231,75 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetPort:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC2;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetPort;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 2;
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.ExeReset:
-                    _pcoDataRx.Function = 0x40;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_ExeReset;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.ExeErase:
-                    _pfiDataRx.Function = 0x40;
+                    _pfiDataRx.Function = PFIPacket._value_Pfi_Header_Function_ExeErase;
                     _pfiDataRx.dataLength = 0;
                     PfiPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.BootMode:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0x41;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Function_BootMode;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 1;
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetE1Diagnostico:
-                    _pcoDataRx.Function = 0x8B;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1Diagnostico;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1Config:
-                    _pcoDataRx.Function = 0x84;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1Config;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1NrPbx:
-                    _pcoDataRx.Function = 0x85;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1NrPbx;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1RamalBase:
-                    _pcoDataRx.Function = 0x86;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1RamalBase;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1RamalPadrao:
-                    _pcoDataRx.Function = 0x88;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1RamalPadrao;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1Version:
-                    _pcoDataRx.Function = 0x8C;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1Version;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1Error:
-                    _pcoDataRx.Function = 0x91;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1Error;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetE1LevelTX:
-                    _pcoDataRx.Function = 0x8E;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetE1LevelTX;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetE1Config:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC4;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1Config;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 22;
                         PcoPacketRx();
@@ -307,7 +308,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetE1NrPbx:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC5;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1NrPbx;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 5;
                         PcoPacketRx();
@@ -316,7 +317,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetE1RamalBase:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC6;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1RamalBase;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 4;
                         PcoPacketRx();
@@ -325,7 +326,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetE1LevelTX:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xCE;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1LevelTX;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 5;
                         PcoPacketRx();
@@ -334,7 +335,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetE1RamalPadrao:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC8;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1RamalPadrao;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 4;
                         PcoPacketRx();
@@ -343,40 +344,40 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetChangeStatusAnswer:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xD5;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Function_SetE1ChangeStatusOnAnswer;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 1;
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetChangeStatusAnswer:
-                    _pcoDataRx.Function = 0x95;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Function_GetE1ChangeStatusOnAnswer;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetE1Diagnostico:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xCB;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetE1Diagnostico;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 1;
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.UpdateFPGA:
-                    _pcoDataRx.Function = 0x42;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_UpdateFPGA;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetDeviceID:
-                    _pcoDataRx.Function = 0x93;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetDeviceID;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.IICRead:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0x43;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_IIRead;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 5;
                         PcoPacketRx();
@@ -385,7 +386,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.IICErase:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0x44;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_IIErase;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 4;
                         PcoPacketRx();
@@ -394,7 +395,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.IICWrite:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0x45;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_IIWrite;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 69;
                         PcoPacketRx();
@@ -402,51 +403,51 @@ namespace Lanrorel.Driver
                     break;
                 case Enumeradores.MCRequestCommands.StatusGSM:
                     // The same request the main loop sends every MiliSecondsStatusInterval ms.
-                    _pctDataRx.Function = 0x8A;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_ChannelControl;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.E1StatusMessage:
-                    _pctDataRx.Function = 0x90;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_E1ControlMessage;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.E1LinkStatus:
-                    _pctDataRx.Function = 0x91;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_E1LinkStatus;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetActiveSIM:
-                    _pctDataRx.Function = 0x84;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_GetActiveSim;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetAllBoardTypes:
-                    _pctDataRx.Function = 0x82;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_GetAllBoardTypes;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetAllFXSChannelsStatus:
-                    _pctDataRx.Function = 0x92;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_GetFXSChannelStatus;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetAllProviders:
-                    _pctDataRx.Function = 0x83;
+                    _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_GetAllProviders;
                     _pctDataRx.dataLength = 0;
                     PctPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetPriorOut:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xCF;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetPriorProviders;
                         _pcoDataRx.dataLength = 20;
                         _pcoDataRx.data = data.ToArray();
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetPriorOut:
-                    _pcoDataRx.Function = 0x8F;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetPriorProviders;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
@@ -468,19 +469,19 @@ namespace Lanrorel.Driver
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetEnablePortabilidade:
-                    _pcoDataRx.Function = 0x92;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetEnablePortabilidade;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.GetDisableSmartSearch:
-                    _pcoDataRx.Function = 0x94;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_GetDisableSmartSearch;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetEnablePortabilidade:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xD2;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetEnablePortabilidade;
                         _pcoDataRx.dataLength = 1;
                         _pcoDataRx.data = data.ToArray();
                         
@@ -490,7 +491,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetDisableSmartSearch:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xD3;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Header_Function_SetDisableSmartSearch;
                         _pcoDataRx.dataLength = 1;
                         _pcoDataRx.data = data.ToArray();
                         
@@ -500,21 +501,21 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.SetErrorMessageNumber:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xC9;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_header_function_SetErrorMessageNumber;
                         _pcoDataRx.dataLength = 8;
                         _pcoDataRx.data = data.ToArray();
                         PcoPacketRx();
                     }
                     break;
                 case Enumeradores.MCRequestCommands.GetErrorMessageNumber:
-                    _pcoDataRx.Function = 0x89;
+                    _pcoDataRx.Function = PCOPacket._value_Pco_header_function_GetErrorMessageNumber;
                     _pcoDataRx.dataLength = 0;
                     PcoPacketRx();
                     break;
                 case Enumeradores.MCRequestCommands.SetOPOut:
                     if (data != null)
                     {
-                        _pctDataRx.Function = 0x51;
+                        _pctDataRx.Function = PCTPacket._value_Pct_Header_Function_SetChannelOut;
                         // Swaps the first two bytes of the caller's list, so a list shorter than
                         // two bytes throws here.
                         _pctDataRx.data = new[] {data[1], data[0]};
@@ -525,7 +526,7 @@ namespace Lanrorel.Driver
                 case Enumeradores.MCRequestCommands.WriteFPGADebug:
                     if (data != null)
                     {
-                        _pcoDataRx.Function = 0xE1;
+                        _pcoDataRx.Function = PCOPacket._value_Pco_Function_WRITEFPGAADRESS;
                         _pcoDataRx.data = data.ToArray();
                         _pcoDataRx.dataLength = 131;
                         PcoPacketRx();
@@ -535,7 +536,7 @@ namespace Lanrorel.Driver
                     {
                         if (data != null)
                         {
-                            _pcoDataRx.Function = 0xE0;
+                            _pcoDataRx.Function = PCOPacket._value_Pco_Function_READFPGAADRESS;
                             _pcoDataRx.data = data.ToArray();
                             _pcoDataRx.dataLength = 3;
                             PcoPacketRx();
