@@ -335,7 +335,7 @@ namespace Lanrorel.ChannelControl
 			{
 				switch (request)
 				{
-					case MCRequestCommands.GetSetDiagnostico_BNDS:
+					case MCRequestCommands.DiagMessage:
 						if (data != null)
 						{
 							string str = GetString(data.ToArray());

@@ -185,7 +185,7 @@ namespace Lanrorel.Driver
             // Names the channel monitor and the service use for the commands above.
             GET_TYPE = GetVersion, ID = GetDeviceID, IdentifyProvider = SetOPOut,
             GetCHMCStatus = StatusGSM, GetAssociateUserToChannel = ChannelStatus,
-            GetAssociatedLines = E1StatusMessage, GetSetDiagnostico_BNDS = DiagMessage,
+            GetAssociatedLines = E1StatusMessage,
 
             // Names the E1 window (frmE1) uses for the commands above; its new codes start at 120.
             GET_MSNRequest = GetE1Config, SET_ConfigRequest = SetE1Config, GET_NrPABXRequest = GetE1NrPbx,
