@@ -261,7 +261,7 @@ namespace ConnectionTester
         private void TaskControl(ref ConnectionDevice dev, CancellationTokenSource ct)
         {
             ConnectionControlStep _control = ConnectionControlStep.CreateTask;
-            ConnectionControlStep _lastControl = ConnectionControlStep.CreateTask;
+            ConnectionControlStep _nextControl = ConnectionControlStep.CreateTask;
             _running = true;
             while (true)
             {
@@ -269,7 +269,7 @@ namespace ConnectionTester
                 // happens after that step has run once.
                 if (ct.IsCancellationRequested)
                 {
-                    _lastControl = ConnectionControlStep.CloseConnection;
+                    _nextControl = ConnectionControlStep.CloseConnection;
                 }
                 if (ct.IsCancellationRequested && _control == ConnectionControlStep.CloseConnection)
                 {
@@ -278,11 +278,11 @@ namespace ConnectionTester
                 // Without cancellation, a completed close loops back to creating a new socket.
                 if (!ct.IsCancellationRequested && _control == ConnectionControlStep.CloseConnection)
                 {
-                    _lastControl = ConnectionControlStep.CreateTask;
+                    _nextControl = ConnectionControlStep.CreateTask;
                 }
-                if (_control != _lastControl)
+                if (_control != _nextControl)
                 {
-                    _control = _lastControl;
+                    _control = _nextControl;
                 }
                 switch (_control)
                 {
@@ -290,18 +290,18 @@ namespace ConnectionTester
                         // The status is set after Create, so a Create exception would end the task
                         // before Created is reported.
                         Create(ref dev);
-                        _lastControl = ConnectionControlStep.StartConnection;
+                        _nextControl = ConnectionControlStep.StartConnection;
                         _nextStatus = ConnectionStatus.Created;
                         break;
                     case ConnectionControlStep.StartConnection:
                         _nextStatus = ConnectionStatus.Connecting;
                         if (Connect(ref dev))
                         {
-                            _lastControl = ConnectionControlStep.HandleConnection;
+                            _nextControl = ConnectionControlStep.HandleConnection;
                         }
                         else
                         {
-                            _lastControl = ConnectionControlStep.CreateTask;
+                            _nextControl = ConnectionControlStep.CreateTask;
                             // The failed socket is closed before Create makes the next one.
                             dev.DevConnection.Terminate();
                             // A failed connect waits this interval (or until Stop) before the next
@@ -313,12 +313,12 @@ namespace ConnectionTester
                          _nextStatus = ConnectionStatus.Connected;
                         if (!HandleConnection(ref dev))
                         {
-                            _lastControl = ConnectionControlStep.HandleFailure;
+                            _nextControl = ConnectionControlStep.HandleFailure;
                         }
                         break;
                     case ConnectionControlStep.HandleFailure:
                         _nextStatus = ConnectionStatus.Failure;
-                        _lastControl = ConnectionControlStep.CloseConnection;
+                        _nextControl = ConnectionControlStep.CloseConnection;
                         break;
                     case ConnectionControlStep.CloseConnection:
                         _nextStatus = ConnectionStatus.Closed;
