@@ -1288,18 +1288,18 @@ namespace Lanrorel.Driver
                                 {
                                     // Answers at once with function 0xC2 (for 0x40) or 0xC3 (for
                                     // 0x41) and an empty payload.
-                                    case 0x40:
+                                    case PCTPacket._value_Pct_Header_Function_AutRecordStart:
                                         _pctDataRx.Function = 0xC2;
                                         _pctDataRx.dataLength = 0;
                                         PctPacketRx();
                                         break;
-                                    case 0x41:
+                                    case PCTPacket._value_Pct_Header_Function_AutRecordStop:
                                         _pctDataRx.Function = 0xC3;
                                         _pctDataRx.dataLength = 0;
                                         PctPacketRx();
                                         break;
                                     //- DTMF Event
-                                    case 0x44:
+                                    case PCTPacket._value_Pct_Header_Function_AutDtmfDetect:
                                         var dtmfCh = _dpaDataTx.data[i + 6];
                                         // Byte i + 6 is read even when len is 0. It then holds the
                                         // header of the next buffered frame or a stale byte, and
@@ -1307,7 +1307,7 @@ namespace Lanrorel.Driver
                                         if (len >= 1 && dtmfCh < _ctrl.StatusDTMF.Length)
                                             _ctrl.StatusDTMF[dtmfCh] = 1;
                                         break;
-                                    case 0x50:
+                                    case PCTPacket._value_Pct_Header_Function_ConsultNumber:
                                         // Listeners first get an empty ConsultNumber notice. The
                                         // decoded number then goes to RequestProvider.
                                         if (OnResponseRequest != null)
@@ -1344,7 +1344,7 @@ namespace Lanrorel.Driver
                                             Logger.Error(ex, Logger.ErrorLevel.Low, "");
                                         }
                                         break;
-                                    case 0x52:
+                                    case PCTPacket._value_Pct_Header_Function_ChannelStatus:
                                         var statusCanal = new List<byte>();
                                         for (var j = 0; j < 2; j++) statusCanal.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         Logger.Call(IP, statusCanal[0], statusCanal[1], Logger.CallType.Status);
@@ -1354,7 +1354,7 @@ namespace Lanrorel.Driver
                                                 statusCanal);
                                         break;
                                     //- AppCtrlRx
-                                    case 0x80:
+                                    case PCTPacket._value_Pct_Header_Function_GetChannelStatus:
                                         var ch = _dpaDataTx.data[i + 6];
                                         // Byte 1 is the control status and byte 2 the I/O status.
                                         // Both are stored only when the channel index fits both
@@ -1365,18 +1365,18 @@ namespace Lanrorel.Driver
                                             _ctrl.StatusIO[ch] = _dpaDataTx.data[i + 6 + 2];
                                         }
                                         break;
-                                    case 0xC1:
+                                    case PCTPacket._value_Pct_Header_Function_SetChannelDisable:
                                         var disableCh = _dpaDataTx.data[i + 6];
                                         if (len >= 1 && disableCh < _ctrl.StatusCTR.Length)
                                             _ctrl.StatusCTR[disableCh] = (byte) (_ctrl.StatusCTR[disableCh] & 0xFE);
                                         break;
-                                    case 0xC0:
+                                    case PCTPacket._value_Pct_Header_Function_SetChannelEnable:
                                         var enableCh = _dpaDataTx.data[i + 6];
                                         if (len >= 1 && enableCh < _ctrl.StatusCTR.Length)
                                             _ctrl.StatusCTR[enableCh] = (byte) (_ctrl.StatusCTR[enableCh] | _mask_Ctrl_Channel_Status_Enabled);
                                         break;
 
-                                    case 0x83:
+                                    case PCTPacket._value_Pct_Header_Function_GetAllProviders:
                                         var provedores = new List<byte>();
                                         for (var j = 0; j < 60; j++) provedores.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1384,7 +1384,7 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.GetAllProviders,
                                                 provedores);
                                         break;
-                                    case 0x84:
+                                    case PCTPacket._value_Pct_Header_Function_GetActiveSim:
                                         var operadoras = new List<byte>();
                                         for (var j = 0; j < 30; j++) operadoras.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1392,7 +1392,7 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.GetActiveSIM,
                                                 operadoras);
                                         break;
-                                    case 0x82:
+                                    case PCTPacket._value_Pct_Header_Function_GetAllBoardTypes:
                                         var placas = new List<byte>();
                                         for (var j = 0; j < 30; j++) placas.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1400,7 +1400,7 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.GetAllBoardTypes,
                                                 placas);
                                         break;
-                                    case 0x92:
+                                    case PCTPacket._value_Pct_Header_Function_GetFXSChannelStatus:
                                         var statusCanais = new List<byte>();
                                         for (var j = 0; j < 50; j++) statusCanais.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1408,7 +1408,7 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.GetAllFXSChannelsStatus,
                                                 statusCanais);
                                         break;
-                                    case 0x90:
+                                    case PCTPacket._value_Pct_Header_Function_E1ControlMessage:
                                         var e1Canais = new List<byte>();
                                         for (var j = 0; j < 30; j++) e1Canais.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1416,7 +1416,7 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.E1StatusMessage,
                                                 e1Canais);
                                         break;
-                                    case 0x91:
+                                    case PCTPacket._value_Pct_Header_Function_E1LinkStatus:
                                         var statusE1 = new List<byte>();
                                         for (var j = 0; j < 30; j++) statusE1.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1431,7 +1431,7 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.StatusCross, cross);
                                         break;
                                     //- STATUS
-                                    case 0x8A:
+                                    case PCTPacket._value_Pct_Header_Function_ChannelControl:
                                         var statusGSM = new List<byte>();
                                         for (var j = 0; j < 30; j++) statusGSM.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1552,26 +1552,26 @@ namespace Lanrorel.Driver
                             {
                                 switch (_dpaDataTx.data[i + 1])
                                 {
-                                    case 0x80:
+                                    case PCOPacket._value_Pco_Header_Function_GetMac:
                                         var sendDataMac = new List<byte>();
                                         for (var j = 0; j < 6; j++) sendDataMac.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetMac, sendDataMac);
                                         break;
-                                    case 0x81:
+                                    case PCOPacket._value_Pco_Header_Function_GetIp:
                                         var sendDataIP = new List<byte>();
                                         for (var j = 0; j < 12; j++) sendDataIP.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetIpMaskGateway,
                                                 sendDataIP);
                                         break;
-                                    case 0x82:
+                                    case PCOPacket._value_Pco_Header_Function_GetPort:
                                         var sendDataPort = new List<byte>();
                                         for (var j = 0; j < 2; j++) sendDataPort.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetPort, sendDataPort);
                                         break;
-                                    case 0x83:
+                                    case PCOPacket._value_Pco_Header_Function_GetVersion:
                                         var sendDataVersionPro = new List<byte>();
                                         for (var j = 0; j < len; j++)
                                             sendDataVersionPro.Add(_dpaDataTx.data[i + 6 + j]);
@@ -1585,55 +1585,55 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetVersion,
                                                 sendDataVersionPro);
                                         break;
-                                    case 0x84:
+                                    case PCOPacket._value_Pco_header_function_GetE1Config:
                                         var configE1 = new List<byte>();
                                         for (var j = 0; j < 22; j++) configE1.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1Config, configE1);
                                         break;
-                                    case 0x86:
+                                    case PCOPacket._value_Pco_header_function_GetE1RamalBase:
                                         var getRamalBase = new List<byte>();
                                         for (var j = 0; j < 4; j++) getRamalBase.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1RamalBase,
                                                 getRamalBase);
                                         break;
-                                    case 0x85:
+                                    case PCOPacket._value_Pco_header_function_GetE1NrPbx:
                                         var getE1NrPbx = new List<byte>();
                                         for (var j = 0; j < 5; j++) getE1NrPbx.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1NrPbx,
                                                 getE1NrPbx);
                                         break;
-                                    case 0x88:
+                                    case PCOPacket._value_Pco_header_function_GetE1RamalPadrao:
                                         var getE1RamalPadrao = new List<byte>();
                                         for (var j = 0; j < 4; j++) getE1RamalPadrao.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1RamalPadrao,
                                                 getE1RamalPadrao);
                                         break;
-                                    case 0x8B:
+                                    case PCOPacket._value_Pco_header_function_GetE1Diagnostico:
                                         var getE1Dignostico = new List<byte>();
                                         for (var j = 0; j < 1; j++) getE1Dignostico.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1Diagnostico,
                                                 getE1Dignostico);
                                         break;
-                                    case 0x93:
+                                    case PCOPacket._value_Pco_Header_Function_GetDeviceID:
                                         var getDeviceID = new List<byte>();
                                         for (var j = 0; j < 8; j++) getDeviceID.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetDeviceID,
                                                 getDeviceID);
                                         break;
-                                    case 0x8C:
+                                    case PCOPacket._value_Pco_header_function_GetE1Version:
                                         var getVersionE1 = new List<byte>();
                                         for (var j = 0; j < 7; j++) getVersionE1.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1Version,
                                                 getVersionE1);
                                         break;
-                                    case 0x8E:
+                                    case PCOPacket._value_Pco_header_function_GetE1LevelTX:
                                         var getE1LevelTX = new List<byte>();
                                         for (var j = 0; j < 5; j++) getE1LevelTX.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1673,20 +1673,20 @@ namespace Lanrorel.Driver
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SET_Location2EnableRequest, null);
                                         break;
-                                    case 0x91:
+                                    case PCOPacket._value_Pco_header_function_GetE1Error:
                                         var getE1Error = new List<byte>();
                                         for (var j = 0; j < 1; j++) getE1Error.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetE1Error, getE1Error);
                                         break;
-                                    case 0x90:
+                                    case PCOPacket._value_Pco_header_function_DiagMessage:
                                         var diagMessage = new List<byte>();
                                         for (var j = 0; j < 80; j++) diagMessage.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.DiagMessage,
                                                 diagMessage);
                                         break;
-                                    case 0x95:
+                                    case PCOPacket._value_Pco_Function_GetE1ChangeStatusOnAnswer:
                                         var getStatusChange = new List<byte>();
                                         for (var j = 0; j < 1; j++) getStatusChange.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1694,33 +1694,33 @@ namespace Lanrorel.Driver
                                                 Enumeradores.MCRequestCommands.GetChangeStatusAnswer,
                                                 getStatusChange);
                                         break;
-                                    case 0x48:
+                                    case PCOPacket._value_Pco_Header_Function_RetIIErase:
                                         var retErase = new List<byte>();
                                         for (var j = 0; j < 2; j++) retErase.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.RetIICErase, retErase);
                                         break;
-                                    case 0x49:
+                                    case PCOPacket._value_Pco_Header_Function_RetIIWrite:
                                         var retWrite = new List<byte>();
                                         for (var j = 0; j < 2; j++) retWrite.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.RetIICWrite, retWrite);
                                         break;
-                                    case 0x47:
+                                    case PCOPacket._value_Pco_Header_Function_RetIIRead:
                                         var retRead = new List<byte>();
                                         for (var j = 0; j < 66; j++) retRead.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.RetIICRead, retRead);
                                         break;
-                                    case 0x43:
+                                    case PCOPacket._value_Pco_Header_Function_IIRead:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.IICRead, null);
                                         break;
-                                    case 0x44:
+                                    case PCOPacket._value_Pco_Header_Function_IIErase:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.IICErase, null);
                                         break;
-                                    case 0x45:
+                                    case PCOPacket._value_Pco_Header_Function_IIWrite:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.IICWrite, null);
                                         break;
@@ -1732,7 +1732,7 @@ namespace Lanrorel.Driver
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.StatusGSM, statusGSM);
                                         break;
-                                    case 0x8F:
+                                    case PCOPacket._value_Pco_Header_Function_GetPriorProviders:
                                         var getPriorOut = new List<byte>();
                                         for (var j = 0; j < 20; j++) getPriorOut.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
@@ -1747,7 +1747,7 @@ namespace Lanrorel.Driver
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.OP_PRIOR_OPERADORE_READ + (_dpaDataTx.data[i + 1] - 0x96), getPrior);
                                         break;
-                                    case 0x92:
+                                    case PCOPacket._value_Pco_Header_Function_GetEnablePortabilidade:
                                         var getEnablePortabilidade = new List<byte>();
                                         for (var j = 0; j < 1; j++)
                                             getEnablePortabilidade.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
@@ -1755,7 +1755,7 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetEnablePortabilidade,
                                                 getEnablePortabilidade);
                                         break;
-                                    case 0x94:
+                                    case PCOPacket._value_Pco_Header_Function_GetDisableSmartSearch:
                                         var getDisableSmartSearch = new List<byte>();
                                         for (var j = 0; j < 1; j++)
                                             getDisableSmartSearch.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
@@ -1763,19 +1763,19 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetDisableSmartSearch,
                                                 getDisableSmartSearch);
                                         break;
-                                    case 0xC0:
+                                    case PCOPacket._value_Pco_Header_Function_SetMac:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetMac, null);
                                         break;
-                                    case 0xC1:
+                                    case PCOPacket._value_Pco_Header_Function_SetIp:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetIpMaskGateway, null);
                                         break;
-                                    case 0xC2:
+                                    case PCOPacket._value_Pco_Header_Function_SetPort:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetPort, null);
                                         break;
-                                    case 0xE0:
+                                    case PCOPacket._value_Pco_Function_READFPGAADRESS:
                                         var readDebugFPGA = new List<byte>();
                                         // 0x83 is 131 bytes, the same size as the WriteFPGADebug
                                         // request.
@@ -1784,54 +1784,54 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.ReadFPGADebug,
                                                 readDebugFPGA);
                                         break;
-                                    case 0xE1:
+                                    case PCOPacket._value_Pco_Function_WRITEFPGAADRESS:
                                         var writeDebugFPGA = new List<byte>();
                                         for (var j = 0; j < 3; j++) writeDebugFPGA.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.WriteFPGADebug,
                                                 writeDebugFPGA);
                                         break;
-                                    case 0xC0 + 0x0B:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1Diagnostico:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(
                                                 Enumeradores.MCRequestCommands.SetE1Diagnostico,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x04:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1Config:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetE1Config,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x05:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1NrPbx:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetE1NrPbx,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x06:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1RamalBase:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(
                                                 Enumeradores.MCRequestCommands.SetE1RamalBase,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x08:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1RamalPadrao:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(
                                                 Enumeradores.MCRequestCommands.SetE1RamalPadrao,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x0E:
+                                    case PCOPacket._value_Pco_Header_Function_SetE1LevelTX:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(
                                                 Enumeradores.MCRequestCommands.SetE1LevelTX,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x15:
+                                    case PCOPacket._value_Pco_Function_SetE1ChangeStatusOnAnswer:
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(
                                                 Enumeradores.MCRequestCommands.SetChangeStatusAnswer,
                                                 null);
                                         break;
-                                    case 0xC0 + 0x09:
+                                    case PCOPacket._value_Pco_header_function_SetErrorMessageNumber:
                                         {
                                             if (OnResponseRequest != null)
                                             {
@@ -1839,7 +1839,7 @@ namespace Lanrorel.Driver
                                             }
                                         }
                                         break;
-                                    case 0x80 + 0x09:
+                                    case PCOPacket._value_Pco_header_function_GetErrorMessageNumber:
                                         {
                                             var errorNumber = new List<byte>();
                                             for (var j = 0; j < 8; j++) errorNumber.Add(j < len ? _dpaDataTx.data[i + 6 + j] : (byte) 0);
@@ -1960,13 +1960,13 @@ namespace Lanrorel.Driver
                                 switch (_dpaDataTx.data[i + 1])
                                 {
                                     //- Erase (Firmware update)
-                                    case 0x40:
+                                    case PFIPacket._value_Pfi_Header_Function_ExeErase:
                                         sendData = new List<byte>();
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.ExeErase, sendData);
                                         break;
                                     //- Read (Firmware update)
-                                    case 0x80:
+                                    case PFIPacket._value_Pfi_Header_Function_GetRead:
                                         sendData = new List<byte>();
                                         const int length = 134;
                                         for (var j = 0; j < length; j++)
@@ -1975,7 +1975,7 @@ namespace Lanrorel.Driver
                                             OnResponseRequest(Enumeradores.MCRequestCommands.GetRead, sendData);
                                         break;
                                     //- Write (Firmware update)
-                                    case 0xC0:
+                                    case PFIPacket._value_Pfi_Header_Function_SetWrite:
                                         sendData = new List<byte>();
                                         if (OnResponseRequest != null)
                                             OnResponseRequest(Enumeradores.MCRequestCommands.SetWrite, sendData);
