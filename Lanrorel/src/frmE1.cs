@@ -164,7 +164,7 @@ namespace Lanrorel
     private readonly List<byte[]> lDataFirmware = new List<byte[]>();
     private readonly List<uint> lIndexerFirmware = new List<uint>();
 
-    private readonly FileTools logger = new FileTools();
+    private readonly FileTools _fileTools = new FileTools();
     /// <summary>
     /// Matches any single non-digit character, so Replace with an empty string keeps only digits,
     /// for example "(11) 3-4" becomes "1134".
@@ -610,7 +610,7 @@ namespace Lanrorel
         // A cancelled dialog or an empty file name writes nothing.
         if(sfd.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(sfd.FileName))
         {
-          logger.SaveDiag(sfd.FileName, dataDiag);
+          _fileTools.SaveDiag(sfd.FileName, dataDiag);
         }
       }
       

@@ -87,18 +87,18 @@ namespace Lanrorel
             string[] strCfg = null;
             // setInfo runs only when readConfig returns a configuration. A null result, as from a
             // cancelled load, leaves the form as it is.
-            if ((strCfg = logger.readConfig()) != null)                
+            if ((strCfg = _fileTools.readConfig()) != null)                
                 setInfo(strCfg);            
         }
 
         private void menuSalvar_Click(object sender, EventArgs e)
         {
-            logger.saveActual(getInfo());
+            _fileTools.saveActual(getInfo());
         }
 
         private void menuSalvarComo_Click(object sender, EventArgs e)
         {           
-            logger.SalvarConfig(getInfo());
+            _fileTools.SalvarConfig(getInfo());
         }
 
         private void sairToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -663,7 +663,7 @@ namespace Lanrorel
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                logger.salvarLista(full, dlg.FileName);
+                _fileTools.salvarLista(full, dlg.FileName);
             }
         }
 
@@ -765,7 +765,7 @@ namespace Lanrorel
             {
                 string p = dlg.FileName;
                 List<string> lines = new List<string>();
-                logger.readList(ref lines, p);
+                _fileTools.readList(ref lines, p);
 
                 // A file containing "split" is read as an exported pair. Lines before the marker
                 // go to the callback list and lines after it go to the blacklist. The marker line

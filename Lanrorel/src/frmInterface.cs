@@ -108,7 +108,7 @@ namespace Lanrorel
         List<Device> devices = new List<Device>();
         private CancellationTokenSource _ctTask = new CancellationTokenSource();
 
-        readonly FileTools logger = new FileTools();
+        readonly FileTools _fileTools = new FileTools();
         I2CDataStructs.IICDataStatus _iicReceiverStruct = new I2CDataStructs.IICDataStatus();
         readonly TimerRequest timerRequest = new TimerRequest();
 
@@ -589,7 +589,7 @@ namespace Lanrorel
             {
                 string[] config;
                 // A null result from readConfig leaves the current settings on screen unchanged.
-                if ((config = logger.readConfig(arquivos[0])) != null)
+                if ((config = _fileTools.readConfig(arquivos[0])) != null)
                 {
                     setInfo(config);
                 }
@@ -602,7 +602,7 @@ namespace Lanrorel
                 List<string> list = new List<string>();
                 bool afterSplit = false;
 
-                logger.readList(ref list, arquivos[0]);
+                _fileTools.readList(ref list, arquivos[0]);
 
                 // Entries are appended to what is already in the lists, not put in their place, so
                 // loading the same file twice duplicates entries.
