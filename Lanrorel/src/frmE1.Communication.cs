@@ -71,7 +71,7 @@ namespace Lanrorel
                     _dtWaitRequestGet = DateTime.Now.AddSeconds(6);
                     // This is the resend throttle, set to now so that the first round is sent at
                     // once. Later rounds go out at most every 2 seconds.
-                    _dtWaitRequestGet2 = DateTime.Now;
+                    _dtResendRequestGet = DateTime.Now;
                     // The tick is called directly so the first requests leave without waiting one
                     // timer interval.
                     timerToGetRequisits_Tick(this, new EventArgs());
@@ -128,7 +128,7 @@ namespace Lanrorel
                     // As with loading, there is a 6-second overall deadline and a throttle that
                     // starts at now so the first round goes out on the first tick.
                     _dtWaitRequestSet = DateTime.Now.AddSeconds(6);
-                    _dtWaitRequestSet2 = DateTime.Now;
+                    _dtResendRequestSet = DateTime.Now;
                     timerToSetRequisits.Enabled = true;
                     timerToSetRequisits.Start();
                 }
@@ -755,9 +755,9 @@ namespace Lanrorel
 
                         // Unanswered commands are all sent again together in this fixed order, not
                         // in the order they were requested.
-                        if (_dtWaitRequestGet2 <= DateTime.Now)
+                        if (_dtResendRequestGet <= DateTime.Now)
                         {
-                            _dtWaitRequestGet2 = DateTime.Now.AddSeconds(2);
+                            _dtResendRequestGet = DateTime.Now.AddSeconds(2);
 
                             if (_commandRequestGet.Contains(MCRequestCommands.GET_MSNRequest))
                                 SendDataProtected(_ipToConnect, MCRequestCommands.GET_MSNRequest, null);
@@ -852,9 +852,9 @@ namespace Lanrorel
                         if (_commandReturnSet.Contains(MCRequestCommands.SET_UpdateRequest))
                             _commandRequestSet.Remove(MCRequestCommands.SET_UpdateRequest);
 
-                        if (_dtWaitRequestSet2 <= DateTime.Now)
+                        if (_dtResendRequestSet <= DateTime.Now)
                         {
-                            _dtWaitRequestSet2 = DateTime.Now.AddSeconds(2);
+                            _dtResendRequestSet = DateTime.Now.AddSeconds(2);
 
                             if (_commandRequestSet.Contains(MCRequestCommands.SET_ConfigRequest))
                             {

@@ -208,9 +208,9 @@ namespace Lanrorel
     List<Device> devices = new List<Device>();
 
     private DateTime _dtWaitRequestGet = new DateTime();
-    private DateTime _dtWaitRequestGet2 = new DateTime();
+    private DateTime _dtResendRequestGet = new DateTime();
     private DateTime _dtWaitRequestSet = new DateTime();
-    private DateTime _dtWaitRequestSet2 = new DateTime();
+    private DateTime _dtResendRequestSet = new DateTime();
 
     private string _ipToConnect = "10.1.1.162";
     private int _portToConnect = 10000;

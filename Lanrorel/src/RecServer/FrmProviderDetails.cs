@@ -40,13 +40,13 @@ namespace Lanrorel.RecServer {
         private List<MCRequestCommands> _commandRequestGet;
         private readonly List<MCRequestCommands> _commandReturnGet;
         private DateTime _dtWaitRequestGet;
-        private DateTime _dtWaitRequestGet2;
+        private DateTime _dtResendRequestGet;
 
         //Controle Set
         private List<MCRequestCommands> _commandRequestSet;
         private readonly List<MCRequestCommands> _commandReturnSet;
         private DateTime _dtWaitRequestSet;
-        private DateTime _dtWaitRequestSet2;
+        private DateTime _dtResendRequestSet;
 
         private bool ClosingForm;
 
@@ -406,7 +406,7 @@ namespace Lanrorel.RecServer {
         /// <summary>
         /// Runs every 500 ms while a Get batch is pending. It first drops the commands already
         /// answered. It then resends the remaining ones at most once every 2 seconds, tracked by
-        /// _dtWaitRequestGet2. It stops when all are answered (success) or when _dtWaitRequestGet
+        /// _dtResendRequestGet. It stops when all are answered (success) or when _dtWaitRequestGet
         /// has passed (failure).
         /// </summary>
         private void timerToGetRequisits_Tick(object sender, EventArgs e) {
@@ -429,8 +429,8 @@ namespace Lanrorel.RecServer {
                 if (_commandReturnGet.Contains(MCRequestCommands.GetFirmWare))
                     _commandRequestGet.Remove(MCRequestCommands.GetFirmWare);
 
-                if (_dtWaitRequestGet2 <= DateTime.Now) {
-                    _dtWaitRequestGet2 = DateTime.Now.AddSeconds(2);
+                if (_dtResendRequestGet <= DateTime.Now) {
+                    _dtResendRequestGet = DateTime.Now.AddSeconds(2);
                     if (_commandRequestGet.Contains(MCRequestCommands.ChangeMAC)) {
                         SendDataProtected(_ipToConnect, MCRequestCommands.ChangeMAC);
                     }
@@ -1055,7 +1055,7 @@ namespace Lanrorel.RecServer {
                     MCRequestCommands.ChangeNetSettings, MCRequestCommands.GetDeviceID, MCRequestCommands.EnablePrior,
                     MCRequestCommands.GetSMSNumber, MCRequestCommands.GetFirmWare };
                 _dtWaitRequestGet = DateTime.Now.AddSeconds(10);
-                _dtWaitRequestGet2 = DateTime.Now;
+                _dtResendRequestGet = DateTime.Now;
                 timerToGetRequisits.Start();
             } catch (Exception ex) {
                 _seeking = false;
@@ -1072,15 +1072,15 @@ namespace Lanrorel.RecServer {
             _commandReturnSet.Clear();
             _commandRequestSet = new List<MCRequestCommands> { MCRequestCommands.ChangeNetMac, MCRequestCommands.ChangeNetIp, MCRequestCommands.ChangeNetPort };
             _dtWaitRequestSet = DateTime.Now.AddSeconds(10);
-            _dtWaitRequestSet2 = DateTime.Now;
+            _dtResendRequestSet = DateTime.Now;
             SetControlText(txtMessages, "- Enviando configurações...");
             timerToSetRequisits.Start();
         }
 
         private void timerToSetRequisits_Tick(object sender, EventArgs e) {
             _commandRequestSet.RemoveAll(t => _commandReturnSet.Contains(t));
-            if (_commandRequestSet.Count > 0 && _dtWaitRequestSet2 <= DateTime.Now) {
-                _dtWaitRequestSet2 = DateTime.Now.AddSeconds(2);
+            if (_commandRequestSet.Count > 0 && _dtResendRequestSet <= DateTime.Now) {
+                _dtResendRequestSet = DateTime.Now.AddSeconds(2);
                 if (_commandRequestSet.Contains(MCRequestCommands.ChangeNetMac))
                     SendDataProtected(_ipToConnect, MCRequestCommands.ChangeNetMac, txtMac.Text.Split('-').Select(t => Convert.ToByte(t, 16)).ToList());
                 if (_commandRequestSet.Contains(MCRequestCommands.ChangeNetIp))
