@@ -372,14 +372,14 @@ namespace Lanrorel
                         ASCIIEncoding encoding = new ASCIIEncoding();
                         // The whole reply is decoded as ASCII. Any reply containing "Boot" sets
                         // isBoot. libera is released whatever the content.
-                        string value1 = encoding.GetString(ddxdata);
-                        if (value1.Contains("Boot"))
+                        string version = encoding.GetString(ddxdata);
+                        if (version.Contains("Boot"))
                             isBoot = true;
 
                         libera = true;
                         MethodInvoker method1 = () =>
                         {
-                            txtVersionControler.Text = value1;
+                            txtVersionControler.Text = version;
                         };
 
                         this.Invoke(method1);
@@ -395,14 +395,14 @@ namespace Lanrorel
                         // first number.
                         byte[] tmp = new byte[4];
                         Array.ConstrainedCopy(ddxdata, 0, tmp, 0, 4);
-                        string value2 = encoding1.GetString(tmp);
-                        value2 += " - ";
-                        value2 += Convert.ToString(ddxdata[4], 16) + "." + Convert.ToString(ddxdata[5], 16) +
+                        string phonicVersion = encoding1.GetString(tmp);
+                        phonicVersion += " - ";
+                        phonicVersion += Convert.ToString(ddxdata[4], 16) + "." + Convert.ToString(ddxdata[5], 16) +
                                   Convert.ToString(ddxdata[6], 16);
                        
                         MethodInvoker method2 = () =>
                                                     {
-                                                        txtVersionPhonic.Text = value2;
+                                                        txtVersionPhonic.Text = phonicVersion;
                                                         toVersionOpera();
                                                     };
 
@@ -577,25 +577,25 @@ namespace Lanrorel
                         // A zero status byte means no alarm. The method returns at once and shows
                         // no dialog.
                         if (ddxdata[0] == 0) return;
-                        string value4 = "";
+                        string alarms = "";
                         // Bits 0–3 each map to one E1 alarm, and several can be set together. For
                         // example, 0x09 reports both alignment loss and a CRC-4 error. Bits 4–7
                         // are not reported.
                         if (GetBit(ddxdata[0], 0))
-                            value4 += "Perda de Alinhamento E1" + Environment.NewLine;
+                            alarms += "Perda de Alinhamento E1" + Environment.NewLine;
                         if (GetBit(ddxdata[0], 1))
-                            value4 += "Erro de Alinhamento E1" + Environment.NewLine;
+                            alarms += "Erro de Alinhamento E1" + Environment.NewLine;
                         if (GetBit(ddxdata[0], 2))
-                            value4 += "Erro de Alinhamento Multiquadro" + Environment.NewLine;
+                            alarms += "Erro de Alinhamento Multiquadro" + Environment.NewLine;
                         if (GetBit(ddxdata[0], 3))
-                            value4 += "Erro no recebimento do CRC-4" + Environment.NewLine;
-                        if (!string.IsNullOrEmpty(value4))
+                            alarms += "Erro no recebimento do CRC-4" + Environment.NewLine;
+                        if (!string.IsNullOrEmpty(alarms))
                         {
 
 
                             MethodInvoker method5 = () =>
                             {
-                                MessageBox.Show(value4, @"Dialogo Erro E1");
+                                MessageBox.Show(alarms, @"Dialogo Erro E1");
 
                             };
                             this.Invoke(method5);

@@ -154,7 +154,7 @@ namespace Lanrorel
 		{
 			try
 			{
-				int num = 0;
+				int tries = 0;
 				do
 				{
 					// The device is asked to enter boot, and when it is not already in the
@@ -178,9 +178,9 @@ namespace Lanrorel
 						BOOT_MODE_BOOTLOADER
 					});
 					System.Threading.Thread.Sleep(1000);
-					num++;
+					tries++;
 				}
-				while (!this.isBoot && num < 3);
+				while (!this.isBoot && tries < 3);
 				return RetFir.Erro;
 			}
 			catch (Exception ex)
@@ -645,10 +645,10 @@ namespace Lanrorel
 			{
 				return null;
 			}
-			short num;
+			short address;
 			try
 			{
-				num = Convert.ToInt16(this.txtAddressSendFPGA.Text, 16);
+				address = Convert.ToInt16(this.txtAddressSendFPGA.Text, 16);
 			}
 			catch (Exception)
 			{
@@ -678,12 +678,12 @@ namespace Lanrorel
 			{
 				return null;
 			}
-			byte[] array3 = new byte[131];
-			array3[0] = (byte)list.Count;
-			array3[1] = (byte)((num & 65280) >> 8);
-			array3[2] = (byte)(num & 255);
-			Array.ConstrainedCopy(list.ToArray(), 0, array3, 3, list.Count);
-			return array3;
+			byte[] frame = new byte[131];
+			frame[0] = (byte)list.Count;
+			frame[1] = (byte)((address & 65280) >> 8);
+			frame[2] = (byte)(address & 255);
+			Array.ConstrainedCopy(list.ToArray(), 0, frame, 3, list.Count);
+			return frame;
 		}
 
 		private byte[] GetDataToReadFPGA()
@@ -692,14 +692,14 @@ namespace Lanrorel
 			{
 				return null;
 			}
-			int num;
-			byte b;
+			int address;
+			byte count;
 			try
 			{
-				num = Convert.ToInt32(this.txtReadAddressFPGA.Text, 16);
+				address = Convert.ToInt32(this.txtReadAddressFPGA.Text, 16);
 				// The count is parsed as decimal while the address is parsed as hex. Only the low 16
 				// bits of the address are sent.
-				b = Convert.ToByte(this.txtQtdReadFPGA.Text);
+				count = Convert.ToByte(this.txtQtdReadFPGA.Text);
 			}
 			catch (Exception)
 			{
@@ -707,9 +707,9 @@ namespace Lanrorel
 			}
 			return new byte[]
 			{
-				b,
-				(byte)((num & 65280) >> 8),
-				(byte)(num & 255)
+				count,
+				(byte)((address & 65280) >> 8),
+				(byte)(address & 255)
 			};
 		}
 
