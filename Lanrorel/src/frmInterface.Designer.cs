@@ -342,7 +342,7 @@ namespace Lanrorel
             this.btCarregar.Tag = "";
             this.btCarregar.Text = "Carregar";
             this.btCarregar.UseVisualStyleBackColor = true;
-            this.btCarregar.Click += new System.EventHandler(this.button1_Click);
+            this.btCarregar.Click += new System.EventHandler(this.btCarregar_Click);
             // 
             // sinalGraf
             // 
@@ -794,7 +794,7 @@ namespace Lanrorel
             this.btDefault.Tag = "";
             this.btDefault.Text = "Default";
             this.btDefault.UseVisualStyleBackColor = true;
-            this.btDefault.Click += new System.EventHandler(this.button3_Click);
+            this.btDefault.Click += new System.EventHandler(this.btDefault_Click);
             // 
             // tabPage2
             // 
@@ -909,7 +909,7 @@ namespace Lanrorel
             this.cbBanda2.Name = "cbBanda2";
             this.cbBanda2.Size = new System.Drawing.Size(193, 21);
             this.cbBanda2.TabIndex = 18;
-            this.cbBanda2.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged_1);
+            this.cbBanda2.SelectedIndexChanged += new System.EventHandler(this.cbBanda2_SelectedIndexChanged);
             // 
             // label26
             // 
@@ -1540,8 +1540,8 @@ namespace Lanrorel
             this.lstCallback.Size = new System.Drawing.Size(147, 160);
             this.lstCallback.Sorted = true;
             this.lstCallback.TabIndex = 11;
-            this.lstCallback.KeyDown += new System.Windows.Forms.KeyEventHandler(this.list1_KeyDown);
-            this.lstCallback.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.list1_KeyPress);
+            this.lstCallback.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lstCallback_KeyDown);
+            this.lstCallback.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.lstCallback_KeyPress);
             // 
             // button8
             // 
@@ -1653,7 +1653,7 @@ namespace Lanrorel
             this.lstBlacklist.Size = new System.Drawing.Size(147, 160);
             this.lstBlacklist.Sorted = true;
             this.lstBlacklist.TabIndex = 14;
-            this.lstBlacklist.KeyDown += new System.Windows.Forms.KeyEventHandler(this.list2_KeyDown);
+            this.lstBlacklist.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lstBlacklist_KeyDown);
             // 
             // button10
             // 
@@ -1732,7 +1732,7 @@ namespace Lanrorel
             this.btBootLoader.TabIndex = 6;
             this.btBootLoader.Text = "Bootloader";
             this.btBootLoader.UseVisualStyleBackColor = true;
-            this.btBootLoader.Click += new System.EventHandler(this.button16_Click);
+            this.btBootLoader.Click += new System.EventHandler(this.btBootLoader_Click);
             // 
             // txtArquivo
             // 
@@ -1778,7 +1778,7 @@ namespace Lanrorel
             this.btEnviarFirmware.TabIndex = 1;
             this.btEnviarFirmware.Text = "Enviar";
             this.btEnviarFirmware.UseVisualStyleBackColor = true;
-            this.btEnviarFirmware.Click += new System.EventHandler(this.button5_Click);
+            this.btEnviarFirmware.Click += new System.EventHandler(this.btEnviarFirmware_Click);
             // 
             // btArquivo
             // 
@@ -1788,7 +1788,7 @@ namespace Lanrorel
             this.btArquivo.TabIndex = 0;
             this.btArquivo.Text = "Arquivo";
             this.btArquivo.UseVisualStyleBackColor = true;
-            this.btArquivo.Click += new System.EventHandler(this.button4_Click);
+            this.btArquivo.Click += new System.EventHandler(this.btArquivo_Click);
             // 
             // tabPage6
             // 
@@ -2288,7 +2288,7 @@ namespace Lanrorel
             this.btEnviar.TabIndex = 23;
             this.btEnviar.Text = "Enviar";
             this.btEnviar.UseVisualStyleBackColor = true;
-            this.btEnviar.Click += new System.EventHandler(this.button2_Click);
+            this.btEnviar.Click += new System.EventHandler(this.btEnviar_Click);
             // 
             // arquivoToolStripMenuItem
             // 
@@ -2499,9 +2499,9 @@ namespace Lanrorel
             this.cbChannelNumber.Name = "cbChannelNumber";
             this.cbChannelNumber.Size = new System.Drawing.Size(139, 21);
             this.cbChannelNumber.TabIndex = 36;
-            this.cbChannelNumber.DropDown += new System.EventHandler(this.comboBox1_DropDown);
-            this.cbChannelNumber.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
-            this.cbChannelNumber.DropDownClosed += new System.EventHandler(this.comboBox1_DropDownClosed);
+            this.cbChannelNumber.DropDown += new System.EventHandler(this.cbChannelNumber_DropDown);
+            this.cbChannelNumber.SelectedIndexChanged += new System.EventHandler(this.cbChannelNumber_SelectedIndexChanged);
+            this.cbChannelNumber.DropDownClosed += new System.EventHandler(this.cbChannelNumber_DropDownClosed);
             // 
             // toolTip1
             // 

@@ -188,7 +188,7 @@ namespace Lanrorel
             }
         }
 
-        private void comboBox1_SelectedIndexChanged_1(object sender, EventArgs e)
+        private void cbBanda2_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
@@ -372,7 +372,7 @@ namespace Lanrorel
 
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void btArquivo_Click(object sender, EventArgs e)
         {
             Firmware c_abre = new Firmware();
             using (System.Windows.Forms.OpenFileDialog f = new System.Windows.Forms.OpenFileDialog())
@@ -416,7 +416,7 @@ namespace Lanrorel
 
 
 
-        private void button16_Click(object sender, EventArgs e)
+        private void btBootLoader_Click(object sender, EventArgs e)
         {
             if (ShowNotifications && MessageBox.Show("Uma vez que o processo for iniciado, não poderá parar. Deseja continuar o processo?"
                 , "Lanrorel: Aviso", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
@@ -563,7 +563,7 @@ namespace Lanrorel
             timerRequest.Resume();
             return I2CDataStructs.Returns.Aplicacao;
         }
-        private void button5_Click(object sender, EventArgs e)
+        private void btEnviarFirmware_Click(object sender, EventArgs e)
         {
             Task.Factory.StartNew(() =>
             {
@@ -655,7 +655,7 @@ namespace Lanrorel
         {
         }
         //EVENTOS
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbChannelNumber_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
@@ -693,12 +693,12 @@ namespace Lanrorel
         {
             new frmAbout().ShowDialog();
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void btCarregar_Click(object sender, EventArgs e)
         {
             LoadInfoAuto(btCarregar);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btEnviar_Click(object sender, EventArgs e)
         {
             try
             {
@@ -908,7 +908,7 @@ namespace Lanrorel
             });
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btDefault_Click(object sender, EventArgs e)
         {
             if (_m3cGSM.Index != 0 && ServiceConnected && DeviceActive(_ipToConnect))
             {
@@ -918,7 +918,7 @@ namespace Lanrorel
             // The two-second wait gives the board time to apply the command before the
             // configuration is read back, and the read happens even when no command was sent.
             Thread.Sleep(2000);
-            button1_Click(btDefault, new EventArgs());
+            btCarregar_Click(btDefault, new EventArgs());
 
         }
 

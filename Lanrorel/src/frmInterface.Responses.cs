@@ -733,7 +733,7 @@ namespace Lanrorel
             SetLabelText(label1, "", false);
             SetLabelText(label9, "", false);
             // Reuses the list's Delete-key handler to remove the selected entries.
-            list1_KeyDown(button6, new KeyEventArgs(Keys.Delete));
+            lstCallback_KeyDown(button6, new KeyEventArgs(Keys.Delete));
         }
 
         private void button7_Click(object sender, EventArgs e)
@@ -884,7 +884,7 @@ namespace Lanrorel
             SetLabelText(label9, "", false);
             // The Delete-key handler for the second list is reused here, passing button6 as the
             // sender.
-            list2_KeyDown(button6, new KeyEventArgs(Keys.Delete));
+            lstBlacklist_KeyDown(button6, new KeyEventArgs(Keys.Delete));
         }
 
         private void button9_Click(object sender, EventArgs e)

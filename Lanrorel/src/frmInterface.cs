@@ -403,11 +403,11 @@ namespace Lanrorel
         }
 
         #region LightCalls
-        private void list1_KeyPress(object sender, KeyPressEventArgs e)
+        private void lstCallback_KeyPress(object sender, KeyPressEventArgs e)
         {
         }
 
-        private void list1_KeyDown(object sender, KeyEventArgs e)
+        private void lstCallback_KeyDown(object sender, KeyEventArgs e)
         {
             try
             {
@@ -449,7 +449,7 @@ namespace Lanrorel
             }
         }
 
-        private void list2_KeyDown(object sender, KeyEventArgs e)
+        private void lstBlacklist_KeyDown(object sender, KeyEventArgs e)
         {
             try
             {
@@ -485,14 +485,14 @@ namespace Lanrorel
 
         #endregion
 
-        private void comboBox1_DropDown(object sender, EventArgs e)
+        private void cbChannelNumber_DropDown(object sender, EventArgs e)
         {
             // The periodic request timer is paused while the drop-down is open, so the status poll
             // does not run during a selection, and is resumed when it closes.
             timerRequest.Pause();
         }
 
-        private void comboBox1_DropDownClosed(object sender, EventArgs e)
+        private void cbChannelNumber_DropDownClosed(object sender, EventArgs e)
         {
             timerRequest.Resume();
         }
@@ -630,7 +630,7 @@ namespace Lanrorel
         {
             if (tabControl.SelectedTab == tabGSM)
             {
-                button1_Click(carregarToolStripMenuItem, new EventArgs());
+                btCarregar_Click(carregarToolStripMenuItem, new EventArgs());
             }
             else if (tabControl.SelectedTab == tabFXS)
             {
@@ -642,7 +642,7 @@ namespace Lanrorel
         {
             if (tabControl.SelectedTab == tabGSM)
             {
-                button2_Click(carregarToolStripMenuItem, new EventArgs());
+                btEnviar_Click(carregarToolStripMenuItem, new EventArgs());
             }
             else if (tabControl.SelectedTab == tabFXS)
             {
