@@ -836,7 +836,7 @@ namespace Lanrorel.Driver
             var i = 0;
             var outPutDpaLength = 0;
             for (; i < _tcpBufferTx.dataLength; i++)
-                if (_tcpBufferTx.data[i].Equals(0x0A)) // Start of packet
+                if (_tcpBufferTx.data[i].Equals(TCPPacket._value_Tcp_Header_StartCode)) // Start of packet
                 {
                     // The header is 6 bytes: start byte, type, a byte that must be 0 for dispatch,
                     // length high byte, length low byte, and a header checksum.
@@ -890,7 +890,7 @@ namespace Lanrorel.Driver
                                 switch (_tcpBufferTx.data[i + 1])
                                 {
                                     //- DPA Packet Recognize
-                                    case 0x02:
+                                    case TCPPacket._value_Tcp_Header_Type_TxData:
                                         // If the DPA buffer lacks room, the payload is not added,
                                         // but the TCP frame is still consumed and lost.
                                         if (_tcpDataTx.data.Length - _tcpDataTx.dataLength >= len)
@@ -932,12 +932,12 @@ namespace Lanrorel.Driver
         /// </summary>
         private void TcpPacketRx()
         {
-            var packet = new byte[0x190];
+            var packet = new byte[TCPPacket._size_Tcp_Packet_Rx];
 
-            if (0x190 < (6 + _tcpDataRx.dataLength + 1))
+            if (TCPPacket._size_Tcp_Packet_Rx < (6 + _tcpDataRx.dataLength + 1))
                 return;
 
-            packet[0] = 0x0A; // Start of packet
+            packet[0] = TCPPacket._value_Tcp_Header_StartCode; // Start of packet
             packet[1] = _tcpDataRx.type;
             packet[2] = 0x00;
             // Splits the length into big-endian bytes. 300 gives temp = 1, and then 300 - 256 = 44
@@ -981,7 +981,7 @@ namespace Lanrorel.Driver
             var i = 0;
             var outPutDpaLength = 0;
             for (; i < _tcpDataTx.dataLength; i++)
-                if (_tcpDataTx.data[i].Equals(0x0B)) // Start of packet
+                if (_tcpDataTx.data[i].Equals(DPAPacket._value_Dpa_Header_StartCode)) // Start of packet
                 {
                     if (_tcpDataTx.dataLength - i >= 6)
                     {
@@ -1024,7 +1024,7 @@ namespace Lanrorel.Driver
                                 switch (_tcpDataTx.data[i + 1])
                                 {
                                     //- AppCtrlRx
-                                    case 0x00:
+                                    case DPAPacket._value_Dpa_Header_AppCode_TxBuffer:
                                         // The previous status is kept so that a move from status 1
                                         // or 3 to status 2 can clear the data collected for that
                                         // channel.
@@ -1038,23 +1038,23 @@ namespace Lanrorel.Driver
 
                                         for (var j = 0; j < 1; j++)
                                         {
-                                            if (_dpaTxBufferData[j].Status.Equals(0x01) ||
-                                                _dpaTxBufferData[j].Status.Equals(0x03))
+                                            if (_dpaTxBufferData[j].Status.Equals(DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelEnabled) ||
+                                                _dpaTxBufferData[j].Status.Equals(DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelQueueFull))
                                             {
                                                 // Data collected under status 1 or 3 is discarded
                                                 // once it passes 4006 bytes.
                                                 if (_dpaTxBufferData[j].DataLength > 4006)
                                                     _dpaTxBufferData[j].DataLength = 0;
                                             }
-                                            else if (_dpaTxBufferData[j].Status.Equals(0x02))
+                                            else if (_dpaTxBufferData[j].Status.Equals(DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelDisabled))
                                             {
-                                                if (oldStatus[j] == 0x01 || oldStatus[j] == 0x03)
+                                                if (oldStatus[j] == DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelEnabled || oldStatus[j] == DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelQueueFull)
                                                     _dpaTxBufferData[j].DataLength = 0;
                                             }
                                         }
                                         break;
                                     //- PCT Packet Recognize
-                                    case 0x01:
+                                    case DPAPacket._value_Dpa_Header_AppCode_TxControl:
                                         // PCT, PCO and PFI frames all share _dpaDataTx, and each
                                         // parser looks for the same 0x0C start byte.
                                         if (_dpaDataTx.data.Length - _dpaDataTx.dataLength >= len)
@@ -1073,7 +1073,7 @@ namespace Lanrorel.Driver
 
                                         break;
                                     //- PCO Packet Recognize
-                                    case 0x02:
+                                    case DPAPacket._value_Dpa_Header_AppCode_TxConfig:
                                         if (_dpaDataTx.data.Length - _dpaDataTx.dataLength >= len)
                                         {
                                             Array.ConstrainedCopy(_tcpDataTx.data, i + 6, _dpaDataTx.data, _dpaDataTx.dataLength, len);
@@ -1090,7 +1090,7 @@ namespace Lanrorel.Driver
 
                                         break;
                                     //- PFI Packet Recognize
-                                    case 0x03:
+                                    case DPAPacket._value_Dpa_Header_AppCode_TxFirmware:
                                         if (_dpaDataTx.data.Length - _dpaDataTx.dataLength >= len)
                                         {
                                             Array.ConstrainedCopy(_tcpDataTx.data, i + 6, _dpaDataTx.data, _dpaDataTx.dataLength, len);
@@ -1107,7 +1107,7 @@ namespace Lanrorel.Driver
 
                                         break;
                                     //- DBG Packet Recognize
-                                    case 0x04:
+                                    case DPAPacket._value_Dpa_Header_AppCode_TxDebug:
                                         if (_dpaDataTx.data.Length - _dpaDataTx.dataLength >= len)
                                         {
                                             Array.ConstrainedCopy(_tcpDataTx.data, i + 6, _dpaDataTx.data, _dpaDataTx.dataLength, len);
@@ -1146,11 +1146,11 @@ namespace Lanrorel.Driver
         /// </summary>
         private void DpaPacketRx()
         {
-            var packet = new byte[0x3E8];
+            var packet = new byte[DPAPacket._size_Dpa_Packet_Rx];
             //- MaxLEN: 1K
-            if (0x3E8 < (6 + _dpaDataRx.dataLength + 1))
+            if (DPAPacket._size_Dpa_Packet_Rx < (6 + _dpaDataRx.dataLength + 1))
                 return;
-            packet[0] = 0x0B;
+            packet[0] = DPAPacket._value_Dpa_Header_StartCode;
             packet[1] = _dpaDataRx.AppCode;
             packet[2] = 0x00;
             var temp = _dpaDataRx.dataLength / 0x100;
@@ -1174,7 +1174,7 @@ namespace Lanrorel.Driver
                 // frame, even when a frame that could not be queued is left over.
                 Array.ConstrainedCopy(packet, 0, _tcpDataRx.data, 0, txLength);
                 _tcpDataRx.dataLength = txLength;
-                _tcpDataRx.type = 0x82;
+                _tcpDataRx.type = TCPPacket._value_Tcp_Header_Type_RxData;
                 TcpPacketRx();
                 _dpaDataRx.dataLength = 0;
             }
@@ -1189,7 +1189,7 @@ namespace Lanrorel.Driver
         {
             if (data[0] <= 1)
             {
-                var tableIndex = 5;
+                var tableIndex = DPAPacket._pos_Dpa_TxBuffer_ChannelData;
                 for (var i = 0; i < data[0]; i++)
                 {
                     var inLen = data[tableIndex + 2];
@@ -1204,9 +1204,9 @@ namespace Lanrorel.Driver
                     // untouched.
                     if (!data[tableIndex + 1].Equals(0x00))
                     {
-                        if (data[tableIndex + 1] == 0x01 || data[tableIndex + 1] == 0x03)
+                        if (data[tableIndex + 1] == DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelEnabled || data[tableIndex + 1] == DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelQueueFull)
                         {
-                            if (_dpaTxBufferData[i].Status.Equals(0x02)) _dpaTxBufferData[i].DataLength = 0;
+                            if (_dpaTxBufferData[i].Status.Equals(DPAPacket._value_Dpa_TxBuffer_ChannelData_Status_ChannelDisabled)) _dpaTxBufferData[i].DataLength = 0;
                             // If the payload does not fit in the remaining space, it is skipped
                             // for this packet, but channel and status are still updated.
                             if (_dpaTxBufferData[i].Data.Length - _dpaTxBufferData[i].DataLength >= inLen)
@@ -1241,7 +1241,7 @@ namespace Lanrorel.Driver
             var i = 0;
             var outPutDpaLength = 0;
             for (; i < _dpaDataTx.dataLength; i++)
-                if (_dpaDataTx.data[i].Equals(0x0C)) // Start of packet
+                if (_dpaDataTx.data[i].Equals(PCTPacket._value_Pct_Header_StartCode)) // Start of packet
                 {
                     if (_dpaDataTx.dataLength - i >= 6)
                     {
@@ -1465,11 +1465,11 @@ namespace Lanrorel.Driver
         /// </summary>
         private void PctPacketRx()
         {
-            var packet = new byte[0x64];
+            var packet = new byte[PCTPacket._size_Pct_Packet_Rx];
 
-            if (0x64 < (6 + _pctDataRx.dataLength + 1))
+            if (PCTPacket._size_Pct_Packet_Rx < (6 + _pctDataRx.dataLength + 1))
                 return;
-            packet[0] = 0x0C;
+            packet[0] = PCTPacket._value_Pct_Header_StartCode;
             packet[1] = _pctDataRx.Function;
             packet[2] = 0x00;
             var temp = _pctDataRx.dataLength / 0x100;
@@ -1491,7 +1491,7 @@ namespace Lanrorel.Driver
             {
                 Array.ConstrainedCopy(packet, 0, _dpaDataRx.data, _dpaDataRx.dataLength, txLength);
                 _dpaDataRx.dataLength += txLength;
-                _dpaDataRx.AppCode = 0x81;
+                _dpaDataRx.AppCode = DPAPacket._value_Dpa_Header_AppCode_RxControl;
                 DpaPacketRx();
                 _pctDataRx.dataLength = 0;
             }
@@ -1507,7 +1507,7 @@ namespace Lanrorel.Driver
             var i = 0;
             var outPutDpaLength = 0;
             for (; i < _dpaDataTx.dataLength; i++)
-                if (_dpaDataTx.data[i].Equals(0x0C)) // Start of packet
+                if (_dpaDataTx.data[i].Equals(PCOPacket._value_Pco_Header_StartCode)) // Start of packet
                 {
                     if (_dpaDataTx.dataLength - i >= 6)
                     {
@@ -1876,11 +1876,11 @@ namespace Lanrorel.Driver
         /// </summary>
         private void PcoPacketRx()
         {
-            var packet = new byte[0xC8];
+            var packet = new byte[PCOPacket._size_Pco_Packet_Rx];
 
-            if (0xC8 < (6 + _pcoDataRx.dataLength + 1))
+            if (PCOPacket._size_Pco_Packet_Rx < (6 + _pcoDataRx.dataLength + 1))
                 return;
-            packet[0] = 0x0C;
+            packet[0] = PCOPacket._value_Pco_Header_StartCode;
             packet[1] = _pcoDataRx.Function;
             packet[2] = 0x00;
             var temp = _pcoDataRx.dataLength / 0x100;
@@ -1902,7 +1902,7 @@ namespace Lanrorel.Driver
             {
                 Array.ConstrainedCopy(packet, 0, _dpaDataRx.data, _dpaDataRx.dataLength, txLength);
                 _dpaDataRx.dataLength += txLength;
-                _dpaDataRx.AppCode = 0x82;
+                _dpaDataRx.AppCode = DPAPacket._value_Dpa_Header_AppCode_RxConfig;
                 DpaPacketRx();
                 _pcoDataRx.dataLength = 0;
             }
@@ -1917,7 +1917,7 @@ namespace Lanrorel.Driver
             var i = 0;
             var outPutDpaLength = 0;
             for (; i < _dpaDataTx.dataLength; i++)
-                if (_dpaDataTx.data[i].Equals(0x0C)) // Start of packet
+                if (_dpaDataTx.data[i].Equals(PFIPacket._value_Pfi_Header_StartCode)) // Start of packet
                 {
                     if (_dpaDataTx.dataLength - i >= 6)
                     {
@@ -2007,11 +2007,11 @@ namespace Lanrorel.Driver
         /// </summary>
         private void PfiPacketRx()
         {
-            var packet = new byte[0x258];
+            var packet = new byte[PFIPacket._size_Pfi_Packet_Rx];
 
-            if (0x258 < (6 + _pfiDataRx.dataLength + 1))
+            if (PFIPacket._size_Pfi_Packet_Rx < (6 + _pfiDataRx.dataLength + 1))
                 return;
-            packet[0] = 0x0C;
+            packet[0] = PFIPacket._value_Pfi_Header_StartCode;
             packet[1] = _pfiDataRx.Function;
             packet[2] = 0x00;
             var temp = _pfiDataRx.dataLength / 0x100;
@@ -2033,7 +2033,7 @@ namespace Lanrorel.Driver
             {
                 Array.ConstrainedCopy(packet, 0, _dpaDataRx.data, _dpaDataRx.dataLength, txLength);
                 _dpaDataRx.dataLength += txLength;
-                _dpaDataRx.AppCode = 0x83;
+                _dpaDataRx.AppCode = DPAPacket._value_Dpa_Header_AppCode_RxFirmware;
                 DpaPacketRx();
                 _pfiDataRx.dataLength = 0;
             }
