@@ -641,7 +641,7 @@ namespace Lanrorel.ChannelControl
 				Channels[index].Status = status;
 				if (Channels[index].Status == StatusConstantes.ChannelStatus.Apagar)
 				{
-					packet = new I2CCommandPacket((byte)(channel + 1), 9);
+					packet = new I2CCommandPacket((byte)(channel + 1), GSMConstants.Commands.SetDate);
 					day = (byte)DateTime.Now.Day;
 					month = (byte)DateTime.Now.Month;
 					// The date and time are sent as single bytes, with the year given as an offset
@@ -651,7 +651,7 @@ namespace Lanrorel.ChannelControl
 					packet.AppendData(month);
 					packet.AppendData(year);
 					_dataToSend.Add(new Data { List = packet.GetData(), Request = MCRequestCommands.SendI2CCommand });
-					packet2 = new I2CCommandPacket((byte)(channel + 1), 6);
+					packet2 = new I2CCommandPacket((byte)(channel + 1), GSMConstants.Commands.SetHour);
 					hour = (byte)DateTime.Now.Hour;
 					minute = (byte)DateTime.Now.Minute;
 					second = (byte)DateTime.Now.Second;
@@ -745,8 +745,8 @@ namespace Lanrorel.ChannelControl
 		{
 			if (EnableAutoTeste)
 			{
-				ushort[] array = GetNumberCalls();
-				for (int i = 0; i < array.Length; i++)
+				ushort[] callCounts = GetNumberCalls();
+				for (int i = 0; i < callCounts.Length; i++)
 				{
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
@@ -755,27 +755,27 @@ namespace Lanrorel.ChannelControl
 						_waitingReceive.Add(new System.Tuple<int,int>(i+1, SetStateAutoTeste));
 					}
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < callCounts.Length; i++)
 				{
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
-						if (array[i] != 0)
+						if (callCounts[i] != 0)
 						{
 							// The count is split big-endian, so 300 (0x012C) is sent as 0x01 then
 							// 0x2C.
-							var byte2 = (byte)(array[i] & 0xff);
-							var byte1 = (byte)((array[i] & 0xff00) >> 8);
+							var byte2 = (byte)(callCounts[i] & 0xff);
+							var byte1 = (byte)((callCounts[i] & 0xff00) >> 8);
 							var bytes = new List<byte>() { (byte)(i + 1), SetNumCallAutoTeste, byte1, byte2, 2 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes });
 							_waitingReceive.Add(new System.Tuple<int, int>(i + 1, SetNumCallAutoTeste));
 						}
 					}
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < callCounts.Length; i++)
 				{
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
-						if (array[i] == 0)
+						if (callCounts[i] == 0)
 						{
 							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes }); 
@@ -783,11 +783,11 @@ namespace Lanrorel.ChannelControl
 						}
 					}
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < callCounts.Length; i++)
 				{
 					if (Channels.Any(y => y.ID == i && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Indefinido && y.CurrentStatus != (byte)StatusConstantes.ChannelStatus.Desconectado))
 					{
-						if (array[i] != 0)
+						if (callCounts[i] != 0)
 						{
 							var bytes = new List<byte>() { (byte)(i + 1), SetStateAutoTeste, 1, 0, 1 };
 							_dataToSend.Add(new Data { Request = MCRequestCommands.SendI2CCommand, List = bytes });
@@ -804,11 +804,11 @@ namespace Lanrorel.ChannelControl
 		{
 			try
 			{
-				var array = GetNumberCalls().ToList();
+				var callCounts = GetNumberCalls().ToList();
 				var bytes = new List<byte>();
-				for (int i = 0; i < array.Count; i++)
+				for (int i = 0; i < callCounts.Count; i++)
 				{
-					byte[] temp = BitConverter.GetBytes(array[i]);
+					byte[] temp = BitConverter.GetBytes(callCounts[i]);
 					if (BitConverter.IsLittleEndian)
 					{
 						Array.Reverse(temp);
@@ -889,13 +889,13 @@ namespace Lanrorel.ChannelControl
 			}
 			return callCounts;
 		}
-		public void SetEnableAutoTeste(bool b, string ip = "")
+		public void SetEnableAutoTeste(bool enable, string ip = "")
 		{
 			// Only a real change of state is acted on; counts are logged before the test starts
 			// and after it ends, with auto-test calls added in at the end.
-			if (b != AutoTesteRunning)
+			if (enable != AutoTesteRunning)
 			{
-				if (!b)
+				if (!enable)
 				{
 					Logger.ControleHeader(ip, "Finalização do Processo de Auto-Teste");
 					foreach (Channel channel in Channels)
@@ -919,7 +919,7 @@ namespace Lanrorel.ChannelControl
 					}
 					StartAutoTeste();
 				}
-				AutoTesteRunning = b;
+				AutoTesteRunning = enable;
 			}
 		}
 		public bool GetEnableAutoTeste()
@@ -952,12 +952,12 @@ namespace Lanrorel.ChannelControl
 								case GetNumCallAutoTeste:
 									// The remaining-call count comes big-endian in bytes 3 and 4:
 									// for example 0x01 then 0x2C gives 300.
-									int high = list[3];
-									high = high << 8;
-									high = high | list[4];
+									int remainingCalls = list[3];
+									remainingCalls = remainingCalls << 8;
+									remainingCalls = remainingCalls | list[4];
 									// Device channel numbers are 1-based and channel IDs are
 									// 0-based, hence the minus one.
-									SetChannelCallsLefting(list[0] - 1, high);
+									SetChannelCallsLefting(list[0] - 1, remainingCalls);
 									break;
 								case GetGroupAutoTeste:
 									UpdateGroupChannel(list[0] - 1, list[2]);
