@@ -9,7 +9,6 @@ using Lanrorel.Driver;
 using Lanrorel.Driver.Enumeradores;
 using Lanrorel.Driver.Interfaces;
 using Lanrorel.Utils;
-using MGType = Lanrorel.ContractsWCF.DeviceType;
 
 namespace Lanrorel.ContractsWCF
 {
@@ -264,7 +263,7 @@ namespace Lanrorel.ContractsWCF
                     SendData(channelRequest.Value.Request, channelRequest.Value.List);
 
                 // Se não foi coletado os dados da MG
-                if (DevInfo.Info.TypeDevice == MGType.None || string.IsNullOrEmpty(DevInfo.ID))
+                if (DevInfo.Info.TypeDevice == DeviceType.None || string.IsNullOrEmpty(DevInfo.ID))
                 {
                     // On the first pass the timestamp is set to now, so the next pass after it
                     // sends the queries right away.
@@ -275,7 +274,7 @@ namespace Lanrorel.ContractsWCF
                     // seconds.
                     if (_updateTime < DateTime.Now)
                     {
-                        if (DevInfo.Info.TypeDevice == MGType.None)
+                        if (DevInfo.Info.TypeDevice == DeviceType.None)
                             SendData(MCRequestCommands.GET_TYPE);
 
                         if (string.IsNullOrEmpty(DevInfo.ID))

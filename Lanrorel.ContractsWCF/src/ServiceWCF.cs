@@ -745,9 +745,9 @@ namespace Lanrorel.ContractsWCF
             {
                 if (_listenerClients.Any(t => t.IP == ip && t.Active))
                 {
-                    var ch = _listenerClients.Where(t => t.IP == ip && t.Active).ToList()[0].MonitorChannel;
+                    var monitor = _listenerClients.Where(t => t.IP == ip && t.Active).ToList()[0].MonitorChannel;
                     
-                    return ch.GetAllChannels();
+                    return monitor.GetAllChannels();
                 }
 
                 return null;
@@ -762,14 +762,14 @@ namespace Lanrorel.ContractsWCF
         {
             if (_listenerClients.Any(t => t.IP == ip))
             {
-                var ch = _listenerClients.Where(t => t.IP == ip).ToList()[0];
-                foreach (var chOld in ch.MonitorChannel.GetAllChannels())
+                var listenerClient = _listenerClients.Where(t => t.IP == ip).ToList()[0];
+                foreach (var chOld in listenerClient.MonitorChannel.GetAllChannels())
                 {
                     foreach (var chNew in list)
                     {
                         if (chOld.ID == chNew.ID)
                         {
-                            ch.MonitorChannel.UpdateConfig(chNew);
+                            listenerClient.MonitorChannel.UpdateConfig(chNew);
                         }
                     } 
                 }

@@ -10,7 +10,7 @@ namespace Lanrorel.ContractsWCF
         public static void Write(Configuration config, string folder)
         {
             var file = folder + "\\configService.xml";
-            var temp2 = file + "2";
+            var encryptedFile = file + "2";
             var back = folder + "\\backup.xml";
         
             try
@@ -20,20 +20,20 @@ namespace Lanrorel.ContractsWCF
                 xmlSerializer.Serialize(streamWriter, config);
                 streamWriter.Close();
 
-                if( System.IO.File.Exists(temp2) )
+                if( System.IO.File.Exists(encryptedFile) )
                 {
-                    System.IO.File.Delete(temp2);
+                    System.IO.File.Delete(encryptedFile);
                 }
 
-                EncDec.Encrypt(file, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+                EncDec.Encrypt(file, encryptedFile, "CONFIG_ENCRYPTION_PASSWORD");
                 if( !System.IO.File.Exists(file) )
                 {
-                    System.IO.File.Move(temp2, file);                    
-                    System.IO.File.Delete(temp2);
+                    System.IO.File.Move(encryptedFile, file);                    
+                    System.IO.File.Delete(encryptedFile);
                 }
                 else
                 {
-                    System.IO.File.Replace(temp2, file, back);
+                    System.IO.File.Replace(encryptedFile, file, back);
                     System.IO.File.Delete(back);
                 }
             }                            
@@ -48,24 +48,24 @@ namespace Lanrorel.ContractsWCF
             try
             {
                 var file = folder + "\\configService.xml";
-                var temp2 = file + "2";
+                var decryptedFile = file + "2";
 
                 if (!System.IO.File.Exists(file))
                     return null;
 
                 var retorno = default(Configuration);
 
-                if (System.IO.File.Exists(temp2))
+                if (System.IO.File.Exists(decryptedFile))
                 {
-                    System.IO.File.Delete(temp2);
+                    System.IO.File.Delete(decryptedFile);
                 }
 
-                EncDec.Decrypt(file, temp2, "CONFIG_ENCRYPTION_PASSWORD");
+                EncDec.Decrypt(file, decryptedFile, "CONFIG_ENCRYPTION_PASSWORD");
 
-                ReplaceString(temp2, "<Server>Zenviren</Server>", "<Server>Vertele</Server>");
+                ReplaceString(decryptedFile, "<Server>Zenviren</Server>", "<Server>Vertele</Server>");
 
                 var serializer = new XmlSerializer(typeof(Configuration));
-                var reader = new System.Xml.XmlTextReader(temp2);
+                var reader = new System.Xml.XmlTextReader(decryptedFile);
                 reader.XmlResolver = null;
 
                 try
@@ -81,7 +81,7 @@ namespace Lanrorel.ContractsWCF
                 {
                     reader.Close();
 
-                    System.IO.File.Delete( temp2 );
+                    System.IO.File.Delete( decryptedFile );
                 }
                 
                 return retorno;
