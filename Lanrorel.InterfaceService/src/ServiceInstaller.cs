@@ -20,7 +20,7 @@ namespace Lanrorel.InterfaceService
             InitializeComponent();
         }
 
-        private void serviceProcessInstaller1_AfterInstall(object sender, InstallEventArgs e)
+        private void serviceProcessInstaller_AfterInstall(object sender, InstallEventArgs e)
         {
 
         }
@@ -48,7 +48,7 @@ namespace Lanrorel.InterfaceService
             this.serviceProcessInstaller.Account = System.ServiceProcess.ServiceAccount.NetworkService;
             this.serviceProcessInstaller.Password = null;
             this.serviceProcessInstaller.Username = null;
-            this.serviceProcessInstaller.AfterInstall += new System.Configuration.Install.InstallEventHandler(this.serviceProcessInstaller1_AfterInstall);
+            this.serviceProcessInstaller.AfterInstall += new System.Configuration.Install.InstallEventHandler(this.serviceProcessInstaller_AfterInstall);
             // 
             // installerService
             // 
