@@ -25,14 +25,14 @@ namespace Lanrorel.ProtocolControl
             // When the data is null the packet starts with no data.
             if (dados != null)
             {
-                byte[] cmd = dados.ToArray();
-                if (cmd.Length > MaxArraySize)
+                byte[] data = dados.ToArray();
+                if (data.Length > MaxArraySize)
                 {
                     throw new OverflowException("A quantidade de dados não deve exceder 64 bytes");
                 }
 
-                ValidBytes = cmd.Count<byte>();
-                _dataToSend = new List<byte>(cmd);
+                ValidBytes = data.Count<byte>();
+                _dataToSend = new List<byte>(data);
 
             }
 
@@ -105,14 +105,14 @@ namespace Lanrorel.ProtocolControl
         /// </summary>
         public int FillArray(int count = 64, byte filler = 0x00)
         {
-            int vez = 0;
+            int padded = 0;
 
             for (int i = _dataToSend.Count; i < MaxArraySize; i++)
             {
                 _dataToSend.Add(filler);
-                vez++;
+                padded++;
             }
-            return vez;
+            return padded;
 
         }
 

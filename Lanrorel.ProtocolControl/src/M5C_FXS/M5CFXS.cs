@@ -75,14 +75,14 @@ namespace Lanrorel.ProtocolControl.M5C_FXS
                     channel--;
                     int block = channel / 5;
                     int colum = (channel % 5) / 2;
-                    int endAdress = (block * 3) + colum;
+                    int address = (block * 3) + colum;
                     if (((channel % 5) % 2) != 0)
                     {
-                        endAdress |= 0x80;
+                        address |= 0x80;
                     }
 
-                    endAdress++;
-                    return (byte)endAdress;
+                    address++;
+                    return (byte)address;
                 }
                 else
                 {
