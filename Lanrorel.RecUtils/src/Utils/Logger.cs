@@ -631,11 +631,11 @@ namespace Lanrorel.Utils
                 // Writes only when the file already exists. It is never created here.
                 if (File.Exists(path))
                 {
-                    var fStream = new StreamWriter(path, true);
+                    var writer = new StreamWriter(path, true);
 
-                    using (fStream)
+                    using (writer)
                     {
-                        fStream.WriteLine(String.Format("{0} -- {1}",DateTime.Now.ToString("O"),message));
+                        writer.WriteLine(String.Format("{0} -- {1}",DateTime.Now.ToString("O"),message));
                     }
                 }
             }
