@@ -37,8 +37,8 @@ namespace Lanrorel
                     const DataSteps INIT_STATE = DataSteps.REMOVE_LAST_ITEM_NFA;
                     DataSteps state = INIT_STATE, next_state = DataSteps.REMOVE_NFA;
                     var count = 0;
-                    var cont = false;
-                    while(count < 3 && !cont)
+                    var done = false;
+                    while(count < 3 && !done)
                     {
                         // A step that succeeds sets a new next_state, so the next pass moves on
                         // with count at 0. A step that fails leaves next_state equal to state, so
@@ -88,13 +88,13 @@ namespace Lanrorel
                             // DONE_NFA is reached only after every earlier step has succeeded. Its
                             // pass is a transition, so count is 0 here.
                             case DataSteps.DONE_NFA:
-                                cont = true;
+                                done = true;
                                 break;
                         }
                     }
                     // Success requires reaching DONE_NFA. A step that keeps failing leaves count
-                    // at 3 and cont false.
-                    if(count < 3 && cont)
+                    // at 3 and done false.
+                    if(count < 3 && done)
                     {
                         return Returns.Success;
                     }
@@ -499,7 +499,7 @@ namespace Lanrorel
         /// 0x80. For example, channel 13 gives board 2 and pair 0, so r is 6, and 13 is odd, so the
         /// result is 0x86. Channel 60 and above returns 0xFF.
         /// </summary>
-        private static byte GetFXOAddressByChannel(int channel)
+        private static byte GetFXSAddressByChannel(int channel)
         {
             try
             {

@@ -15,6 +15,7 @@ namespace Lanrorel
     using System.Windows.Forms;
 
     using Lanrorel.Driver;
+    using Lanrorel.ProtocolControl;
     using Lanrorel.ProtocolControl.M5C_FXS;
     using Lanrorel.Utils;
 
@@ -114,7 +115,7 @@ namespace Lanrorel
         {
             for (ushort i = 0; i < 2048; i++)
             {
-                if (indexerFirmware[i, 0] == 0xFFF)
+                if (indexerFirmware[i, 0] == GSMConstants.Adresses.TipoFirmware)
                 {
                     if ((dadosFirmware[i] == null) || (dadosFirmware[i].Length > 1))
                     {
@@ -144,7 +145,7 @@ namespace Lanrorel
         {
             for (ushort i = 0; i < 2048; i++)
             {
-                if (indexerFirmware[i, 0] == 0xFFF)
+                if (indexerFirmware[i, 0] == GSMConstants.Adresses.TipoFirmware)
                 {
                     if ((dadosFirmware[i] == null) || (dadosFirmware[i].Length > 1))
                     {

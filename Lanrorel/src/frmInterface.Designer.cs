@@ -1232,7 +1232,7 @@ namespace Lanrorel
             this.panelMinutesSIM1.Name = "panelMinutesSIM1";
             this.panelMinutesSIM1.Size = new System.Drawing.Size(442, 95);
             this.panelMinutesSIM1.TabIndex = 67;
-            this.panelMinutesSIM1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
+            this.panelMinutesSIM1.Paint += new System.Windows.Forms.PaintEventHandler(this.panelMinutesSIM1_Paint);
             // 
             // label35
             // 

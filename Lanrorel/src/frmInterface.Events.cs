@@ -206,7 +206,7 @@ namespace Lanrorel
             }
         }
 
-        private void panel2_Paint(object sender, PaintEventArgs e)
+        private void panelMinutesSIM1_Paint(object sender, PaintEventArgs e)
         {
 
         }
@@ -374,7 +374,7 @@ namespace Lanrorel
 
         private void btArquivo_Click(object sender, EventArgs e)
         {
-            Firmware c_abre = new Firmware();
+            Firmware firmware = new Firmware();
             using (System.Windows.Forms.OpenFileDialog f = new System.Windows.Forms.OpenFileDialog())
             {
                 f.Filter = "Firmware (*.pin)|*.pin";
@@ -386,15 +386,15 @@ namespace Lanrorel
                     // The firmware is loaded and checked against the connected board's firmware
                     // type before the bootloader button is enabled; a mismatch clears the file
                     // name and keeps the button disabled.
-                    if (!c_abre.OpenFirmware16(filename))
+                    if (!firmware.OpenFirmware16(filename))
                     {
                         SetMessage("Não foi possível abrir o arquivo selecionado");
                         return;
                     }
 
                     FileInfo fileAux = new FileInfo(filename);
-                    indexerFirmware = c_abre.vector;
-                    dadosFirmware = c_abre.data;
+                    indexerFirmware = firmware.vector;
+                    dadosFirmware = firmware.data;
 
                     if (!checkTipo(_m3cGSM.FirmwareType))
                     {

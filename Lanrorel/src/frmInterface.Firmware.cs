@@ -263,8 +263,8 @@ namespace Lanrorel
 		/// <summary>
 		/// Atualiza o conteudo dos labels na interface de acordo com a iformação de SIM presentes na placa
 		/// </summary>
-		/// <param name="linst"></param>
-		private void UpdateChannelInfo(List<byte> linst)
+		/// <param name="operatorBytes"></param>
+		private void UpdateChannelInfo(List<byte> operatorBytes)
 		{
 			try
 			{
@@ -283,11 +283,11 @@ namespace Lanrorel
 
 				// Thirty channels are read, taking one carrier byte from every second byte. A
 				// carrier byte of 0 stores the byte but keeps the old name.
-				if (linst.Count >= 60)
+				if (operatorBytes.Count >= 60)
 				{
 					for (int i = 0; i < 60; i += 2)
 					{
-						byte opbyte = linst[i];
+						byte opbyte = operatorBytes[i];
 						this._channelsGSM[i / 2].OP_BYTE = opbyte;
 						if (opbyte == 0) continue;
 
@@ -342,10 +342,10 @@ namespace Lanrorel
 					{
 						var list = new List<byte>();
 						list.AddRange(dadosFirmware[index]);
-						var min4reser = new byte[4 - dadosFirmware[index].Length];
-						for (int w = 0; w < min4reser.Length; w++) min4reser[w] = 0xff;
+						var padding = new byte[4 - dadosFirmware[index].Length];
+						for (int w = 0; w < padding.Length; w++) padding[w] = 0xff;
 
-						list.AddRange(min4reser);
+						list.AddRange(padding);
 						nBytesFirmware.Add(list.ToArray());
 					}
 					else
@@ -429,14 +429,14 @@ namespace Lanrorel
 		{
 			try
 			{
-				var arrdadosFirmware = nBytesFirmware.ToArray();
-				var arrnumFirmware = nIndexFirmware.ToArray();
-				for (int counter = 0; counter < arrnumFirmware.Length; counter++)
+				var blocks = nBytesFirmware.ToArray();
+				var addresses = nIndexFirmware.ToArray();
+				for (int counter = 0; counter < addresses.Length; counter++)
 				{
 					if (!DeviceActive(_ipToConnect)) return Returns.DISCONNECTED;
 
-					var commandWriteFirmware = new I2CWritePacket(adress, arrnumFirmware[counter]);
-					commandWriteFirmware.AppendData(arrdadosFirmware[counter]);
+					var commandWriteFirmware = new I2CWritePacket(adress, addresses[counter]);
+					commandWriteFirmware.AppendData(blocks[counter]);
 
 					//Deverá receber 21 11 de confirmação
 					_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.WriteFirmware;
@@ -466,11 +466,11 @@ namespace Lanrorel
 				{
 					if (!DeviceActive(_ipToConnect)) return Returns.DISCONNECTED;
 
-					var commandWrite = new I2CReadPacket(_m3cGSM.Index,i, 0x40);
+					var commandRead = new I2CReadPacket(_m3cGSM.Index,i, 0x40);
 					//Deverá receber 09 11 XX XX XX YY YY YY
 					//  Vai da 09 até XX XX XX = endereço  YY YY YY = Posição 
 					_iicReceiverStruct.ExpectedData = GSMConstants.Retornos.RetLFirmware;
-					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandWrite);
+					SendDataDiag(_ipToConnect, Driver.Enumeradores.MCRequestCommands.BIPBIPReadI2C, commandRead);
 					ClearData();
 					if (!Wait(3)) return Returns.WAITTIMEOUT;
 

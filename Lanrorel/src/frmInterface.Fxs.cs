@@ -531,7 +531,7 @@ namespace Lanrorel
 
         private void btFirmwareArquivoFXS_Click(object sender, EventArgs e)
         {
-            ExternalTools.Firmware pFirmware = new ExternalTools.Firmware();
+            ExternalTools.Firmware firmware = new ExternalTools.Firmware();
 
             using (OpenFileDialog ChooseFirmware = new OpenFileDialog())
             {
@@ -546,15 +546,15 @@ namespace Lanrorel
 
                     // The loaded vector and data are only taken after the file opens. A file that
                     // fails to open leaves the previous firmware buffers in place.
-                    if (!pFirmware.OpenFirmware16(filePath))
+                    if (!firmware.OpenFirmware16(filePath))
                     {
                         SetMessage("Não foi possível abrir o arquivo selecionado");
                         return;
                     }
 
                     FileInfo fi = new FileInfo(filePath);
-                    indexerFirmware = pFirmware.vector;
-                    dadosFirmware = pFirmware.data;
+                    indexerFirmware = firmware.vector;
+                    dadosFirmware = firmware.data;
 
                     // A file rejected by checkTipo clears the file name and disables the
                     // bootloader button, so an update cannot start from it.
@@ -589,7 +589,7 @@ namespace Lanrorel
             {
                 try
                 {
-                    int t0 = 0;
+                    int tries = 0;
 
                     // 255 marks "no slot selected", as set by cbSlotsFXS_SelectedIndexChanged.
                     if (_firmwareFXS.UnsignedSlaveAddress != 255)
@@ -626,8 +626,8 @@ namespace Lanrorel
                             // read. There are three attempts at most.
                             Thread.Sleep(1000);
 
-                            t0++;
-                        } while (!_firmwareFXS.IsBoot && t0 < 3);
+                            tries++;
+                        } while (!_firmwareFXS.IsBoot && tries < 3);
 
                         // The message box is shown from the worker task, not the UI thread.
                         if (!_firmwareFXS.IsBoot)

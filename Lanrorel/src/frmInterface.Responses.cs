@@ -752,7 +752,7 @@ namespace Lanrorel
         /// </summary>
         private void button8_Click(object sender, EventArgs e)
         {
-            bool adding = false;
+            bool afterSplit = false;
 
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Title = "Listas";
@@ -776,11 +776,11 @@ namespace Lanrorel
                     {
                         if (line == "split")
                         {
-                            adding = true;
+                            afterSplit = true;
                             continue;
                         }
 
-                        if (!adding)
+                        if (!afterSplit)
                         {
                             // Non-numeric lines are skipped. AddEntry also ignores duplicates and
                             // stops adding once the 1000 total is reached, without reporting it.
