@@ -424,20 +424,20 @@ namespace Lanrorel
                                                         // Each record is 7 bytes, a 4-character tag and three
                                                         // version bytes as in GET_ListLog. For example, a 21-byte
                                                         // payload gives 3 entries.
-                                                        int registers = ddxdata.Length / 7;
+                                                        int recordCount = ddxdata.Length / 7;
 
                                                         // BeginUpdate/EndUpdate stop the list from redrawing
                                                         // after every added item.
                                                         listLog.BeginUpdate();
                                                         listLog.Items.Clear();
-                                                        for (int i = 0; i < registers; i++)
+                                                        for (int i = 0; i < recordCount; i++)
                                                         {
-                                                            byte[] tail = new byte[4];
+                                                            byte[] tag = new byte[4];
 
-                                                            Array.ConstrainedCopy(ddxdata, i * 7, tail, 0, 4);
+                                                            Array.ConstrainedCopy(ddxdata, i * 7, tag, 0, 4);
 
                                                             ASCIIEncoding encoding2 = new ASCIIEncoding();
-                                                            string value = encoding2.GetString(tail);
+                                                            string value = encoding2.GetString(tag);
                                                             value += " - ";
                                                             value += Convert.ToString(ddxdata[(i * 7) + 4], 16) + "." +
                                                                      Convert.ToString(ddxdata[(i * 7) + 5], 16) +

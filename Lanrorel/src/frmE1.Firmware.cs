@@ -242,9 +242,9 @@ namespace Lanrorel
 						list.Add(bytes[2]);
 						list.Add(bytes[1]);
 						list.Add(bytes[0]);
-						byte[] bytes2 = BitConverter.GetBytes(blocks[i].Length);
-						list.Add(bytes2[1]);
-						list.Add(bytes2[0]);
+						byte[] lengthBytes = BitConverter.GetBytes(blocks[i].Length);
+						list.Add(lengthBytes[1]);
+						list.Add(lengthBytes[0]);
 						last = Request.Read;
 						SendDataProtected(_ipToConnect, MCRequestCommands.ReadMemory, list);
 						if (!Wait(5))
@@ -254,12 +254,12 @@ namespace Lanrorel
 							return RetFir.TimeOut;
 						}
 						SetAdvance(i, true);
-						uint num;
+						uint offset;
 						// The comparison runs over receivedBytes.Length, so a reply longer than
 						// the block would index past blocks[i].
-						for (num = 0u; num < receivedBytes.Length; num += 1u)
+						for (offset = 0u; offset < receivedBytes.Length; offset += 1u)
 						{
-							if (blocks[i][num] != receivedBytes[num])
+							if (blocks[i][offset] != receivedBytes[offset])
 							{
 								last = Request.None;
 								SetMessage("Erro" + i);
@@ -321,22 +321,22 @@ namespace Lanrorel
 							list.Add(0);
 							list.Add(4);
 							byte[] padding = new byte[4 - blocks[i].Length];
-							List<byte> list2 = new List<byte>();
-							int num;
-							for (num = 0; num < padding.Length; num++)
+							List<byte> paddedBlock = new List<byte>();
+							int j;
+							for (j = 0; j < padding.Length; j++)
 							{
-								padding[num] = 128;
+								padding[j] = 128;
 							}
-							list2.AddRange(blocks[i]);
-							list2.AddRange(padding);
-							list.AddRange(list2.ToArray());
+							paddedBlock.AddRange(blocks[i]);
+							paddedBlock.AddRange(padding);
+							list.AddRange(paddedBlock.ToArray());
 						}
 						else
 						{
 							// Only the low 16 bits of the block length are sent, high byte first.
-							byte[] bytes2 = BitConverter.GetBytes(blocks[i].Length);
-							list.Add(bytes2[1]);
-							list.Add(bytes2[0]);
+							byte[] lengthBytes = BitConverter.GetBytes(blocks[i].Length);
+							list.Add(lengthBytes[1]);
+							list.Add(lengthBytes[0]);
 							list.AddRange(blocks[i]);
 						}
 						// Every write frame is zero-filled to 134 bytes: 4 address bytes, 2 length

@@ -408,27 +408,27 @@ namespace Lanrorel
             if (dataFirmware != null)
             {
                 var x = 0;
-                var address = 0;
+                var index = 0;
                 // The index table ends at the first entry whose second column is 0. The table must
                 // contain such an entry, or the loop runs past its end.
                 for (x = 0; indexerFirmware[x, 1] != 0; x++)
                 {
                     if (indexerFirmware[x, 0] == 0x81FC)
                     {
-                        address = x;
+                        index = x;
                         break;
                     }
                 }
                 // An address at position 0 cannot be told apart from "not found", so an entry in
                 // the first row is treated as absent.
-                if (address == 0)
+                if (index == 0)
                 {
                     return false;
                 }
                 var firm = new byte[] { 0x7E, 0x5F };
                 for (int i = 0; i < firm.Length; i++)
                 {
-                    if (dataFirmware[address][i] != firm[i])
+                    if (dataFirmware[index][i] != firm[i])
                     {
                         return false;
                     }
@@ -439,24 +439,24 @@ namespace Lanrorel
         }
         #region Liberação do form
         /// <summary>
-        /// Despite its name, the parameter enables the controls when true and disables them when
+        /// The parameter enables the controls when true and disables them when
         /// false. The connection timer is switched together with them.
         /// </summary>
-        public void LiberaForm(bool bloqueio)
+        public void LiberaForm(bool libera)
         {
             try
             {
                 this.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                 {
-                    tabConfig.Enabled = bloqueio;
-                    tabDignostico.Enabled = bloqueio;
-                    tabFirmware.Enabled = bloqueio;
-                    tabControl.Enabled = bloqueio;
-                    btCarregar.Enabled = bloqueio;
-                    btEnviar.Enabled = bloqueio;
-                    timerConnection.Enabled = bloqueio;
-                    arquivoToolStripMenuItem.Enabled = bloqueio;
-                    dadosToolStripMenuItem.Enabled = bloqueio;
+                    tabConfig.Enabled = libera;
+                    tabDignostico.Enabled = libera;
+                    tabFirmware.Enabled = libera;
+                    tabControl.Enabled = libera;
+                    btCarregar.Enabled = libera;
+                    btEnviar.Enabled = libera;
+                    timerConnection.Enabled = libera;
+                    arquivoToolStripMenuItem.Enabled = libera;
+                    dadosToolStripMenuItem.Enabled = libera;
                 }));
             }
             catch (Exception ex)

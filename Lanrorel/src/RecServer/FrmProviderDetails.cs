@@ -90,7 +90,7 @@ namespace Lanrorel.RecServer {
         /// overwrites IP and port with the values from app.config. Any failure is only logged, so
         /// the form can open half-filled.
         /// </summary>
-        public FrmProviderDetails(Provider uc) {
+        public FrmProviderDetails(Provider provider) {
             InitializeComponent();
             try {
                 _regexIp = new Regex(
@@ -101,12 +101,12 @@ namespace Lanrorel.RecServer {
                 _commandRequestSet = new List<MCRequestCommands>();
                 _commandReturnSet = new List<MCRequestCommands>();
 
-                _newModule = new Provider(uc.IP, uc.Port, uc.Name, uc.Mask, uc.Gateway, uc.Mac);
-                txtIP.Text = uc.IP;
-                mskTxtPort.Text = uc.Port.ToString("D");
-                txtMask.Text = uc.Mask;
-                txtGateway.Text = uc.Gateway;
-                txtMac.Text = uc.Mac;
+                _newModule = new Provider(provider.IP, provider.Port, provider.Name, provider.Mask, provider.Gateway, provider.Mac);
+                txtIP.Text = provider.IP;
+                mskTxtPort.Text = provider.Port.ToString("D");
+                txtMask.Text = provider.Mask;
+                txtGateway.Text = provider.Gateway;
+                txtMac.Text = provider.Mac;
 
                 // _oldModule and _newModule refer to the same Provider object here, so later
                 // changes to either are seen through both.

@@ -36,9 +36,9 @@ namespace Lanrorel.RecServer.SubForm
             {
                 if (listOpPrior.SelectedItem != null)
                 {
-                    string btName = ((byte)listOpPrior.SelectedItem).ToString("00");
-                    fpOcupacaoOperadora.Controls.Remove(operadoras[btName]);
-                    operadoras.Remove(btName);
+                    string operatorCode = ((byte)listOpPrior.SelectedItem).ToString("00");
+                    fpOcupacaoOperadora.Controls.Remove(operadoras[operatorCode]);
+                    operadoras.Remove(operatorCode);
                     listOpPrior.Items.Remove(listOpPrior.SelectedItem);
                 }
             }
